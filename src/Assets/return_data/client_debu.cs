@@ -1,0 +1,19 @@
+using UnityEngine;
+using System.Security.Cryptography;
+using GameDevWare.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
+using UnityEngine.UI;
+
+public class return_data : MonoBehaviour
+{
+    public static string checkText;
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+
+    }
+
+}
