@@ -2,10 +2,8 @@ using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using Unity.Utils;
 using System.Linq;
 using System;
-using UnityEngine.Networking;
 using UnityEngine.Purchasing;
 
 public partial class puzzle_main : MonoBehaviour {

@@ -2,53 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
-public class puzzle_main : MonoBehaviour {
+public partial class puzzle_main : MonoBehaviour {
 
-	bool last_count_flag;
-
-	public GameObject player_chara; 
-	public GameObject enemy_img,enemy_img2,enemy_img3,enemy_effect;
-	
-	public AudioSource tw_enemy_rise01,
-				pitch_down_02,
-				gate_open02,
-				enemy_fall01,
-				jump01,
-				damage03,
-				panel_hit02,
-				gate_close02;
-	
-	
-	public GameObject ItemShot;
-	public GameObject get_deedbox;
-	public GameObject skill_gage;
-	int raund_set;//このステージでのラウンド設定
-	int raund_clear_num;//このステージでのラウンド関連
-	int enemy_session,
-		enemy_a_num,
-		enemy_back_a_num,
-		enemy_time,
-		enemy_count;//敵の出現数
-		
-	float enemy_moveCheck,
-		  enemy_moveX,
-		  enemy_moveY;
-		  
-	bool enemy_action;
-	
-	
-	float Asp;
-	
-	//player_chara_animation
-	bool player_chara_anime;
-	int chara_anime_sesshon;
-	int chara_anime_movetime;
-
-	Vector3 enemy_pos,chara_pos;
-	float w,h;//制御
-	
-	int skill_max_action;//スキルゲージ起動中フラグ
-	float skill_max_times;//スキルゲージ経過秒数
 	
 	void skill_max_setup()
 	{
@@ -104,9 +59,6 @@ public class puzzle_main : MonoBehaviour {
 	}
 	
 	//エネミーアニメーション
-    bool sma_flag = false;
-    Sprite[] enemy_oll_img,enemyD_oll_img;
-	float [] enemy_sizeX,enemy_sizeY,enemy_resizeX,enemy_resizeY;
 	void enemy_animation()
 	{
 		switch(enemy_a_num)

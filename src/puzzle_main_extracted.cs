@@ -1,4 +1,3 @@
-using ixneFen;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,6 +1,4 @@
 using System;
-using Network;
-using SgLib;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Purchasing;

@@ -3,10 +3,7 @@ using System.Linq;
 using System.IO.Compression;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Serialization;
-using UnityEngine.Networking;
 using UnityEngine.SceneManagement;
-using DG.Tweening;
 
 public partial class menu : MonoBehaviour
 {

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using UnityEngine.Advertisements;
 using UnityEngine.Purchasing;
-using UnityEngine.Networking;
 
 //一つの処理に複数２重の処理をしないように、消した物に対するアクションはしてはいけない。
 

@@ -4,10 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using UnityEngine.Networking;
 using Random = UnityEngine.Random;
-using Unity.Collections.LowLevel.Unsafe;
-using UnityEngine.Rendering;
 using UnityEngine.Advertisements;
 using UnityEngine.Purchasing;
 

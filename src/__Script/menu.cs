@@ -44,7 +44,7 @@ public partial class menu : MonoBehaviour
 		}
 		else
 		{
-			rankup_entry.GetComponent<Image>().sprite = menu.GetSpriteFromAssetBundle(menu.assetBundleNewMenu, "promotion_exam_03", "png");
+			rankup_entry.GetComponent<Image>().sprite = GetSpriteFromAssetBundle(menu.assetBundleNewMenu, "promotion_exam_03", "png");
 			rankup_entry.GetComponent<Button>().interactable = false;
 		}
 		int num = 0;
@@ -64,7 +64,7 @@ public partial class menu : MonoBehaviour
 				num = i + 1;
 				this.rankup_select = 0;
 				this.rankup_flag = false;
-				rankup_entry.GetComponent<Image>().sprite = menu.GetSpriteFromAssetBundle(menu.assetBundleNewMenu, "promotion_exam_03", "png");
+				rankup_entry.GetComponent<Image>().sprite = GetSpriteFromAssetBundle(menu.assetBundleNewMenu, "promotion_exam_03", "png");
 				rankup_entry.GetComponent<Button>().interactable = false;
 				break;
 			}
@@ -154,7 +154,7 @@ public partial class menu : MonoBehaviour
 			else
 			{
 				this.rankup_flag = false;
-				rankup_entry.GetComponent<Image>().sprite = menu.GetSpriteFromAssetBundle(menu.assetBundleNewMenu, "promotion_exam_03", "png");
+				rankup_entry.GetComponent<Image>().sprite = GetSpriteFromAssetBundle(menu.assetBundleNewMenu, "promotion_exam_03", "png");
 				rankup_entry.GetComponent<Button>().interactable = false;
 			}
 		}
@@ -210,7 +210,7 @@ public partial class menu : MonoBehaviour
 				this.rankup_checks.GetComponent<Text>().text = "ステージ" + num * 50 + "のクリア";
 			}
 			this.rankup_flag = false;
-			rankup_entry.GetComponent<Image>().sprite = menu.GetSpriteFromAssetBundle(menu.assetBundleNewMenu, "promotion_exam_03", "png");
+			rankup_entry.GetComponent<Image>().sprite = GetSpriteFromAssetBundle(menu.assetBundleNewMenu, "promotion_exam_03", "png");
 			rankup_entry.GetComponent<Button>().interactable = false;
 		}
 	}

@@ -4,7 +4,6 @@ using System;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using UnityEngine.Events;
-using UnityEngine.Networking;
 using UnityEngine.Purchasing;
 using UnityEngine.Advertisements;
 using System.Security.Cryptography;

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using UnityEngine.Purchasing;
-using UnityEngine.Purchasing.Security;
 
 public partial class puzzle_main : MonoBehaviour
 {

@@ -3,7 +3,6 @@ using System;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using UnityEngine.Purchasing;
-using UnityEngine.Purchasing.Security;
 using UnityEngine.Advertisements;
 
 public partial class GameMain : MonoBehaviour {

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 using System;
 using System.Text.RegularExpressions;
-using UnityEngine.Networking;
 
 public partial class menu : MonoBehaviour
 {

@@ -4,7 +4,6 @@ using System; //DateTimeオフセット
 using UnityEngine;
 using System.IO;
 using UnityEngine.UI;
-using X8ting;
 
 #if UNITY_IOS
 using System.Runtime.InteropServices; //DLLインポートに使用

@@ -3,7 +3,6 @@ using System.Collections.Generic;				//辞書型にかかわるライブラリ
 using UnityEngine;						//Unityの動作にかかわるライブラリ
 using UnityEngine.SceneManagement;				//シーン管理変数にかかわるライブラリ
 using UnityEngine.UI;						//Unityに搭載されているUIボタンを使うためのライブラリ
-using UnityEngine.Networking;					//インターネット通信にかかわるライブラリ
 #if UNITY_IOS
 using UnityEngine.Advertisements;				//広告にかかわるライブラリ　※iOS版限定
 #endif

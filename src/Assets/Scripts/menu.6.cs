@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using UnityEngine.Profiling;
 using UnityEngine.Purchasing;
 using MiniJSON;
 using System;
@@ -15,7 +14,6 @@ using System.Security.Cryptography;
 
 
 using System.IO;
-using UnityEngine.Networking;
 
 
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System;
-using UnityEngine.SocialPlatforms;
 public partial class puzzle_main : MonoBehaviour
 {
 	private void bome_moveSetup (int setType, int power, int x, int y, int bome_count)

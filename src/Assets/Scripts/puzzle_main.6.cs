@@ -4,7 +4,6 @@ using UnityEngine.Advertisements;
 using UnityEngine.UI;
 
 public partial class puzzle_main : MonoBehaviour {
-	public static int event_stages;
 
 	///<summary>
 	/// ギブアップ選択の操作

@@ -8,8 +8,6 @@ using UnityEngine.UI;
 
 using UnityEngine.Advertisements;
 using System.Linq.Expressions;
-using GameDevWare.Serialization;
-using UnityEngine.Networking;
 using UnityEngine.Purchasing;
 using System.Diagnostics;
 

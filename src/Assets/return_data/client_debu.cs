@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Security.Cryptography;
-using GameDevWare.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine.UI;
 

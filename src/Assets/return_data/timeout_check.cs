@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.IO;
 using System.Security.Cryptography;
-using GameDevWare.Serialization;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine.UI;

@@ -84,7 +84,7 @@ public partial class puzzle_main : MonoBehaviour
 				bool moved = false;
 				if (this.move_panel[x, y] == 1)
 				{
-					if (!moved && y < this.MAIN_MOVE_MAX_Y && this.panelToDrawable[x + moveX, y + 1] == 0 && this.obstacle_block[x + moveX, y + 1] == 0 && this.back_move_panel_link[x + moveX, y + 1] == string.Empty)
+					if (!moved && y < MAIN_MOVE_MAX_Y && this.panelToDrawable[x + moveX, y + 1] == 0 && this.obstacle_block[x + moveX, y + 1] == 0 && this.back_move_panel_link[x + moveX, y + 1] == string.Empty)
 					{
 						bool reachable = false;
 						int targetX = x + moveX;
@@ -128,7 +128,7 @@ public partial class puzzle_main : MonoBehaviour
 								{
 									tracing = true;
 								}
-								if (roots.Length - 1 == i && pointX < this.MAIN_MOVE_MAX_X && this.obstacle_block[pointX + 1, pointY] > 0)
+								if (roots.Length - 1 == i && pointX < MAIN_MOVE_MAX_X && this.obstacle_block[pointX + 1, pointY] > 0)
 								{
 									blocked = true;
 								}
@@ -232,7 +232,7 @@ public partial class puzzle_main : MonoBehaviour
 								{
 									tracing = true;
 								}
-								if (roots.Length - 1 == i && pointX < this.MAIN_MOVE_MAX_X && this.obstacle_block[pointX + 1, pointY] > 0)
+								if (roots.Length - 1 == i && pointX < MAIN_MOVE_MAX_X && this.obstacle_block[pointX + 1, pointY] > 0)
 								{
 									blocked = true;
 								}
@@ -295,7 +295,7 @@ public partial class puzzle_main : MonoBehaviour
 				}
 				else if (this.move_panel[x, y] == 2)
 				{
-					if (!moved && y < this.MAIN_MOVE_MAX_Y && x < this.MAIN_MOVE_MAX_X && this.panelToDrawable[x + moveX, y + 1] == 0 && this.obstacle_block[x + moveX, y + 1] == 0 && this.back_move_panel_link[x + moveX, y + 1] == string.Empty)
+					if (!moved && y < MAIN_MOVE_MAX_Y && x < MAIN_MOVE_MAX_X && this.panelToDrawable[x + moveX, y + 1] == 0 && this.obstacle_block[x + moveX, y + 1] == 0 && this.back_move_panel_link[x + moveX, y + 1] == string.Empty)
 					{
 						bool reachable = false;
 						int targetX = x + moveX;
@@ -610,7 +610,7 @@ public partial class puzzle_main : MonoBehaviour
 							}
 						}
 					}
-					if (!moved && x < this.MAIN_MOVE_MAX_X && this.panelToDrawable[x + 1, y + moveY] == 0 && this.obstacle_block[x + 1, y + moveY] == 0 && this.back_move_panel_link[x + 1, y + moveY] == string.Empty)
+					if (!moved && x < MAIN_MOVE_MAX_X && this.panelToDrawable[x + 1, y + moveY] == 0 && this.obstacle_block[x + 1, y + moveY] == 0 && this.back_move_panel_link[x + 1, y + moveY] == string.Empty)
 					{
 						bool reachable = false;
 						int targetX = x + 1;
@@ -761,7 +761,7 @@ public partial class puzzle_main : MonoBehaviour
 								{
 									tracing = true;
 								}
-								if (roots.Length - 1 == i && pointY < this.MAIN_MOVE_MAX_Y && this.obstacle_block[pointX, pointY + 1] > 0)
+								if (roots.Length - 1 == i && pointY < MAIN_MOVE_MAX_Y && this.obstacle_block[pointX, pointY + 1] > 0)
 								{
 									blocked = true;
 								}
@@ -821,7 +821,7 @@ public partial class puzzle_main : MonoBehaviour
 							}
 						}
 					}
-					if (!moved && x < this.MAIN_MOVE_MAX_X && y > 0 && this.panelToDrawable[x + 1, y + moveY] == 0 && this.obstacle_block[x + 1, y + moveY] == 0 && this.back_move_panel_link[x + 1, y + moveY] == string.Empty)
+					if (!moved && x < MAIN_MOVE_MAX_X && y > 0 && this.panelToDrawable[x + 1, y + moveY] == 0 && this.obstacle_block[x + 1, y + moveY] == 0 && this.back_move_panel_link[x + 1, y + moveY] == string.Empty)
 					{
 						bool reachable = false;
 						int targetX = x + 1;
@@ -865,7 +865,7 @@ public partial class puzzle_main : MonoBehaviour
 								{
 									tracing = true;
 								}
-								if (roots.Length - 1 == i && pointY < this.MAIN_MOVE_MAX_Y && this.obstacle_block[pointX, pointY + 1] > 0)
+								if (roots.Length - 1 == i && pointY < MAIN_MOVE_MAX_Y && this.obstacle_block[pointX, pointY + 1] > 0)
 								{
 									blocked = true;
 								}

@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine.UI;
 using System.Collections;
-using UnityEngine.Networking;
 
 public class title : MonoBehaviour
 {

@@ -1,8 +1,5 @@
 using UnityEngine;
 using UnityEngine.Advertisements;
-using UnityEngine.SocialPlatforms;
-using GooglePlayGames;
-using GooglePlayGames.BasicApi;
 using UnityEngine.UI;
 
 public partial class puzzle_main : MonoBehaviour

@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Networking;
 
 #if UNITY_IOS
-using UnityEngine.SocialPlatforms.GameCenter;
 #endif
 
 public partial class puzzle_main:MonoBehaviour

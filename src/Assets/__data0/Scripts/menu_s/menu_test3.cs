@@ -7,7 +7,6 @@ using System.Text;
 using UnityEngine.Advertisements;
 using UnityEngine.SceneManagement;
 using UnityEngine.Purchasing;
-using UnityEngine.Rendering;
 using System.Security.Cryptography;
 
 public partial class menu : MonoBehaviour

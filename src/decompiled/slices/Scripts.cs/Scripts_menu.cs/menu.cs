@@ -260,7 +260,7 @@ public partial class menu : MonoBehaviour
 														charaname = "00" + charaList_box [chara_numbar_count];
 												}
 						
-												Sprite sprite = GetSpriteFromAssetBundle (this.assetBundleChara, "charaicon_" + charaname + "_01", "jpg");
+												Sprite sprite = GetSpriteFromAssetBundle (assetBundleChara, "charaicon_" + charaname + "_01", "jpg");
 												chara_IconObj [charaview].GetComponent<UnityEngine.UI.Image> ().sprite = sprite;
 												charaview++;
 						
@@ -889,7 +889,7 @@ public partial class menu : MonoBehaviour
 				WWW www1 = new WWW (url, rawData, headers);
 				
 				// 開始.
-				StartCoroutine (CheckTimeOut (www1, url, post ["egios_info"], timeout));
+				StartCoroutine (CheckTimeOut (www1, url, post ["egios_info"], timeoutsec));
 				// チェックが終わるまで待機.
 				yield return www1;
 				

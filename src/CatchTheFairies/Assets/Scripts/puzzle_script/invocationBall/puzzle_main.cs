@@ -4,15 +4,12 @@ using UnityEngine.SceneManagement;
 using UnityEngine.Purchasing;
 
 using UnityEngine.UI;
-using UnityEngine.Purchasing.Security;
 
 using System;
 
 using System.Text;  // ref文字列を使うために必要。
 using System.Runtime.InteropServices;  // DLLインポートに必要。
 
-using UnityEngine.Networking;
-using UnityEngine.SocialPlatforms.GameCenter;
 
 public partial class puzzle_main : MonoBehaviour {
 
@@ -73,7 +70,7 @@ public partial class puzzle_main : MonoBehaviour {
                             }
                             else
                             {
-                                speedMax = MAX_SPEED;
+                                speedMax = (int)MAX_SPEED;
                                 float setamount = float.Parse(setseams[moveset_acction_box[r]]);
                                 if (setseches[moveset_acction_box[r]] == "22" || setseches[moveset_acction_box[r]] == "23")
                                 {

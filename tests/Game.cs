@@ -1,0 +1,26 @@
+// Test helper: a fresh engine state and data folder for each test; tests run one at a time (the engine is static).
+using System;
+using System.IO;
+using UnityEngine;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class GameTest : IDisposable
+{
+	protected readonly string data = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+
+	protected GameTest()
+	{
+		Environment.SetEnvironmentVariable("GAME_DATA_PATH", data);
+		Environment.SetEnvironmentVariable("GAME_SERVER", null);
+		if (Host.scenes.Count == 0) Scenes.Fill(Host.scenes);
+		Host.errors.Clear();
+	}
+
+	protected static void Frames(int n) { for (var i = 0; i < n; i++) Host.Frame(); }
+
+	public void Dispose()
+	{
+		if (Directory.Exists(data)) Directory.Delete(data, true);
+	}
+}
