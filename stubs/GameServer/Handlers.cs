@@ -10,8 +10,14 @@ using System.Linq;
 
 namespace GameServer
 {
-    public static class Handlers
+    public static partial class Handlers
     {
+        // each area adds its own paths from a file of its own (Handlers.Menu.cs, Handlers.Stage.cs, ...)
+        static Handlers() { AddMenu(Table); AddStage(Table); AddOther(Table); }
+        static partial void AddMenu(Dictionary<string, Func<Req, string>> table);
+        static partial void AddStage(Dictionary<string, Func<Req, string>> table);
+        static partial void AddOther(Dictionary<string, Func<Req, string>> table);
+
         public static readonly Dictionary<string, Func<Req, string>> Table = new Dictionary<string, Func<Req, string>>
         {
             // title
