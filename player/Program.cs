@@ -127,7 +127,9 @@ static class Program
 		if (!t.gameObject.activeSelf) return;
 		var text = t.gameObject.GetComponents<Text>().FirstOrDefault();
 		var field = t.gameObject.GetComponents<InputField>().FirstOrDefault();
-		Console.WriteLine(new string(' ', depth * 2) + t.name + (text != null && text.text != "" ? " \"" + text.text.Replace("\n", "\\n") + "\"" : "") + (field != null ? " [" + field.text + "]" : ""));
+		var faded = t.gameObject.GetComponents<Graphic>().FirstOrDefault(g => g.color.a < 1);
+		Console.WriteLine(new string(' ', depth * 2) + t.name + (text != null && text.text != "" ? " \"" + text.text.Replace("\n", "\\n") + "\"" : "")
+			+ (field != null ? " [" + field.text + "]" : "") + (faded != null ? " (alpha " + faded.color.a.ToString("0.00") + ")" : ""));
 		foreach (Transform c in t) Show(c, depth + 1);
 	}
 }

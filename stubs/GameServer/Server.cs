@@ -8,6 +8,7 @@
 //
 // It listens on http://127.0.0.1:PORT/ only. The replies per path are in Handlers.cs.
 using System;
+using System.Threading;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -204,18 +205,21 @@ namespace GameServer
             int port = args.Length > 0 ? int.Parse(args[0]) : 8080;
             var folder = Environment.GetEnvironmentVariable("GAME_SERVER_DATA");
             if (string.IsNullOrEmpty(folder)) folder = Path.Combine(Path.GetTempPath(), "game-server-data");
-            var store = Store.Load(folder);
+            Start(port, folder).Join();
+            return 0;
+        }
 
+        /// <summary>Serves on 127.0.0.1:port from the store in folder, on a background thread.</summary>
+        public static Thread Start(int port, string folder)
+        {
+            var store = Store.Load(folder);
             var listener = new HttpListener();
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
             listener.Start();
             Console.WriteLine("GameServer (stand-in) on http://127.0.0.1:" + port + "/, store " + store.FilePath);
-
-            while (true)
-            {
-                var ctx = listener.GetContext();
-                Serve(ctx, store);
-            }
+            var thread = new Thread(() => { while (true) Serve(listener.GetContext(), store); }) { IsBackground = true };
+            thread.Start();
+            return thread;
         }
 
         static void Serve(HttpListenerContext ctx, Store store)

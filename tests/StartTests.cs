@@ -1,0 +1,69 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+public class StartTests : GameTest
+{
+	static string After(int selectdata)
+	{
+		start.selectdata = selectdata;
+		Host.LoadScene("setup_manager");
+		Frames(2);
+		return Host.sceneName;
+	}
+
+	[Fact]
+	public void Setup_manager_routes_by_selectdata()
+	{
+		start.op_setup = false;
+		Assert.Equal("title", After(0));
+		Assert.Equal("MenuSelect", After(10));
+		Assert.Equal("MenuSelect", After(1));
+		Assert.Equal("GameMain", After(2));
+		Assert.Equal("speech_main", After(4));
+		Assert.Equal("speech_main", After(6));
+		Assert.Equal("speech_main", After(60));
+		Assert.NotNull(date_get.assetBundleMenuMain);
+	}
+
+	[Fact]
+	public void First_start_saves_a_uuid_and_asks_for_the_opening_the_second_keeps_it()
+	{
+		start.op_setup = false;
+		After(0);
+		var uuid = JsonSerializer.Load("users")["uuid"] as string;
+		Assert.False(string.IsNullOrEmpty(uuid));
+		Assert.Equal(uuid, start.gameids);
+		Assert.True(start.op_setup);
+
+		start.op_setup = false;
+		start.gameids = null;
+		After(0);
+		Assert.Equal(uuid, start.gameids);
+		Assert.False(start.op_setup);
+	}
+
+	[Fact]
+	public void Title_start_closes_the_doors_and_goes_through_setup_manager_to_the_menu()
+	{
+		start.op_setup = false;
+		door_animation.door_anima = false;
+		Host.LoadScene("title");
+		Frames(2);
+		var logo = GameObject.Find("zoom").transform.Find("zoom_log").GetComponent<UnityEngine.UI.Image>();
+		Frames(30);
+		Assert.InRange(logo.color.a, 0.3f, 0.7f);	// fading in
+		Frames(40);
+		Input.Set(true, 500, 500); Frames(1); Input.Set(false, 500, 500); Frames(1);
+		Assert.True(GameObject.Find("title_start").activeSelf);	// a tap skipped the logo
+		Assert.Equal(0f, logo.color.a);
+
+		Frames(70);
+		GameObject.Find("title").GetComponent<title>().buttom_tap();
+		Assert.True(door_animation.door_anima);
+		for (var i = 0; i < 600 && Host.sceneName != "MenuSelect"; i++) Frames(1);
+		Assert.Equal("MenuSelect", Host.sceneName);
+		Assert.Equal(10, start.selectdata);
+		Assert.True(door_animation.aout_move);
+	}
+}
