@@ -27,6 +27,7 @@ namespace UnityEngine
 		static string pendingScene;
 		static AsyncOperation pendingOp;
 		static readonly Assembly engine = typeof(Host).Assembly;
+		static readonly System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
 
 		public static IEnumerable<GameObject> Objects { get { return objects.Where(o => !o.destroyed); } }
 
@@ -129,7 +130,6 @@ namespace UnityEngine
 		{
 			var mi = Method(b.GetType(), name);
 			if (mi == null) return;
-			if (Environment.GetEnvironmentVariable("TRACE") != null) Console.Error.WriteLine("call " + b.GetType().Name + "." + name);
 			try {
 				var r = mi.Invoke(b, null);
 				if (r is IEnumerator) StartCoroutine(b, (IEnumerator)r);
@@ -206,6 +206,12 @@ namespace UnityEngine
 			foreach (var b in now) if (Live(b) && b.started) Call(b, "LateUpdate");
 			Input.EndFrame();
 			Flush(false);
+			// while a web request is in flight, frames go no faster than real time (its time-outs count frames)
+			if (WWW.pending > 0) {
+				var wait = (int)(FrameTime * 1000 - clock.ElapsedMilliseconds);
+				if (wait > 0) System.Threading.Thread.Sleep(wait);
+			}
+			clock.Restart();
 			if (pendingScene != null) {
 				var name = pendingScene; var op = pendingOp;
 				pendingScene = null;

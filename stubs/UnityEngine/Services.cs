@@ -130,6 +130,7 @@ namespace UnityEngine
 	public class WWW : CustomYieldInstruction, IDisposable
 	{
 		volatile bool done;
+		internal static int pending;
 		byte[] result = new byte[0];
 		string fail;
 		readonly string address;
@@ -141,6 +142,7 @@ namespace UnityEngine
 		public WWW(string url, byte[] postData, Hashtable headers)
 		{
 			address = url;
+			Interlocked.Increment(ref pending);
 			var target = Redirect(url);
 			new Thread(() => Fetch(target, postData, headers)) { IsBackground = true }.Start();
 		}
@@ -176,6 +178,7 @@ namespace UnityEngine
 				fail = e.Message;
 			}
 			done = true;
+			Interlocked.Decrement(ref pending);
 		}
 
 		static byte[] Read(WebResponse resp)
