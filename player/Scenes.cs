@@ -12,6 +12,7 @@ public static class Scenes
 		scenes["GameMain"] = new[] { typeof(puzzle_main), typeof(shop_set), typeof(door_animation), typeof(timeout_check) };
 		scenes["speech_main"] = new[] { typeof(speech_main), typeof(door_animation) };
 		scenes["backup_menu"] = new[] { typeof(backup_menu), typeof(door_animation) };
+		scenes["battle"] = new[] { typeof(GameMain) };
 		// each other script in a scene of its own, named after it
 		foreach (var t in new[] { typeof(WWWLoader), typeof(InputManager), typeof(ObjectPool), typeof(lite_set), typeof(meta_lite_set),
 			typeof(hain_check), typeof(item_pouch), typeof(SortingLayer), typeof(NewBehaviourScript), typeof(return_data), typeof(UnityAds) })

@@ -248,7 +248,7 @@ Debug.Log("target_enemy"+target_enemy);
       }
   }
          public void stage_chenge() {
-         int debug_index=1;
+         int debug_index=0;
          if(debug_index>0){
    stage_name="北海道";
    stage_nunber="1";

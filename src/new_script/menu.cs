@@ -468,6 +468,7 @@ public partial class menu : MonoBehaviour {
 
 				stage_pos ();
 
+				set_stage_data [0] = set_stage_data [stage_select_num > 0 ? stage_select_num : 1];	//選んでいるステージの行
 				stage_setup ();
 
 				stage_roll_flag = true;

@@ -77,6 +77,7 @@ namespace GameServer
         public long Gia;                   // the game's coins ("gia")
         public long ItemShots;             // the in-stage item (menu.player_item)
         public int CharaId = 1;            // the character in use
+        public int PushCheck;              // notifications: 1 on, 2 off (push_check.php)
         public long StageClear;            // highest stage_id cleared
         public long RankupClear;           // highest rank-up stage cleared
         public List<long> LifeRecoverAt = new List<long>();  // per life slot: unix time it comes back, 0 = there

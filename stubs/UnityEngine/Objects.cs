@@ -251,10 +251,10 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		// every camera shares one set-up: orthographic, looking along +z, one world unit a pixel, the world origin at the screen's centre
+		// every camera shares one set-up: orthographic, at z -10 looking along +z, one world unit a pixel, the world origin at the screen's centre
 		public Ray ScreenPointToRay(Vector3 p)
 		{
-			return new Ray(new Vector3(p.x - Screen.width / 2f, p.y - Screen.height / 2f, -100000f), new Vector3(0, 0, 1));
+			return new Ray(new Vector3(p.x - Screen.width / 2f, p.y - Screen.height / 2f, -10f), new Vector3(0, 0, 1));
 		}
 		public Vector3 WorldToScreenPoint(Vector3 p) { return new Vector3(p.x + Screen.width / 2f, p.y + Screen.height / 2f, p.z); }
 	}

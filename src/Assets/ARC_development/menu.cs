@@ -30,6 +30,11 @@ public partial class menu : MonoBehaviour
 
                     if (tap_object.StartsWith("stage_backbutton"))
                         tap_stage_num = -1;
+                    if (tap_object.StartsWith("stage_num_"))
+                    {
+                        tap_stage_num = int.Parse(tap_object.Replace("stage_num_", string.Empty));
+                        set_stage_data[0] = set_stage_data[tap_stage_num];
+                    }
                 }
             }
 

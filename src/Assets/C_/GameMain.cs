@@ -554,6 +554,8 @@ public partial class GameMain : MonoBehaviour {
 		}
 
         //パネル（落ちコンやシンなど）
+        panel.GetComponent<BoxCollider>();
+        panel.GetComponent<Rigidbody>().useGravity = false;
         int stc = 1;
 		for (int x = 0; x < MAX_X; x++) {
 			for (int y = 0; y < MAX_Y; y++) {

@@ -464,9 +464,11 @@ public class speech_main: MonoBehaviour {
 							}
 						} else {
 							if (paret_set - 1 > next_setpos) {
-								string oll_text = "<color=" + color_paret_data [next_setpos] + ">";
-								oll_text += paret_hakase_text + "</color>";
-								oll_hakase_text += oll_text;
+								if (color_paret_data [next_setpos] != string.Empty) {
+									string oll_text = "<color=" + color_paret_data [next_setpos] + ">";
+									oll_text += paret_hakase_text + "</color>";
+									oll_hakase_text += oll_text;
+								}
 								paret_hakase_text = string.Empty;
 								speak_time = -1;
 								next_setpos += 1;
@@ -496,6 +498,7 @@ public class speech_main: MonoBehaviour {
 			} else if (speak_select == 3) {
 				hukidasi_text.text = string.Empty;
 				oll_hakase_text = string.Empty;
+				paret_hakase_text = string.Empty;
 				paret_set = 0;
 				next_setpos = 0;
 				if (menu.serihu_max > speak_set) {

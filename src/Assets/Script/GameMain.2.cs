@@ -193,6 +193,41 @@ public partial class GameMain : MonoBehaviour
         }
     }
 
+    //入れ替える2枚のパネルと移動先を格納する
+    private void new_panel_chenge(int i, int j)
+    {
+        panelToXY[1, 0] = i;
+        panelToXY[1, 1] = j;
+
+        switch (gravity)
+        {
+            case 1:
+                panelToMove[0] = panelToDrawable[i, j];
+                panelToMove[1] = panelToDrawable[i - 1, j];
+                panelToXY[0, 0] = i - 1;
+                panelToXY[0, 1] = j;
+                break;
+            case 2:
+                panelToMove[0] = panelToDrawable[i, j];
+                panelToMove[1] = panelToDrawable[i + 1, j];
+                panelToXY[0, 0] = i + 1;
+                panelToXY[0, 1] = j;
+                break;
+            case 3:
+                panelToMove[0] = panelToDrawable[i, j];
+                panelToMove[1] = panelToDrawable[i, j - 1];
+                panelToXY[0, 0] = i;
+                panelToXY[0, 1] = j - 1;
+                break;
+            case 4:
+                panelToMove[0] = panelToDrawable[i, j];
+                panelToMove[1] = panelToDrawable[i, j + 1];
+                panelToXY[0, 0] = i;
+                panelToXY[0, 1] = j + 1;
+                break;
+        }
+    }
+
     //そろったときの後始末
     private void Movement_ChengSet()
     {

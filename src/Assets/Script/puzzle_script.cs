@@ -750,7 +750,7 @@ public partial class puzzle_main : MonoBehaviour
     private void moveitem_setlag(int x, int y)
     {
         bool lag_check = false;
-        for (int i = 0; i < max_movepostion; i++)
+        for (int i = 1; i < max_movepostion; i++)
         {
             string[] move_check = movepos_root[i].Split('@');
             for (int k = 0; k < move_check.Length; k++)

@@ -1129,4 +1129,30 @@ public partial class GameMain : MonoBehaviour
                 break;
         }
     }
+
+    //ミサイルをターゲットの敵まで飛ばし、damage_phaseで出したダメージを与える（終わったらtrue）
+    bool shot_move()
+    {
+        int shot_end = 30;
+        if (shot_time < shot_end)
+        {
+            float t = shot_time / (float)shot_end;
+            for (int i = 0; i < 4; i++)
+            {
+                setShotMissile[i].SetActive(true);
+                Vector3 from = panels[i].transform.position;
+                setShotMissile[i].transform.position = from + (enemy_panel[target_enemy].transform.position - from) * t;
+            }
+            shot_time++;
+            return false;
+        }
+        for (int i = 0; i < 4; i++)
+        {
+            setShotMissile[i].SetActive(false);
+            setShotMissile[i].transform.localPosition = new Vector3(w, h, 0f);
+        }
+        enemy_damage[target_enemy] = 20;
+        enemy_damage_check();
+        return true;
+    }
 }

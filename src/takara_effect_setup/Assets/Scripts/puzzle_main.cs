@@ -498,6 +498,7 @@ public partial class puzzle_main:MonoBehaviour
 														skill_target_pNum [panel_tap_count] = checks;
 														skill_targetX_box [panel_tap_count] = i;
 														skill_targetY_box [panel_tap_count] = j;
+														panel_tap_count++;
 														skill_hani_set ();
 														if(menu.player_se){
 															skill_panel_select01.PlayOneShot(skill_panel_select01.clip);
@@ -511,6 +512,7 @@ public partial class puzzle_main:MonoBehaviour
 													skill_target_pNum [panel_tap_count] = checks;
 													skill_targetX_box [panel_tap_count] = i;
 													skill_targetY_box [panel_tap_count] = j;
+													panel_tap_count++;
 													skill_hani_set ();
 													if(menu.player_se){
 														skill_panel_select01.PlayOneShot(skill_panel_select01.clip);

@@ -375,6 +375,15 @@ public partial class GameMain : MonoBehaviour {
 
 
 
+	void panel_checkset(int x,int y)//補充するパネルのチェック情報を初期化する
+	{
+		color_check_box[x,y] = 0;
+		panel_end_moves[x,y] = 0;
+		panel_end_speed[x,y] = 0.0f;
+		delcheck_data[x,y] = 0;
+		panelTotalDCount[x,y] = 0;
+	}
+
 	void efect_power()//パネルを制限時間内でつなぐことができたときに攻撃する
     {
 

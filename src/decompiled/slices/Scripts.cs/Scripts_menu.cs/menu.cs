@@ -888,11 +888,14 @@ public partial class menu : MonoBehaviour
 				
 				WWW www1 = new WWW (url, rawData, headers);
 				
-				// 開始.
-				StartCoroutine (CheckTimeOut (www1, url, post ["egios_info"], timeoutsec));
-				// チェックが終わるまで待機.
-				yield return www1;
-				
+				// 開始・チェックが終わるまで待機.
+				yield return StartCoroutine (CheckTimeOut (www1, url, timeout_check.Serialize (post), timeoutsec));
+
+				if (www1.error != null) {
+						print (www1.error);
+				} else if (www1.isDone) {
+						menu_reply (www1.text);
+				}
 
 		}
 

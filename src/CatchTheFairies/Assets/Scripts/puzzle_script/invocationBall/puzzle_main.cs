@@ -28,7 +28,7 @@ public partial class puzzle_main : MonoBehaviour {
 
             bool moveFlag = false;
 
-            for (int cn = 0; cn < max_movepostion; cn++)
+            for (int cn = 1; cn < max_movepostion; cn++)
             {
                 string[] roots = movepos_root[cn].Split("@"[0]);
                 for (int rn = 0; rn < roots.Length; rn++)

@@ -1,0 +1,171 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public partial class puzzle_main : MonoBehaviour
+{
+	//ステージ開始：画面サイズ、ステージ値、キャラ値、パネル確保、1ラウンド目の盤面
+	void Start()
+	{
+		Application.targetFrameRate = 60;
+
+		//画面とパネルの大きさ
+		w = Screen.width;
+		h = Screen.height;
+		bpW = w / 10f;
+		pW = bpW;
+		Scale = pW;
+		for (int i = 0; i < MAX_X; i++) {
+			setPanelPos[i] = (i - 1) * bpW;
+		}
+		distance = float.PositiveInfinity;	//タップ判定の届く距離（カメラからパネルまで）
+		pc_w = w * 0.25f;
+		pc_h = pc_w;
+
+		//メニューから受け取ったステージ値
+		string[] stage_start_data = menu.stage_data.Split(',');
+		stage_id = int.Parse(stage_start_data[0]);
+		flick_count = int.Parse(stage_start_data[3]);
+		max_flick_count = flick_count;
+		flick_flag = true;
+		raund_set = int.Parse(stage_start_data[10]);
+		stage_getbonus = int.Parse(stage_start_data[11]);
+		string[] color_flags = stage_start_data[16].Split('@');
+		int color_move = 1;
+		for (int i = 0; i < color_flags.Length; i++) {
+			if (color_flags[i] != string.Empty && int.Parse(color_flags[i]) > 0) {
+				panel_color_box[color_move] = i + 1;
+				color_move++;
+			}
+		}
+		for (int i = color_move; i < panel_color_box.Length; i++) {
+			panel_color_box[i] = panel_color_box[1 + (i - 1) % (color_move - 1)];
+		}
+		select_stage_num = menu.stage_select_num;
+		tutorial_mod = (stage_id == 1 && menu.new_clear == 1) ? 1 : 0;
+		life_point_num = menu.player_life;
+		for (int i = 0; i < item_setcheck.Length; i++) {
+			item_setcheck[i] = menu.item_setcheck[i];
+			if (item_setcheck[i] > 0) {
+				setPlayerItem++;
+			}
+		}
+		player_g = menu.player_coin;
+
+		//キャラ値（id,type,requirement,level,exp,attribute,rankup）
+		for (int i = 0; i < menu.chara_data_count; i++) {
+			if (menu.chara_database_status[i] != null && menu.chara_database_status[i] != string.Empty) {
+				string[] chara_split = menu.chara_database_status[i].Split(',');
+				if (int.Parse(chara_split[0]) == menu.player_chara_id) {
+					chara_type = int.Parse(chara_split[1]);
+					chara_requirement = int.Parse(chara_split[2]);
+					charaLevel = int.Parse(chara_split[3]);
+					chara_exp = int.Parse(chara_split[4]);
+					chara_attribute = int.Parse(chara_split[5]);
+				}
+			}
+		}
+		skill_type = chara_type;
+		unique_type = chara_attribute;
+		database_charaRN = 30;
+		skill_gage.transform.Find("meta").gameObject.GetComponent<Image>().fillAmount = (float)chara_requirement / database_charaRN;
+
+		//パネル画像（クリア時に解放）
+		assetBundlePanels = AssetBundle.LoadFromFile(Application.persistentDataPath + "/panels");
+
+		//パネルの確保
+		for (int i = 1; i < MAIN_PANEL; i++) {
+			_instance[i] = Instantiate(panel, Panel_setting.transform);
+			_instance[i].name = "panel" + i;
+			_instance[i].GetComponent<BoxCollider>();
+			panel_inImage[i] = _instance[i].transform.Find("Image").gameObject;
+			_del_panel[i] = Instantiate(panel, del_Panel_setting.transform);
+			_del_panel[i].name = "del_panel" + i;
+			_bpanel[i] = Instantiate(set_bpanel, back_panel.transform);
+			_bpanel_obj[i] = Instantiate(set_bpanel, back_set.transform);
+			_bpanel_unit[i] = Instantiate(panel_unit, back_panel.transform);
+			_eggmons_unit[i] = Instantiate(panel_unit, effect_setting.transform);
+			_eggmons_unit[i].SetActive(false);
+			combo_setdata[i] = Instantiate(combo_data, effect_setting.transform);
+			combo_setdata[i].SetActive(false);
+			setWave[i] = Instantiate(effectWave, effect_setting.transform);
+			setWave[i].SetActive(false);
+			setBrak[i] = Instantiate(break_effect, effect_setting.transform);
+			setBrak[i].SetActive(false);
+			setMowing[i] = Instantiate(grass_effect, effect_setting.transform);
+			setMowing[i].SetActive(false);
+			setMowing_sab[i] = Instantiate(grass_effect, effect_setting.transform);
+			setMowing_sab[i].SetActive(false);
+			noiseE_set[i] = Instantiate(noise_effect, effect_setting.transform);
+			noiseE_set[i].SetActive(false);
+			setFire[i] = Instantiate(fire_effect, effect_setting.transform);
+			hitE_set[i] = Instantiate(hitEffect, effect_setting.transform);
+			delE_set[i] = Instantiate(delEffect, effect_setting.transform);
+			uniE_set[i] = Instantiate(uniqueEffect, effect_setting.transform);
+			starE_set[i] = Instantiate(starEffect, effect_setting.transform);
+			warpE_set[i] = Instantiate(warpEffect, effect_setting.transform);
+			powrE_set[i] = Instantiate(powrEffect, effect_setting.transform);
+			shotE_set[i] = Instantiate(shotEffect, effect_setting.transform);
+			lightHE_set[i] = Instantiate(light_hitEffect, effect_setting.transform);
+			warpunit_set[i] = Instantiate(warpunit_e, effect_setting.transform);
+		}
+		for (int i = 0; i < set_sp_bom.Length; i++) {
+			set_sp_bom[i] = Instantiate(sp_bomEffect, effect_setting.transform);
+		}
+		for (int i = 0; i < hunmerE.Length; i++) {
+			hunmerE[i] = Instantiate(bomEffect, effect_setting.transform);
+		}
+		for (int i = 0; i < ErekiBall_giapower.Length; i++) {
+			ErekiBall_giapower[i] = Instantiate(shotEffect, effect_setting.transform);
+			ErekiBall_giapower[i].gameObject.SetActive(false);
+		}
+		for (int i = 0; i < _target_panel.Length; i++) {
+			_target_panel[i] = Instantiate(panel, del_target_panel.transform);
+			_target_panel[i].SetActive(false);
+		}
+		//宝箱
+		for (int i = 0; i < takara_obj.Length; i++) {
+			takara_img[i] = takara_obj[i].transform.Find("Image").gameObject;
+			takara_get[i] = takara_obj[i].transform.Find("get").gameObject;
+			takara_effect[i] = takara_obj[i].transform.Find("effect").gameObject;
+			takara_text[i] = takara_obj[i].transform.Find("Text").gameObject;
+		}
+		//背景
+		for (int i = 0; i < 3; i++) {
+			backImage_set1[i] = Instantiate(backImage1, back_scroll.transform);
+			backImage_set2[i] = Instantiate(backImage2, back_scroll.transform);
+			backImage_set3[i] = Instantiate(backImage3, back_scroll.transform);
+		}
+		for (int i = 0; i < backImage_set3_pac.Length; i++) {
+			backImage_set3_pac[i] = backImage_set3[i % 3].transform.Find("pac" + i);
+		}
+		//演出用オブジェクト
+		for (int i = 0; i < ae_set.Length; i++) {
+			ae_set[i] = attack_effect.transform.Find("ae" + (i + 1)).gameObject;
+		}
+		thrash = attack_effect.transform.Find("thrash").gameObject;
+		stroke = attack_effect.transform.Find("stroke").gameObject;
+		magic = attack_effect.transform.Find("magic").gameObject;
+		serihu_i = serihu.transform.Find("Image").gameObject;
+		serihu_t = serihu.transform.Find("Text").GetComponent<Text>();
+		round_img = round_obj.transform.Find("Image").gameObject;
+		ready_go = round_obj.transform.Find("ready_go").gameObject;
+		flick_num = set_flick.transform.Find("Text").GetComponent<Text>();
+		skill_settext = skill_setup.transform.Find("Text").gameObject;
+		remaining_time = MAINCanvas.transform.Find("remaining_time").gameObject;
+		remaining_time_num = remaining_time.transform.Find("Text").gameObject;
+		life_effect = life_point.transform.Find("effect").gameObject;
+		event_life_1 = event_life_point.transform.Find("life1").gameObject;
+		event_life_2 = event_life_point.transform.Find("life2").gameObject;
+		event_life_3 = event_life_point.transform.Find("life3").gameObject;
+		event_life_effect = event_life_point.transform.Find("effect").gameObject;
+		nakayosi = player_chara.transform.Find("nakayosi").gameObject;
+		flick_text.text = string.Empty + flick_count;
+
+		//1ラウンド目の盤面（2ラウンド目以降と同じ組み立て）
+		raund_clear_num = 0;
+		new_stage_set();
+		MAINCanvas.SetActive(true);
+		stage_target_menu.transform.localPosition = new Vector3(0f, h / 2f + h * 0.2f, 0f);
+		AudioSource.clip = Stage_BGM_D;
+	}
+}

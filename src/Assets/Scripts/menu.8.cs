@@ -1,0 +1,225 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public partial class menu : MonoBehaviour
+{
+	//シーン開始時に一度だけ呼ばれる処理
+	void Start ()
+	{
+		w = Screen.width;
+		h = Screen.height;
+		wpos = w;
+		if (h < w / 1080f * 1722f) {
+			wpos = h / 1722f * 1080f;
+		}
+
+		//名前で探すオブジェクト
+		stage_start = GameObject.Find ("stage_start");
+		stage_text = GameObject.Find ("stage_text");
+		item_open = GameObject.Find ("item_open");
+		item1_box = GameObject.Find ("item1_box");
+		item2_box = GameObject.Find ("item2_box");
+		item3_box = GameObject.Find ("item3_box");
+		top_waku = GameObject.Find ("top_waku");
+		event_life = GameObject.Find ("event_life");
+		event_life_1 = GameObject.Find ("event_life_1");
+		event_life_2 = GameObject.Find ("event_life_2");
+		event_life_3 = GameObject.Find ("event_life_3");
+		event_menutime_1 = GameObject.Find ("event_menutime_1");
+		event_menut_ends = GameObject.Find ("event_menut_ends");
+		event_end_ranking = GameObject.Find ("event_end_ranking");
+		event_end_rankset = GameObject.Find ("event_end_rankset");
+		event_message_apalne = GameObject.Find ("event_message_apalne");
+		base_main = GameObject.Find ("base_main");
+		base_main_text = base_main.GetComponent<Text> ();
+		base_alpha = GameObject.Find ("base_alpha");
+		base_title = GameObject.Find ("base_title");
+		base_scroll = GameObject.Find ("base_scroll");
+		pb_back_list1 = GameObject.Find ("pb_back_list1");
+		pb_back_list2 = GameObject.Find ("pb_back_list2");
+		skill_gage = GameObject.Find ("skill_gage");
+		my_degrees_bars = GameObject.Find ("my_degrees_bars");
+		rankup_checks = GameObject.Find ("rankup_checks");
+		rankup_text = GameObject.Find ("rankup_text");
+		rankup_entry = GameObject.Find ("rankup_entry");
+		rankup_setpostion = GameObject.Find ("rankup_setpostion");
+		itemget_effect02 = GameObject.Find ("itemget_effect02").GetComponent<ParticleSystem> ();
+
+		//ステージ一覧のボタン（stage_num_1～40、タップはtouch_swipe_Eventが拾う）
+		for (int mpn = 1; mpn < 41; mpn++) {
+			GameObject stage_obj = stage_back_img.transform.Find ("stage_num_" + mpn).gameObject;
+			stage_obj.transform.localPosition = new Vector3 ((((mpn - 1) % 5) - 2) * w * 0.18f, h * 0.35f - ((mpn - 1) / 5) * w * 0.18f, 0);
+			stage_obj.GetComponent<BoxCollider> ().size = new Vector3 (95.0f, 95.0f, 5.0f);
+			stage_obj.transform.Find ("Text").GetComponent<Text> ().text = string.Empty + mpn;
+		}
+
+		//アセットバンドル
+		string path = Application.persistentDataPath + "/";
+		assetBundleNewMenu = AssetBundle.LoadFromFile (path + "new_menu");
+		assetBundleScout = AssetBundle.LoadFromFile (path + "scout");
+		assetBundleEvents = AssetBundle.LoadFromFile (path + "events");
+		assetBundleHakase = AssetBundle.LoadFromFile (path + "hakase");
+
+		//データ
+		load_csv (1);
+		load_csv (2);
+		load_csv (6);
+		load_csv (22);
+		load_csv_data ();
+		chara_dataload (0);
+		if (chara_count_max == 0) {
+			//保存が無い時は同梱のキャラ一覧（CSV/chara_sets：id&名前&属性&…&スキル）
+			string[] chara_sets = (Resources.Load ("CSV/chara_sets") as TextAsset).text.Trim ().Split ('\n');
+			for (int i = 0; i < chara_sets.Length; i++) {
+				oll_chara_database [i + 1] = chara_sets [i].Trim ();
+				chara_count_max++;
+			}
+		}
+		degree_dataload ();
+		position_dataload ();
+		player_load ();
+		if (start.chara_datas == null) {
+			//titleを通らずに来た時は同梱のキャラ情報
+			start.chara_datas = "chara:" + (Resources.Load ("CSV/chara_status") as TextAsset).text.Trim ().Replace ("\r", "").Replace ("\n", "@");
+		}
+		chara_load ();
+
+		music_setting ();
+		menu_switch_num = 4;
+		menu_switchcount = 1;
+		open_mainset ();
+		if (start.gameout == 2) {
+			//リトライ：ステージ選択へ
+			menu_switch_num = 5;
+			menu_switchcount = 10;
+			moveTime = 0;
+		}
+	}
+
+	//titleが受け取ったプレイヤー情報 "player:" 名前,gia,ライフ,アイテム,キャラ,クリア数,uuid,ID
+	private void player_load ()
+	{
+		if (start.player_datas == null) {
+			return;
+		}
+		string[] player_set = start.player_datas.Split (':') [1].Split (',');
+		player_name = player_set [0];
+		player_coin = int.Parse (player_set [1]);
+		player_life = int.Parse (player_set [2]);
+		player_item = int.Parse (player_set [3]);
+		player_chara_id = int.Parse (player_set [4]);
+		stage_clear_situation = int.Parse (player_set [5]);
+		stage_clear_number = stage_clear_situation;
+		main_id = player_set [7];
+	}
+
+	void Update ()
+	{
+		gear_1.transform.Rotate (new Vector3 (0, 0, 1), 0.6f);
+		gear_3.transform.Rotate (new Vector3 (0, 0, 1), -0.6f);
+
+		//BGMオフはフェードアウト、オンは再生
+		if (volume_mute > 0) {
+			if (player_bgm) {
+				volume_mute = 0;
+				music_setting ();
+			} else {
+				AudioSource.volume = volume_mute / 30f;
+				volume_mute--;
+				if (volume_mute == 0) {
+					AudioSource.Stop ();
+				}
+			}
+		}
+
+		switch (menu_switch_num) {
+		case 5:
+			chronicle_zone ();
+			break;
+		case 8:
+			chara_lists ();
+			break;
+		case 13:
+			rankup_postion ();
+			break;
+		case 18:
+			chronicle_event ();
+			break;
+		case 50:
+			setting ();
+			break;
+		}
+	}
+
+	//ボトムメニュー（1 キャラ 3 ホーム 6 ステージ 50 設定）とステージ開始（5）
+	public void menu_button (int selectnum)
+	{
+		if (moveflag) {
+			return;
+		}
+		if (menu_switch_num == 4) {
+			if (selectnum == 1) {
+				menu_switch_num = 8;
+				menu_switchcount = 40;
+				moveTime = 0;
+			}
+			if (selectnum == 6) {
+				menu_switch_num = 5;
+				menu_switchcount = 10;
+				moveTime = 0;
+			}
+			if (selectnum == 50) {
+				back_menuswichs = menu_switchcount;
+				setting_bar.SetActive (true);
+				setting_bar.transform.localPosition = new Vector3 (w / 2f + (w * 0.9f) / 2f, 0, 0);
+				setting_alpha_sab.SetActive (true);
+				menu_switch_num = 50;
+				menu_switchcount = 501;
+			}
+		} else if (menu_switch_num == 5 && menu_switchcount == 12) {
+			if (selectnum == 5 && stage_select_num > 0 && !game_play) {
+				//ステージ開始：データを受け取ってからsetup_managerへ
+				game_play = true;
+				load_end = 0;
+				door_animation.door_anima = true;
+				door_animation.Aselectnum = 2;
+				Load_check (stage_select_num);
+				menu_switchcount = 13;
+			}
+			if (selectnum == 3) {
+				menu_switchcount = 9;
+				moveTime = 0;
+			}
+		} else if (menu_switch_num == 50 && menu_switchcount == 50 && selectnum == 50) {
+			menu_switchcount = 502;
+		}
+	}
+	//サーバーの返事（接頭語のあと ':' 区切り）を各画面が待つ値へ
+	private void menu_reply (string text)
+	{
+		string[] datas = text.Split (':');
+		if (text.StartsWith ("stage_data:")) {
+			//ステージの行と、ラウンド1～3の盤面（各9行）
+			stage_data = datas [1];
+			for (int r = 0; r < 3; r++) {
+				int b = 2 + r * 9;
+				stage_setdata [r] = datas [b];
+				stage_movedata [r] = datas [b + 1];
+				stage_adddata [r] = datas [b + 2];
+				stage_backP_data [r] = datas [b + 3];
+				stage_panel_setting [r] = datas [b + 4];
+				stage_warp_set [r] = datas [b + 5];
+				stage_panel_cover [r] = datas [b + 6];
+				stage_item_pocket [r] = datas [b + 7];
+				stage_takara_set [r] = datas [b + 8];
+			}
+			save_start (stage_select_num);
+		}
+		if (text.StartsWith ("player_name:")) {
+			player_name = datas [1];
+		}
+		if (text.StartsWith ("push_check:")) {
+			push_check = int.Parse (datas [1]);
+		}
+	}
+}

@@ -1,0 +1,81 @@
+// Stand-in for the game's server (not the real one): the menu's paths (scene MenuSelect, class menu).
+// Replies are read by menu.menu_reply (prefix, then ':' fields).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+
+namespace GameServer
+{
+    public static partial class Handlers
+    {
+        static partial void AddMenu(Dictionary<string, Func<Req, string>> table)
+        {
+            table["load_main_stage_datas2.php"] = LoadStage;
+            table["player_name_chenge.php"] = NameChange;
+            table["push_check.php"] = PushCheck;
+        }
+
+        /// <summary>The grids of a stage file, in the order menu_reply stores them (stage_setdata .. stage_item_pocket).</summary>
+        public static readonly string[] StageGrids = { "setdata", "movedata", "adddata", "backP_data", "panel_setting", "warp_set", "panel_cover", "item_pocket", "takara_set" };
+
+        /// <summary>The shipped data folder (src/Assets/Resources/CSV), found upwards from the server, or GAME_SERVER_CSV.</summary>
+        static string CsvFolder()
+        {
+            var env = Environment.GetEnvironmentVariable("GAME_SERVER_CSV");
+            if (!string.IsNullOrEmpty(env)) return env;
+            for (var d = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); d != null; d = d.Parent)
+            {
+                var p = Path.Combine(d.FullName, "src", "Assets", "Resources", "CSV");
+                if (Directory.Exists(p)) return p;
+            }
+            throw new HttpError(409, "no stage data shipped");
+        }
+
+        /// <summary>
+        /// load_main_stage_datas2.php (id = stage number, setup = load count). From CSV/stage_data.csv (the stage's row)
+        /// and CSV/stages/stageN.txt (sections named as StageGrids, each 9 lines of 9 comma cells; only round 1 ships).
+        /// Reply: "stage_data:" row, then for rounds 1..3 the nine grids, each a ':' field with rows joined by '\n'.
+        /// </summary>
+        static string LoadStage(Req r)
+        {
+            var id = r.NeedInt("id");
+            var folder = CsvFolder();
+            var row = File.ReadAllLines(Path.Combine(folder, "stage_data.csv")).FirstOrDefault(l => l.Split(',')[0] == "" + id);
+            var file = Path.Combine(folder, "stages", "stage" + id + ".txt");
+            if (row == null || !File.Exists(file)) throw new HttpError(409, "no stage " + id);
+            var grids = new Dictionary<string, List<string>>();
+            List<string> cur = null;
+            foreach (var line in File.ReadAllLines(file).Select(l => l.Trim()).Where(l => l != ""))
+            {
+                if (StageGrids.Contains(line)) grids[line] = cur = new List<string>();
+                else if (cur != null) cur.Add(line);
+            }
+            var fields = new List<string> { row };
+            for (int round = 0; round < 3; round++)
+                foreach (var g in StageGrids)
+                    fields.Add(round == 0 && grids.ContainsKey(g) ? string.Join("\n", grids[g]) : "");
+            return "stage_data:" + string.Join(":", fields);
+        }
+
+        /// <summary>player_name_chenge.php (uuid, name): an empty name is refused. Reply "player_name:" name.</summary>
+        static string NameChange(Req r)
+        {
+            var p = r.Player();
+            var name = r.Need("name").Trim();
+            if (name == "") return "not_name:";
+            p.Name = name;
+            return "player_name:" + p.Name;
+        }
+
+        /// <summary>push_check.php (uuid, push_check 1 on, 2 off). Reply "push_check:" value.</summary>
+        static string PushCheck(Req r)
+        {
+            var p = r.Player();
+            var v = r.NeedInt("push_check");
+            if (v != 1 && v != 2) throw new HttpError(400, "push_check must be 1 or 2");
+            p.PushCheck = (int)v;
+            return "push_check:" + v;
+        }
+    }
+}
