@@ -15,6 +15,9 @@ public abstract class GameTest : IDisposable
 		Environment.SetEnvironmentVariable("GAME_SERVER", null);
 		if (Host.scenes.Count == 0) Scenes.Fill(Host.scenes);
 		Host.errors.Clear();
+		// the game's state between scenes, as at launch
+		start.la_chenge = 0; start.selectdata = 0; start.gameout = 0; start.op_setup = false;
+		start.gameids = null; start.chara_datas = null; start.player_datas = null;
 	}
 
 	protected static void Frames(int n) { for (var i = 0; i < n; i++) Host.Frame(); }

@@ -14,9 +14,11 @@ public class MenuTests : GameTest
 		return typeof(menu).GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(m, args);
 	}
 
-	static string Served(string path, params string[] fields)
+	static string Served(string path, params string[] fields) { return Served(new Store(), path, fields); }
+
+	static string Served(Store store, string path, params string[] fields)
 	{
-		var r = new Req { Path = path, Store = new Store() };
+		var r = new Req { Path = path, Store = store };
 		for (int i = 0; i < fields.Length; i += 2) r.Fields[fields[i]] = fields[i + 1];
 		return Handlers.Table[path](r);
 	}
@@ -90,5 +92,66 @@ public class MenuTests : GameTest
 		Frames(2);
 		Assert.False(Menu().AudioSource.isPlaying);
 		menu.player_bgm = true;
+	}
+
+	[Fact]
+	public void A_stage_tapped_and_started_reaches_GameMain_with_its_data()
+	{
+		var l = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+		l.Start();
+		var port = ((System.Net.IPEndPoint)l.LocalEndpoint).Port;
+		l.Stop();
+		GameServer.Program.Start(port, System.IO.Path.Combine(data, "server"));
+		System.Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + port);
+		start.gameids = "menu-test";
+		menu.stage_data = null;
+		Host.LoadScene("MenuSelect");
+		Frames(10);
+		Menu().menu_button(6);
+		Frames(300);
+		var p = GameObject.Find("stage_num_1").transform.position;
+		Input.Set(true, p.x + Screen.width / 2f, p.y + Screen.height / 2f); Frames(1);
+		Input.Set(false, p.x + Screen.width / 2f, p.y + Screen.height / 2f); Frames(1);
+		Assert.Equal(1, menu.stage_select_num);
+		Menu().menu_button(5);
+		for (int i = 0; i < 2000 && Host.sceneName != "GameMain"; i++) { Frames(1); System.Threading.Thread.Sleep(2); }
+		Assert.Equal("GameMain", Host.sceneName);
+		Assert.StartsWith("1,", menu.stage_data);
+		Assert.Equal(9, menu.stage_setdata[0].Split('\n').Length);
+	}
+
+	[Fact]
+	public void Team_change_is_saved_only_for_a_character_the_player_holds()
+	{
+		var store = new Store();
+		store.GetOrCreate("u1").Charas.Add("2,10,0,1,0,0,0,");
+		Assert.Equal("chara_select:2", Served(store, "chara_datas_select.php", "uuid", "u1", "player_chara", "2"));
+		Assert.Equal(2, store.GetOrCreate("u1").CharaId);
+		Assert.Throws<HttpError>(() => Served(store, "chara_datas_select.php", "uuid", "u1", "player_chara", "7"));
+	}
+
+	[Fact]
+	public void Life_recovery_costs_800_gia_and_too_few_gia_is_answered()
+	{
+		Host.LoadScene("MenuSelect");
+		Frames(2);
+		var store = new Store();
+		var p = store.GetOrCreate("u1");
+		p.LifeRecoverAt[0] = Store.Now() + 600;
+		Call(Menu(), "menu_reply", Served(store, "life_protection.php", "uuid", "u1", "gia", "800"));
+		Assert.Equal(5, menu.player_life);
+		Assert.Equal(200, menu.player_coin);
+		Assert.Equal("life_gia_out:200", Served(store, "life_protection.php", "uuid", "u1", "gia", "800"));
+	}
+
+	[Fact]
+	public void Transfer_reply_keeps_the_id_that_the_transfer_screen_shows()
+	{
+		Host.LoadScene("MenuSelect");
+		Frames(2);
+		var m = Menu();
+		Call(m, "menu_reply", "add_setup:12345678");
+		var kept = (string)typeof(menu).GetField("main_id", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(m);
+		Assert.Equal("12345678", m.DecryptRJ256("REPLACE_WITH_32_CHAR_IV_________", "REPLACE_WITH_32_CHAR_KEY________", kept).TrimEnd('\0'));
 	}
 }

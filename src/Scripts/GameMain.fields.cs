@@ -46,7 +46,7 @@ public partial class GameMain : MonoBehaviour {
 	public GameObject canvasObject;
 	public GameObject charaPanels1;
 	private string chara_data;
-	private float[] check_empirical_value = new float[100];
+	private float[] check_empirical_value = { 0, 100, 250, 450, 700, 1000, 1350, 1750, 2200, 2700, 3250 };
 	private int checks;
 	private GameObject[] cluster_bool = new GameObject[4];
 	private GameObject[] cluster_data_text = new GameObject[4];
@@ -91,7 +91,7 @@ public partial class GameMain : MonoBehaviour {
 	private int[] dellpanel_counts = new int[MAIN_PANEL];
 	private int[] dellpanel_moves = new int[MAIN_PANEL];
 	private int[] delpanel_color = new int[MAIN_PANEL];
-	public float distance = float.PositiveInfinity;
+	public float distance = 100.0f;
 	public GameObject dorp_panel;
 	private bool[] efect_c_ragian = new bool[MAIN_PANEL];
 	private int efect_count;
@@ -230,7 +230,7 @@ public partial class GameMain : MonoBehaviour {
 	public Image player_exp_bar_line;
 	private float player_hp;
 	private float player_max_hp;
-	private int player_rank;
+	private int player_rank = 1;
 	private float[] player_skill_atk = new float[4];
 	private int[] player_skill_attribute = new int[4];
 	private int[] player_skill_counter = new int[4];

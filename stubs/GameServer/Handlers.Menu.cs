@@ -14,6 +14,9 @@ namespace GameServer
             table["load_main_stage_datas2.php"] = LoadStage;
             table["player_name_chenge.php"] = NameChange;
             table["push_check.php"] = PushCheck;
+            table["chara_datas_select.php"] = CharaSelect;
+            table["set_degree.php"] = SetDegree;
+            table["life_protection.php"] = LifeProtection;
         }
 
         /// <summary>The grids of a stage file, in the order menu_reply stores them (stage_setdata .. stage_item_pocket).</summary>
@@ -76,6 +79,41 @@ namespace GameServer
             if (v != 1 && v != 2) throw new HttpError(400, "push_check must be 1 or 2");
             p.PushCheck = (int)v;
             return "push_check:" + v;
+        }
+
+        /// <summary>chara_datas_select.php (uuid, player_chara): the team's character, one the player holds. Reply "chara_select:" id.</summary>
+        static string CharaSelect(Req r)
+        {
+            var p = r.Player();
+            var id = r.NeedInt("player_chara");
+            if (!p.Charas.Any(c => c.Split(',')[0] == "" + id)) throw new HttpError(409, "no character " + id);
+            p.CharaId = (int)id;
+            return "chara_select:" + id;
+        }
+
+        /// <summary>set_degree.php (uuid, degree): the title shown (1..). Reply "set_degree:" degree.</summary>
+        static string SetDegree(Req r)
+        {
+            var p = r.Player();
+            var d = r.NeedInt("degree");
+            if (d < 1) throw new HttpError(400, "degree must be 1 or more");
+            p.Degree = (int)d;
+            return "set_degree:" + d;
+        }
+
+        /// <summary>
+        /// life_protection.php (uuid, gia = the price, 800): every life back for that many gia.
+        /// Reply "life_protection:" lives ":" gia left, or "life_gia_out:" gia when too few.
+        /// </summary>
+        static string LifeProtection(Req r)
+        {
+            var p = r.Player();
+            var price = r.NeedInt("gia");
+            if (price != 800) throw new HttpError(400, "a life recovery costs 800 gia");
+            if (p.Gia < price) return "life_gia_out:" + p.Gia;
+            p.Gia -= price;
+            for (int i = 0; i < p.LifeRecoverAt.Count; i++) p.LifeRecoverAt[i] = 0;
+            return "life_protection:" + Store.Lives(p) + ":" + p.Gia;
         }
     }
 }

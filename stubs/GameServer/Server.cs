@@ -78,6 +78,7 @@ namespace GameServer
         public long ItemShots;             // the in-stage item (menu.player_item)
         public int CharaId = 1;            // the character in use
         public int PushCheck;              // notifications: 1 on, 2 off (push_check.php)
+        public int Degree;                 // the title shown (set_degree.php), 0 = none
         public long StageClear;            // highest stage_id cleared
         public long RankupClear;           // highest rank-up stage cleared
         public List<long> LifeRecoverAt = new List<long>();  // per life slot: unix time it comes back, 0 = there
@@ -85,6 +86,8 @@ namespace GameServer
         public Dictionary<string, long> Items = new Dictionary<string, long>();   // item id -> count
         public List<string> Charas = new List<string>();     // "id,gauge,requirement,scout,exp,?,limit," as the client saved
         public Dictionary<string, long> EventBest = new Dictionary<string, long>(); // event_stageid -> best score
+        public long ScoutTickets;          // scout tickets (menu.player_gatya)
+        public List<Mail> Mails;           // the mail box (null until first read: then a welcome notice and a present)
     }
 
     /// <summary>Everything the server keeps, saved as one JSON file after each request.</summary>

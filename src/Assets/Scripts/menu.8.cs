@@ -44,6 +44,12 @@ public partial class menu : MonoBehaviour
 		rankup_entry = GameObject.Find ("rankup_entry");
 		rankup_setpostion = GameObject.Find ("rankup_setpostion");
 		itemget_effect02 = GameObject.Find ("itemget_effect02").GetComponent<ParticleSystem> ();
+		//キャラ一覧と図鑑のページ印
+		for (int i = 0; i < 50; i++) {
+			list_data [i] = menber_select.transform.Find ("list_" + (i + 1)).gameObject;
+			pb_list_data [i] = picbook_setting.transform.Find ("list_" + (i + 1)).gameObject;
+		}
+		events_find ();
 
 		//ステージ一覧のボタン（stage_num_1～40、タップはtouch_swipe_Eventが拾う）
 		for (int mpn = 1; mpn < 41; mpn++) {
@@ -66,6 +72,11 @@ public partial class menu : MonoBehaviour
 		load_csv (6);
 		load_csv (22);
 		load_csv_data ();
+		//レベルごとの経験値（CSV/emprical_value：レベル,必要量,累計）
+		string[] emprical_sets = (Resources.Load ("CSV/emprical_value") as TextAsset).text.Trim ().Split ('\n');
+		for (emprical_value_count = 0; emprical_value_count < emprical_sets.Length; emprical_value_count++) {
+			emprical_value [emprical_value_count] = emprical_sets [emprical_value_count].Trim ();
+		}
 		chara_dataload (0);
 		if (chara_count_max == 0) {
 			//保存が無い時は同梱のキャラ一覧（CSV/chara_sets：id&名前&属性&…&スキル）
@@ -110,7 +121,16 @@ public partial class menu : MonoBehaviour
 		player_chara_id = int.Parse (player_set [4]);
 		stage_clear_situation = int.Parse (player_set [5]);
 		stage_clear_number = stage_clear_situation;
-		main_id = player_set [7];
+		main_id = main_id_set (player_set [7]);
+	}
+
+	//引継ぎIDは暗号化して持つ（setting_select(7)の復号と同じ鍵）
+	private string main_id_set (string id)
+	{
+		if (id == string.Empty) {
+			return string.Empty;
+		}
+		return EncryptRJ256 ("REPLACE_WITH_32_CHAR_IV_________", "REPLACE_WITH_32_CHAR_KEY________", id);
 	}
 
 	void Update ()
@@ -133,6 +153,14 @@ public partial class menu : MonoBehaviour
 		}
 
 		switch (menu_switch_num) {
+		case 4:
+			//ホーム：ショップ（29～36,300）とスカウト（18～28,200）
+			shopset ();
+			chronicle_scout ();
+			break;
+		case 11:
+			mall_setup ();
+			break;
 		case 5:
 			chronicle_zone ();
 			break;
@@ -156,6 +184,12 @@ public partial class menu : MonoBehaviour
 	{
 		if (moveflag) {
 			return;
+		}
+		if (menu_switch_num == 4 && menu_switchcount == 1) {
+			//2 ショップ 4 スカウト 5 メール
+			if (selectnum == 2) { menu_switchcount = 300; moveTime = 0; }
+			if (selectnum == 4) { menu_switchcount = 20; moveTime = 0; }
+			if (selectnum == 5) { mails_openset (); mail_load (); }
 		}
 		if (menu_switch_num == 4) {
 			if (selectnum == 1) {
@@ -221,5 +255,25 @@ public partial class menu : MonoBehaviour
 		if (text.StartsWith ("push_check:")) {
 			push_check = int.Parse (datas [1]);
 		}
+		if (text.StartsWith ("chara_select:")) {
+			player_chara_id = int.Parse (datas [1]);
+		}
+		if (text.StartsWith ("life_check:")) {
+			player_life = int.Parse (datas [1]);
+		}
+		if (text.StartsWith ("life_protection:")) {
+			//ライフ全回復：ライフ数とギア残り
+			player_life = int.Parse (datas [1]);
+			player_coin = int.Parse (datas [2]);
+			life_saves = true;
+		}
+		if (text.StartsWith ("life_gia_out:")) {
+			player_coin = int.Parse (datas [1]);
+		}
+		if (text.StartsWith ("add_setup:")) {
+			//引継ぎID（setting_select(7)が復号して表示する）
+			main_id = main_id_set (datas [1]);
+		}
+		events_reply (text);
 	}
 }

@@ -239,7 +239,7 @@ public partial class menu : MonoBehaviour
 
 				if (door_animation.door_anima) {
 				} else {
-					if (scratch_ok) {
+					if (scratch_flag) {
 						if (moveTime == 2) {
 							scout_setting.SetActive (true);
 							scout_charaimg.SetActive (false);
@@ -696,6 +696,7 @@ public partial class menu : MonoBehaviour
 		case 22:
 			if (moveTime == 0) {
 				player_coin = player_coin - 5000;
+				scout_draw ();
 				
 				setCoin_check ();
 				

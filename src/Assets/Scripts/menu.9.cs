@@ -1,0 +1,122 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public partial class menu : MonoBehaviour
+{
+	//メール・スカウト画面の名前で探すオブジェクト
+	private void events_find ()
+	{
+		mail_list = GameObject.Find ("mail_list");
+		mail_setscroll = GameObject.Find ("mail_setscroll");
+		mail_title = GameObject.Find ("mail_title");
+		mail_mains = GameObject.Find ("mail_mains");
+		mail_main_text = GameObject.Find ("mail_main_text");
+		mail_message = GameObject.Find ("mail_message");
+		mail_announce = GameObject.Find ("mail_announce");
+		mail_announce_mains = GameObject.Find ("mail_announce_mains");
+		center_gia1 = GameObject.Find ("center_gia1");
+		center_gia2 = GameObject.Find ("center_gia2");
+		center_gia3 = GameObject.Find ("center_gia3");
+		bottom_waku = GameObject.Find ("bottom_waku");
+		light_effect = GameObject.Find ("light_effect");
+		scout_charaimg = GameObject.Find ("scout_charaimg");
+		get_scout_tab = GameObject.Find ("get_scout_tab");
+		scout_touch = GameObject.Find ("scout_touch");
+	}
+
+	//メールの一覧を受け取る（egios_mail_sets2.php）
+	private void mail_load ()
+	{
+		mail_list_flag = false;
+		main_setcount = 0;
+		Dictionary<string, string> postKey = new Dictionary<string, string> ();
+		postKey.Add ("uuid", start.gameids);
+		StartCoroutine (HttpPost ("https://game-server.example/setup/egios_returns/egios_mail_sets2.php", postKey));
+	}
+
+	//メール一覧の1ページ分（mail_listData：id@件名@既読 を "%&" 区切り）を表示
+	private void mail_list_setup ()
+	{
+		string[] split_mail = new string[] { "%&" };
+		string[] titles = mail_listData.Split (split_mail, System.StringSplitOptions.None);
+		int cou = mail_max;
+		if (cou > 50) cou = 50;
+		for (int i = 0; i < cou; i++) {
+			mail_button [i] = mail_list.transform.Find ("mail_button_" + (i % 5 + 1)).gameObject;
+		}
+		for (int i = 0; i < 5; i++) {
+			GameObject bar = mail_list.transform.Find ("mail_button_" + (i + 1)).gameObject;
+			bar.SetActive (i < titles.Length && mail_listData != string.Empty);
+			if (bar.activeSelf) {
+				bar.transform.Find ("Text").GetComponent<Text> ().text = titles [i].Split ('@') [1];
+			}
+		}
+		mail_list_flag = true;
+	}
+
+	//スカウトのボタン：待機中（200）に 1 回す、待機中・中止（21）・結果（23）で 3 閉じる
+	public void scout_button (int selectnum)
+	{
+		if (menu_switch_num != 4) {
+			return;
+		}
+		if (menu_switchcount == 200 && selectnum == 1) {
+			//1回5000ギア：足りなければ中止（21）
+			scout_count = 1;
+			menu_switchcount = player_coin >= 5000 ? 22 : 21;
+			moveTime = 0;
+		}
+		if ((menu_switchcount == 200 || menu_switchcount == 21 || menu_switchcount == 23) && selectnum == 3) {
+			menu_switchcount = 19;
+			moveTime = 0;
+		}
+	}
+
+	//スカウトの抽選：同梱のキャラ一覧から1人（scout_get, current_condition, Pchecks）
+	private void scout_draw ()
+	{
+		for (int i = 0; i < scout_count; i++) {
+			int pick = Random.Range (1, chara_count_max + 1);
+			scout_get [i] = string.Empty + pick;
+			current_condition [i] = "0";
+			for (int c = 0; c < chara_data_count; c++) {
+				if (chara_database_status [c] != null && chara_database_status [c].StartsWith (pick + ",")) {
+					current_condition [i] = chara_database_status [c].Split (',') [6];
+				}
+			}
+		}
+		scout_select = 0;
+		Pchecks = int.Parse (scout_get [0]);
+	}
+
+	//サーバーの返事（メール）："mail_sets:" 一覧:1ページ目の件名 / "mail_setup:" 件名 / "mail_text:" 本文 / "mail_item:" 数@id,数&… / "mail_getitem:" / "mail_ollgetitem:"
+	private void events_reply (string text)
+	{
+		int colon = text.IndexOf (':');
+		string body = colon < 0 ? string.Empty : text.Substring (colon + 1);
+		if (text.StartsWith ("mail_sets:")) {
+			string[] datas = body.Split (':');
+			player_mail_list = datas [0];
+			mail_max = player_mail_list == string.Empty ? 0 : player_mail_list.Split (',').Length;
+			mail_listData = datas [1];
+			mail_list_setup ();
+		}
+		if (text.StartsWith ("mail_setup:")) {
+			mail_listData = body;
+			mail_list_setup ();
+		}
+		if (text.StartsWith ("mail_text:")) {
+			mail_mainData = body;
+			mail_main_flag = true;
+		}
+		if (text.StartsWith ("mail_item:")) {
+			mail_itemData = body;
+			mail_item_flag = true;
+		}
+		if (text.StartsWith ("mail_getitem:") || text.StartsWith ("mail_ollgetitem:")) {
+			mail_itemData = body;
+			mail_getitem_flag = true;
+		}
+	}
+}

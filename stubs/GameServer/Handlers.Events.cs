@@ -1,0 +1,139 @@
+// Stand-in for the game's server (not the real one): the menu's server-fed screens (mail and presents).
+// Replies are read by menu.events_reply (src/Assets/Scripts/menu.9.cs): prefix, then ':' fields.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace GameServer
+{
+    /// <summary>One mail in a player's box: a notice, or a present with items ("id,count&id,count"; ids 1-5 items, 6 coins, 7 scout tickets).</summary>
+    public class Mail
+    {
+        public long Id;
+        public string Title = "";
+        public string Text = "";
+        public string Items = "";   // "" = no present
+        public long Image;          // 0 = no image (/setup/mail/{Image}/image.png)
+        public long Date;           // unix time sent
+        public bool Read;
+        public bool Taken;
+    }
+
+    public static partial class Handlers
+    {
+        static partial void AddEvents(Dictionary<string, Func<Req, string>> table)
+        {
+            table["egios_mail_sets2.php"] = MailSets;
+            table["egios_mail_setup.php"] = MailSetup;
+            table["egios_mail_mains_text.php"] = MailText;
+            table["egios_mail_mains_item.php"] = MailItem;
+            table["egios_mail_getitem.php"] = MailGetItem;
+            table["egios_mail_ollgetitem.php"] = MailAllGetItem;
+            table["image.png"] = r => "";   // /setup/mail/{id}/image.png: a blank image
+        }
+
+        /// <summary>The player's mail box, newest first; a new player finds a welcome notice and a present in it.</summary>
+        public static List<Mail> MailBox(Player p)
+        {
+            if (p.Mails == null)
+            {
+                long now = Store.Now();
+                p.Mails = new List<Mail>
+                {
+                    new Mail { Id = 1, Title = "Welcome", Text = "Welcome to the game!", Date = now },
+                    new Mail { Id = 2, Title = "A present", Text = "A present for you: coins and a scout ticket.", Items = "6,5000&7,1", Date = now },
+                };
+            }
+            return p.Mails.OrderByDescending(m => m.Id).ToList();
+        }
+
+        static Mail FindMail(Player p, string id)
+        {
+            var m = MailBox(p).FirstOrDefault(x => "" + x.Id == id.Trim());
+            if (m == null) throw new HttpError(409, "no mail " + id);
+            return m;
+        }
+
+        /// <summary>A mail's items as the screens read them: "count@id,n&id,n" ("0@" when none or taken).</summary>
+        public static string MailItems(Mail m) =>
+            m.Items == "" || m.Taken ? "0@" : m.Items.Split('&').Length + "@" + m.Items;
+
+        /// <summary>Titles of the mails named, as mail_listData: records "id@title@read" joined by "%&".</summary>
+        static string MailTitles(IEnumerable<Mail> ms) =>
+            string.Join("%&", ms.Select(m => m.Id + "@" + m.Title.Replace("@", " ").Replace(":", " ") + "@" + (m.Read ? 1 : 0)));
+
+        /// <summary>
+        /// egios_mail_sets2.php (uuid): the box. Reply "mail_sets:" records "id@id@date@image" joined by ','
+        /// (player_mail_list) ":" the titles of the first five (mail_listData).
+        /// </summary>
+        static string MailSets(Req r)
+        {
+            var box = MailBox(r.Player());
+            return "mail_sets:" + string.Join(",", box.Select(m => m.Id + "@" + m.Id + "@" + m.Date + "@" + m.Image))
+                + ":" + MailTitles(box.Take(5));
+        }
+
+        /// <summary>egios_mail_setup.php (uuid, check_list "id,id,..": one page). Reply "mail_setup:" titles.</summary>
+        static string MailSetup(Req r)
+        {
+            var p = r.Player();
+            var ids = r.Need("check_list").Split(',').Where(s => s.Trim() != "");
+            return "mail_setup:" + MailTitles(ids.Select(id => FindMail(p, id)));
+        }
+
+        /// <summary>egios_mail_mains_text.php (uuid, check_list = mail id, open_mails): marks it read. Reply "mail_text:" text.</summary>
+        static string MailText(Req r)
+        {
+            var m = FindMail(r.Player(), r.Need("check_list"));
+            m.Read = true;
+            return "mail_text:" + m.Text;
+        }
+
+        /// <summary>egios_mail_mains_item.php (uuid, check_list = mail id). Reply "mail_item:" count@items.</summary>
+        static string MailItem(Req r) => "mail_item:" + MailItems(FindMail(r.Player(), r.Need("check_list")));
+
+        /// <summary>Credits a mail's items to the player (1-5 items, 6 coins, 7 scout tickets) and marks it taken.</summary>
+        public static void TakeMail(Player p, Mail m)
+        {
+            if (m.Items == "" || m.Taken) return;
+            foreach (var it in m.Items.Split('&'))
+            {
+                var f = it.Split(',');
+                long n = long.Parse(f[1]);
+                if (f[0] == "6") p.Gia += n;
+                else if (f[0] == "7") p.ScoutTickets += n;
+                else p.Items[f[0]] = (p.Items.TryGetValue(f[0], out var c) ? c : 0) + n;
+            }
+            m.Taken = true;
+        }
+
+        /// <summary>egios_mail_getitem.php (uuid, check_list = mail id): takes its present. Reply "mail_getitem:" what was taken; 409 if nothing is left.</summary>
+        static string MailGetItem(Req r)
+        {
+            var p = r.Player();
+            var m = FindMail(p, r.Need("check_list"));
+            var got = MailItems(m);
+            if (got == "0@") throw new HttpError(409, "nothing to take in mail " + m.Id);
+            TakeMail(p, m);
+            return "mail_getitem:" + got;
+        }
+
+        /// <summary>egios_mail_ollgetitem.php (uuid): takes every present. Reply "mail_ollgetitem:" the sums, as count@items.</summary>
+        static string MailAllGetItem(Req r)
+        {
+            var p = r.Player();
+            var sums = new SortedDictionary<int, long>();
+            foreach (var m in MailBox(p).Where(m => MailItems(m) != "0@"))
+            {
+                foreach (var it in m.Items.Split('&'))
+                {
+                    var f = it.Split(',');
+                    int id = int.Parse(f[0]);
+                    sums[id] = (sums.TryGetValue(id, out var c) ? c : 0) + long.Parse(f[1]);
+                }
+                TakeMail(p, m);
+            }
+            return "mail_ollgetitem:" + sums.Count + "@" + string.Join("&", sums.Select(s => s.Key + "," + s.Value));
+        }
+    }
+}

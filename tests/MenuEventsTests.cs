@@ -1,0 +1,150 @@
+// The menu's server-fed screens (class menu, menu.9.cs readers): mail and presents, shop, scout.
+using System.Linq;
+using System.Reflection;
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+public class MenuEventsTests : GameTest
+{
+	readonly Store store = new Store();
+
+	static menu Menu() { return Host.Objects.SelectMany(o => o.GetComponents<menu>()).First(); }
+
+	static object Field(menu m, string name)
+	{
+		return typeof(menu).GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).GetValue(m);
+	}
+
+	static void SetField(menu m, string name, object v)
+	{
+		typeof(menu).GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).SetValue(m, v);
+	}
+
+	static void Reply(menu m, string text)
+	{
+		typeof(menu).GetMethod("menu_reply", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(m, new object[] { text });
+	}
+
+	string Served(string path, params string[] fields)
+	{
+		var r = new Req { Path = path, Store = store };
+		r.Fields["uuid"] = "u1";
+		for (int i = 0; i < fields.Length; i += 2) r.Fields[fields[i]] = fields[i + 1];
+		return Handlers.Table[path](r);
+	}
+
+	static string Text(string name) { return GameObject.Find(name).GetComponent<UnityEngine.UI.Text>().text; }
+
+	[Fact]
+	public void Mail_screen_reads_two_mails_takes_the_present_and_closes()
+	{
+		Host.LoadScene("MenuSelect");
+		Frames(10);
+		var m = Menu();
+		m.menu_button(5);
+		Reply(m, Served("egios_mail_sets2.php"));
+		Frames(5);
+		Assert.Equal(11, m.menu_switch_num);
+		Assert.Equal("A present", GameObject.Find("mail_list").transform.Find("mail_button_1/Text").GetComponent<UnityEngine.UI.Text>().text);
+
+		m.mail_getdata(2);
+		Reply(m, Served("egios_mail_mains_text.php", "check_list", "1"));
+		Reply(m, Served("egios_mail_mains_item.php", "check_list", "1"));
+		Frames(5);
+		Assert.Equal("Welcome to the game!", Text("mail_main_text"));
+		m.mail_setback();
+		Reply(m, Served("egios_mail_sets2.php"));
+		Frames(5);
+
+		m.mail_getdata(1);
+		Reply(m, Served("egios_mail_mains_text.php", "check_list", "2"));
+		Reply(m, Served("egios_mail_mains_item.php", "check_list", "2"));
+		Frames(5);
+		var coins = (int)Field(m, "player_coin");
+		var tickets = (int)Field(m, "player_gatya");
+		m.mail_getitem();
+		Reply(m, Served("egios_mail_getitem.php", "check_list", "2"));
+		Frames(120);
+		Assert.Equal(coins + 5000, (int)Field(m, "player_coin"));
+		Assert.Equal(tickets + 1, (int)Field(m, "player_gatya"));
+		Assert.Equal(4, m.menu_switchcount);
+
+		m.mail_setback();
+		Reply(m, Served("egios_mail_sets2.php"));
+		Frames(5);
+		m.mail_setback();
+		Frames(2);
+		Assert.Equal(4, m.menu_switch_num);
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void A_present_is_credited_once_and_then_shows_no_items()
+	{
+		var before = store.GetOrCreate("u1").Gia;
+		Assert.Equal("mail_getitem:2@6,5000&7,1", Served("egios_mail_getitem.php", "check_list", "2"));
+		var p = store.GetOrCreate("u1");
+		Assert.Equal(before + 5000, p.Gia);
+		Assert.Equal(1, p.ScoutTickets);
+		Assert.Equal("mail_item:0@", Served("egios_mail_mains_item.php", "check_list", "2"));
+		Assert.Throws<HttpError>(() => Served("egios_mail_getitem.php", "check_list", "2"));
+		Assert.Equal("mail_ollgetitem:0@", Served("egios_mail_ollgetitem.php"));
+	}
+
+	[Fact]
+	public void Reading_a_mail_marks_it_read_in_the_list_and_an_unknown_mail_is_refused()
+	{
+		Assert.EndsWith("1@Welcome@0", Served("egios_mail_sets2.php"));
+		Served("egios_mail_mains_text.php", "check_list", "1");
+		Assert.Equal("mail_setup:1@Welcome@1", Served("egios_mail_setup.php", "check_list", "1"));
+		Assert.Throws<HttpError>(() => Served("egios_mail_mains_text.php", "check_list", "99"));
+	}
+
+	[Fact]
+	public void Shop_purchase_unpaid_ends_interrupted_and_the_shop_closes()
+	{
+		Host.LoadScene("MenuSelect");
+		Frames(10);
+		var m = Menu();
+		m.menu_button(2);
+		Frames(30);
+		Assert.Equal(31, m.menu_switchcount);
+		m.shop_setup(0);
+		m.shop_setup(-2);   // what the IAP button does when the store answers unpaid
+		Assert.Equal(33, m.menu_switchcount);
+		Assert.Contains(m.shop_select.transform.Find("shop_end/complete").GetComponent<UnityEngine.UI.Text>().text,
+			new[] { "課金処理を中断しました", "Charging process was interrupted", "購入手續已被中斷" });
+		m.shop_setup(-1);
+		Frames(30);
+		Assert.Equal(4, m.menu_switch_num);
+		Assert.Equal(1, m.menu_switchcount);
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void Scout_draws_a_shipped_character_for_its_coins_and_is_refused_when_coins_are_short()
+	{
+		Host.LoadScene("MenuSelect");
+		Frames(10);
+		var m = Menu();
+		m.menu_button(4);
+		Frames(30);
+		Assert.Equal(200, m.menu_switchcount);
+		SetField(m, "player_coin", 100);
+		m.scout_button(1);
+		Assert.Equal(21, m.menu_switchcount);
+		m.scout_button(3);
+		Frames(30);
+		Assert.Equal(1, m.menu_switchcount);
+		m.menu_button(4);
+		Frames(30);
+		SetField(m, "player_coin", 6000);
+		m.scout_button(1);
+		Frames(2);
+		Assert.Equal(1000, (int)Field(m, "player_coin"));
+		var drawn = (int)Field(m, "Pchecks");
+		Assert.InRange(drawn, 1, (int)Field(m, "chara_count_max"));
+		Assert.Empty(Host.errors);
+	}
+}

@@ -1,0 +1,161 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+public class StageTests : GameTest
+{
+	// the menu's hand-over: a stage row of CSV/stage_data and the nine-line grids of its round
+	internal static void SetStage(string[] colors, int target = 10)
+	{
+		menu.stage_data = "1,1,1,22,1,1@" + target + ",0,0@0,0,0@0,1,0,0,0,0,0,1@1@1@1@0,1@1";
+		menu.stage_select_num = 1;
+		menu.player_chara_id = 1;
+		menu.chara_data_count = 1;
+		menu.chara_database_status[0] = "1,1,0,4,300,2,0";
+		menu.player_life = 5;
+		menu.player_coin = 1000;
+		var zeros = string.Join("\n", Enumerable.Repeat("0,0,0,0,0,0,0,0,0", 9));
+		var empty = string.Join("\n", Enumerable.Repeat(",,,,,,,,", 9));
+		menu.stage_setdata[0] = zeros;
+		menu.stage_panel_setting[0] = colors == null ? empty : string.Join("\n", colors);
+		// every cell flows down (4)
+		menu.stage_movedata[0] = string.Join("\n", Enumerable.Repeat("4,4,4,4,4,4,4,4,4", 9));
+		menu.stage_backP_data[0] = empty;
+		menu.stage_panel_cover[0] = empty;
+		menu.stage_item_pocket[0] = empty;
+		menu.invisible_target[0] = empty;
+		menu.stage_warp_set[0] = "";
+		menu.stage_takara_set[0] = "";
+		// a new panel enters at the top of each column
+		menu.stage_adddata[0] = string.Join("\n", Enumerable.Range(0, 9).Select(x => "1,0," + x));
+	}
+
+	internal static T Get<T>(object o, string name)
+	{
+		return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+	}
+
+	// a run of three or more of one colour through (x, y)
+	internal static bool Matches(int[,] c, int x, int y)
+	{
+		int h = 1, v = 1;
+		for (var i = x - 1; i >= 0 && c[i, y] == c[x, y]; i--) h++;
+		for (var i = x + 1; i < 9 && c[i, y] == c[x, y]; i++) h++;
+		for (var j = y - 1; j >= 0 && c[x, j] == c[x, y]; j--) v++;
+		for (var j = y + 1; j < 9 && c[x, j] == c[x, y]; j++) v++;
+		return h >= 3 || v >= 3;
+	}
+
+	// a swap of two neighbours that makes a match
+	internal static bool FindSwap(int[,] colors, out int fx, out int fy, out int tx, out int ty)
+	{
+		var c = (int[,])colors.Clone();
+		for (fx = 0; fx < 9; fx++)
+			for (fy = 0; fy < 9; fy++)
+				for (var d = 0; d < 2; d++) {
+					tx = fx + (d == 0 ? 1 : 0); ty = fy + (d == 1 ? 1 : 0);
+					if (tx > 8 || ty > 8 || c[fx, fy] == c[tx, ty]) continue;
+					var t = c[fx, fy]; c[fx, fy] = c[tx, ty]; c[tx, ty] = t;
+					var hit = Matches(c, fx, fy) || Matches(c, tx, ty);
+					c[tx, ty] = c[fx, fy]; c[fx, fy] = t;
+					if (hit) return true;
+				}
+		fx = fy = tx = ty = -1;
+		return false;
+	}
+
+	static puzzle_main Open()
+	{
+		Host.LoadScene("GameMain");
+		var stage = GameObject.Find("puzzle_main").GetComponent<puzzle_main>();
+		Frames(200);
+		// tap through the target menu to Ready/Go and play
+		Input.Set(true, 540, 960); Host.Frame(); Input.Set(false, 540, 960); Host.Frame();
+		Frames(300);
+		return stage;
+	}
+
+	static void Swipe(puzzle_main stage, int fx, int fy, int tx, int ty)
+	{
+		var p = GameObject.Find("panel" + Get<int[,]>(stage, "panelToDrawable")[fx, fy]).transform.position;
+		float x = p.x + Screen.width / 2f, y = p.y + Screen.height / 2f, bpW = Get<float>(stage, "bpW");
+		for (var i = 0; i <= 5; i++) { Input.Set(true, x + (tx - fx) * bpW * i / 5, y + (ty - fy) * bpW * i / 5); Host.Frame(); }
+		Input.Set(false, x + (tx - fx) * bpW, y + (ty - fy) * bpW);
+		// the swap, the clear and every chain it sets off, back to play
+		Frames(60);
+		for (var i = 0; i < 1800 && Get<int>(stage, "switchcount") != 2; i++) Host.Frame();
+	}
+
+	[Fact]
+	public void Stage_opens_with_its_board_and_goes_to_play()
+	{
+		SetStage(null);
+		var stage = Open();
+		Assert.Empty(Host.errors);
+		Assert.Equal(2, Get<int>(stage, "switchcount"));
+		Assert.Equal(22, Get<int>(stage, "flick_count"));
+		var colors = Get<int[,]>(stage, "panelToColor");
+		for (var x = 0; x < 9; x++)
+			for (var y = 0; y < 9; y++) {
+				Assert.InRange(colors[x, y], 1, 5);
+				Assert.False(Matches(colors, x, y), "the first board holds no match");
+			}
+	}
+
+	[Fact]
+	public void Swipe_that_matches_clears_the_run_and_the_column_falls_and_refills()
+	{
+		SetStage(null, 99);	// a target that one move cannot meet
+		var stage = Open();
+		var before = (int[,])Get<int[,]>(stage, "panelToColor").Clone();
+		int fx, fy, tx, ty;
+		Assert.True(FindSwap(before, out fx, out fy, out tx, out ty));
+		Swipe(stage, fx, fy, tx, ty);
+		Assert.Empty(Host.errors);
+		Assert.Equal(2, Get<int>(stage, "switchcount"));
+		Assert.Equal(21, Get<int>(stage, "flick_count"));
+		var after = Get<int[,]>(stage, "panelToColor");
+		var changed = 0;
+		for (var x = 0; x < 9; x++)
+			for (var y = 0; y < 9; y++) {
+				Assert.InRange(after[x, y], 1, 5);
+				if (after[x, y] != before[x, y]) changed++;
+			}
+		Assert.True(changed >= 3, "the run was cleared and the board refilled");
+	}
+
+	[Fact]
+	public void Swipe_that_matches_nothing_is_undone_and_not_counted()
+	{
+		SetStage(null);
+		var stage = Open();
+		var before = (int[,])Get<int[,]>(stage, "panelToColor").Clone();
+		var c = (int[,])before.Clone();
+		int fx = -1, fy = 0;
+		for (var x = 0; x < 8 && fx < 0; x++)
+			for (var y = 0; y < 9 && fx < 0; y++) {
+				if (c[x, y] == c[x + 1, y]) continue;
+				var t = c[x, y]; c[x, y] = c[x + 1, y]; c[x + 1, y] = t;
+				if (!Matches(c, x, y) && !Matches(c, x + 1, y)) { fx = x; fy = y; }
+				c[x + 1, y] = c[x, y]; c[x, y] = t;
+			}
+		Swipe(stage, fx, fy, fx + 1, fy);
+		Assert.Empty(Host.errors);
+		Assert.Equal(before, Get<int[,]>(stage, "panelToColor"));
+		Assert.Equal(22, Get<int>(stage, "flick_count"));
+	}
+
+	[Fact]
+	public void Count_check_counts_the_connected_group_of_one_colour_and_leaves_the_board()
+	{
+		var stage = new GameObject("stage").AddComponent<puzzle_main>();
+		var c = Get<int[,]>(stage, "panelToColor");
+		for (var x = 0; x < 9; x++) for (var y = 0; y < 9; y++) c[x, y] = 1 + (x + 2 * y) % 5;
+		c[3, 4] = c[4, 4] = c[4, 5] = 6;	// an L of three
+		var count = (int)typeof(puzzle_main).GetMethod("count_check", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(stage, new object[] { 4, 4 });
+		Assert.Equal(3, count);
+		Assert.Equal(6, c[4, 4]);
+	}
+}
