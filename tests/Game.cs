@@ -18,6 +18,8 @@ public abstract class GameTest : IDisposable
 		// the game's state between scenes, as at launch
 		start.la_chenge = 0; start.selectdata = 0; start.gameout = 0; start.op_setup = false;
 		start.gameids = null; start.chara_datas = null; start.player_datas = null;
+		timeout_check._url_count = 0; timeout_check.time_out_move = 0; timeout_check.time_checkon = false; timeout_check.co_flag = false;
+		door_animation.door_anima = false; door_animation.Aselectnum = 0; door_animation.aout_move = false; door_animation.move_stop = false;
 	}
 
 	protected static void Frames(int n) { for (var i = 0; i < n; i++) Host.Frame(); }
