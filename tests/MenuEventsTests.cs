@@ -1,4 +1,4 @@
-// The menu's server-fed screens (class menu, menu.9.cs readers): mail and presents, shop, scout.
+// The menu's server-fed screens (class menu, menu.9.cs readers): mail and presents, shop, scout, rewarded ad, news.
 using System.Linq;
 using System.Reflection;
 using GameServer;
@@ -145,6 +145,102 @@ public class MenuEventsTests : GameTest
 		Assert.Equal(1000, (int)Field(m, "player_coin"));
 		var drawn = (int)Field(m, "Pchecks");
 		Assert.InRange(drawn, 1, (int)Field(m, "chara_count_max"));
+		Assert.Equal(22, m.menu_switchcount);
+		date_get.assetBundleCharaS = new AssetBundle[51];   // as start (setup_manager) leaves it
+		// the swipe turns the gear half round: then the result screen (23)
+		Input.Set(true, 100, 600);
+		Frames(1);
+		for (int x = 280; x <= 1000; x += 180) { Input.Set(true, x, 600); Frames(1); }
+		Input.Set(false, 1000, 600);
+		Frames(120);
+		Assert.Equal(23, m.menu_switchcount);
+		Assert.True(GameObject.Find("chara_elaborated").activeSelf);
+		m.scout_button(3);
+		Frames(30);
+		Assert.Equal(1, m.menu_switchcount);
 		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void Rewarded_ad_finishes_shows_the_reward_and_closes()
+	{
+		Host.LoadScene("MenuSelect");
+		Frames(10);
+		var m = Menu();
+		m.ShowAd();
+		Assert.Equal(556, m.menu_switch_num);
+		m.housyuu_end();   // too early: the reward shows 30 frames first
+		Assert.Equal(556, m.menu_switch_num);
+		Frames(40);
+		m.housyuu_end();
+		Frames(2);
+		Assert.Equal(4, m.menu_switch_num);
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void News_opens_shows_the_article_the_server_holds_and_closes()
+	{
+		Host.LoadScene("MenuSelect");
+		Frames(10);
+		var m = Menu();
+		m.news_openset();
+		Frames(30);
+		Assert.Equal(3, m.menu_switch_num);
+		Assert.Equal(1, (int)Field(m, "news_check"));
+		m.new_setup(1, "Welcome", 0, 0);
+		Reply(m, Served("new_data_check.php", "news", "1"));
+		Assert.Equal("The game has opened. Enjoy the puzzles!", Text("new_texts"));
+		m.new_setback();
+		Assert.Equal(1, (int)Field(m, "news_check"));
+		m.new_setback();
+		Frames(2);
+		Assert.Equal(4, m.menu_switch_num);
+		Assert.Throws<HttpError>(() => Served("new_data_check.php", "news", "9"));
+		Assert.Empty(Host.errors);
+	}
+
+	static void Tap()
+	{
+		Input.Set(true, 540, 960);
+		Frames(1);
+		Input.Set(false, 540, 960);
+		Frames(1);
+	}
+
+	[Fact]
+	public void New_day_gives_the_login_bonus_then_the_stamp_card_and_returns_home()
+	{
+		Host.LoadScene("MenuSelect");
+		Frames(10);
+		var m = Menu();
+		var coins = (int)Field(m, "player_coin");
+		Reply(m, Served("login_bonus.php"));
+		Assert.Equal(2, m.menu_switch_num);
+		Frames(230);
+		Assert.Equal(coins + 300, (int)Field(m, "player_coin"));
+		Tap();
+		Frames(35);
+		Assert.Equal(20, m.menu_switch_num);
+		Frames(165);
+		Tap();
+		Frames(25);
+		Assert.Equal(4, m.menu_switch_num);
+		Assert.Equal(1, m.menu_switchcount);
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void Login_bonus_is_credited_once_a_day_and_every_fifth_stamp_gives_a_ticket()
+	{
+		var p = store.GetOrCreate("u1");
+		var gia = p.Gia;
+		Assert.Equal("login_bonus:1:1,300:1:0,0,0", Served("login_bonus.php"));
+		Assert.Equal("login_bonus:0:1,300:1:0,0,0", Served("login_bonus.php"));
+		Assert.Equal(gia + 300, p.Gia);
+		p.LoginDays = 4;
+		p.LoginDay = "";
+		Assert.Equal("login_bonus:1:1,300:5:1,3,1", Served("login_bonus.php"));
+		Assert.Equal(1, p.ScoutTickets);
 	}
 }

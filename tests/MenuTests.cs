@@ -105,7 +105,9 @@ public class MenuTests : GameTest
 		System.Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + port);
 		start.gameids = "menu-test";
 		menu.stage_data = null;
+		using (var c = new System.Net.WebClient()) c.UploadString("http://127.0.0.1:" + port + "/login_bonus.php", "uuid=menu-test");	// today's bonus already given
 		Host.LoadScene("MenuSelect");
+		for (int i = 0; i < 1000 && start.player_datas == null; i++) { Frames(1); System.Threading.Thread.Sleep(2); }
 		Frames(10);
 		Menu().menu_button(6);
 		Frames(300);
@@ -153,5 +155,92 @@ public class MenuTests : GameTest
 		Call(m, "menu_reply", "add_setup:12345678");
 		var kept = (string)typeof(menu).GetField("main_id", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(m);
 		Assert.Equal("12345678", m.DecryptRJ256("REPLACE_WITH_32_CHAR_IV_________", "REPLACE_WITH_32_CHAR_KEY________", kept).TrimEnd('\0'));
+	}
+
+	/// <summary>The server stand-in on a free port, its store first given what the test needs.</summary>
+	void Serve(string uuid, System.Action<Player> setup)
+	{
+		var folder = System.IO.Path.Combine(data, "server");
+		var store = Store.Load(folder);
+		setup(store.GetOrCreate(uuid));
+		Served(store, "login_bonus.php", "uuid", uuid);	// today's bonus already given: home stays at rest
+		store.Save();
+		var l = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+		l.Start();
+		var port = ((System.Net.IPEndPoint)l.LocalEndpoint).Port;
+		l.Stop();
+		GameServer.Program.Start(port, folder);
+		System.Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + port);
+		start.gameids = uuid;
+	}
+
+	static object Field(menu m, string name)
+	{
+		return typeof(menu).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(m);
+	}
+
+	static void FramesUntil(System.Func<bool> done)
+	{
+		for (int i = 0; i < 2000 && !done(); i++) { Frames(1); System.Threading.Thread.Sleep(2); }
+	}
+
+	[Fact]
+	public void A_title_earned_is_listed_set_on_the_server_and_the_list_closes()
+	{
+		Serve("menu-degree", p => p.StageClear = 10);
+		Host.LoadScene("MenuSelect");
+		Frames(2);
+		var m = Menu();
+		FramesUntil(() => Field(m, "player_degree_data") != null);
+		m.degree_setup(1);
+		Assert.Equal("チャレンジャー", ((GameObject[])Field(m, "degree_settext"))[1].GetComponent<UnityEngine.UI.Text>().text);
+		m.degree_setcheck(3);
+		Assert.True(m.degree_set.activeSelf);
+		m.degree_setcheck(2);
+		FramesUntil(() => Store.Load(System.IO.Path.Combine(data, "server")).GetOrCreate("menu-degree").Degree == 2);
+		Assert.Equal(2, Store.Load(System.IO.Path.Combine(data, "server")).GetOrCreate("menu-degree").Degree);
+		Assert.False(m.degree_set.activeSelf);
+		Assert.Equal(1, m.menu_switchcount);
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void The_rankup_exam_opens_from_home_and_starts_its_stage()
+	{
+		Serve("menu-rankup", p => p.StageClear = 50);
+		start.player_datas = "player:Rin,1300,5,0,1,50,menu-rankup,";
+		Host.LoadScene("MenuSelect");
+		Frames(2);
+		var m = Menu();
+		FramesUntil(() => Field(m, "player_degree_data") != null);
+		m.menu_button(7);
+		Frames(40);
+		Assert.Empty(Host.errors);
+		Assert.Equal("主任", GameObject.Find("rankup_text").GetComponent<UnityEngine.UI.Text>().text);
+		m.rankup_de_open();
+		Frames(40);
+		m.rankup_setup();
+		Frames(200);
+		Assert.Equal(5, m.menu_switch_num);
+		Assert.Equal(12, m.menu_switchcount);
+		m.menu_button(5);
+		FramesUntil(() => Host.sceneName == "GameMain");
+		Assert.Equal("GameMain", Host.sceneName);
+		Assert.Equal(1, puzzle_main.rankup_stages);
+		Assert.Equal(50, menu.stage_select_num);
+		Assert.StartsWith("50,", menu.stage_data);
+		// the player's record is static: back to launch state for the tests after
+		puzzle_main.rankup_stages = 0; menu.stage_clear_situation = 0; menu.stage_clear_number = 0; menu.stage_select_num = 0;
+	}
+
+	[Fact]
+	public void An_exam_opens_at_its_stage_and_is_passed_once_its_stage_is_cleared()
+	{
+		var store = new Store();
+		store.GetOrCreate("u1").StageClear = 49;
+		Assert.StartsWith("player_degree:0@1&1&1&0&0:0,0,0:0,0:0:", Served(store, "player_degree.php", "uuid", "u1"));
+		store.GetOrCreate("u1").StageClear = 50;
+		store.GetOrCreate("u1").RankupClear = 1;
+		Assert.StartsWith("player_degree:0@1&1&1&1&1:2,0,0:0,0:1:50,", Served(store, "player_degree.php", "uuid", "u1"));
 	}
 }

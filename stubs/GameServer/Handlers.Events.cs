@@ -1,4 +1,4 @@
-// Stand-in for the game's server (not the real one): the menu's server-fed screens (mail and presents).
+// Stand-in for the game's server (not the real one): the menu's server-fed screens (mail and presents, news, login bonus).
 // Replies are read by menu.events_reply (src/Assets/Scripts/menu.9.cs): prefix, then ':' fields.
 using System;
 using System.Collections.Generic;
@@ -19,6 +19,14 @@ namespace GameServer
         public bool Taken;
     }
 
+    /// <summary>One news article (the menu's news screen).</summary>
+    public class News
+    {
+        public long Id;
+        public string Title = "";
+        public string Text = "";
+    }
+
     public static partial class Handlers
     {
         static partial void AddEvents(Dictionary<string, Func<Req, string>> table)
@@ -29,6 +37,8 @@ namespace GameServer
             table["egios_mail_mains_item.php"] = MailItem;
             table["egios_mail_getitem.php"] = MailGetItem;
             table["egios_mail_ollgetitem.php"] = MailAllGetItem;
+            table["new_data_check.php"] = NewsText;
+            table["login_bonus.php"] = LoginBonus;
             table["image.png"] = r => "";   // /setup/mail/{id}/image.png: a blank image
         }
 
@@ -45,6 +55,48 @@ namespace GameServer
                 };
             }
             return p.Mails.OrderByDescending(m => m.Id).ToList();
+        }
+
+        public const long LoginCoins = 300;   // the daily bonus: coins
+        public const int StampCardDays = 30;  // the event stamp card's days; every 5th stamp gives a scout ticket
+
+        /// <summary>
+        /// login_bonus.php (uuid): on the first call of a new day (UTC) credits the daily coins and stamps the event card
+        /// (a scout ticket every 5th stamp). Reply "login_bonus:" new_day(1/0) ":" type,count (1 = coins) ":" stamp days
+        /// ":" the stamp's item "has,type,count" (type 3 = a scout ticket).
+        /// </summary>
+        static string LoginBonus(Req r)
+        {
+            var p = r.Player();
+            var today = DateTimeOffset.FromUnixTimeSeconds(Store.Now()).ToString("yyyy-MM-dd");
+            bool newDay = p.LoginDay != today;
+            int stamp = (p.LoginDays + (newDay ? 1 : 0) - 1) % StampCardDays + 1;
+            bool ticket = stamp % 5 == 0;
+            if (newDay)
+            {
+                p.LoginDay = today;
+                p.LoginDays++;
+                p.Gia += LoginCoins;
+                if (ticket) p.ScoutTickets++;
+            }
+            return "login_bonus:" + (newDay ? 1 : 0) + ":1," + LoginCoins + ":" + stamp + ":" + (ticket ? "1,3,1" : "0,0,0");
+        }
+
+        /// <summary>The server's news list; a new store holds one article.</summary>
+        public static List<News> NewsList(Store s)
+        {
+            if (s.News == null)
+                s.News = new List<News> { new News { Id = 1, Title = "Welcome", Text = "The game has opened. Enjoy the puzzles!" } };
+            return s.News;
+        }
+
+        /// <summary>new_data_check.php (news = article id): the article. Reply "news_text:" text; 409 for an unknown id.</summary>
+        static string NewsText(Req r)
+        {
+            var id = r.NeedInt("news");
+            var n = NewsList(r.Store).FirstOrDefault(x => x.Id == id);
+            if (n == null) throw new HttpError(409, "no news " + id);
+            return "news_text:" + n.Text;
         }
 
         static Mail FindMail(Player p, string id)

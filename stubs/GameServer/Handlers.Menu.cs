@@ -17,6 +17,7 @@ namespace GameServer
             table["chara_datas_select.php"] = CharaSelect;
             table["set_degree.php"] = SetDegree;
             table["life_protection.php"] = LifeProtection;
+            table["player_degree.php"] = PlayerDegree;
         }
 
         /// <summary>The grids of a stage file, in the order menu_reply stores them (stage_setdata .. stage_item_pocket).</summary>
@@ -35,6 +36,13 @@ namespace GameServer
             throw new HttpError(409, "no stage data shipped");
         }
 
+        /// <summary>A stage's row: CSV/stage_data.csv (the 40 that the menu lists), then CSV/stages/stage_rows.csv (stages past them, e.g. 50, the first rank-up exam's).</summary>
+        static string StageRow(string folder, long id)
+        {
+            return File.ReadAllLines(Path.Combine(folder, "stage_data.csv")).Concat(File.ReadAllLines(Path.Combine(folder, "stages", "stage_rows.csv")))
+                .FirstOrDefault(l => l.Split(',')[0] == "" + id);
+        }
+
         /// <summary>
         /// load_main_stage_datas2.php (id = stage number, setup = load count). From CSV/stage_data.csv (the stage's row)
         /// and CSV/stages/stageN.txt (sections named as StageGrids, each 9 lines of 9 comma cells; only round 1 ships).
@@ -44,7 +52,7 @@ namespace GameServer
         {
             var id = r.NeedInt("id");
             var folder = CsvFolder();
-            var row = File.ReadAllLines(Path.Combine(folder, "stage_data.csv")).FirstOrDefault(l => l.Split(',')[0] == "" + id);
+            var row = StageRow(folder, id);
             var file = Path.Combine(folder, "stages", "stage" + id + ".txt");
             if (row == null || !File.Exists(file)) throw new HttpError(409, "no stage " + id);
             var grids = new Dictionary<string, List<string>>();
@@ -114,6 +122,28 @@ namespace GameServer
             p.Gia -= price;
             for (int i = 0; i < p.LifeRecoverAt.Count; i++) p.LifeRecoverAt[i] = 0;
             return "life_protection:" + Store.Lives(p) + ":" + p.Gia;
+        }
+
+        /// <summary>
+        /// player_degree.php (uuid): the player's titles and rank-up exams, from CSV/degree_data.csv
+        /// ("id@name@kind@need@image": kind 1 stages cleared, 2 exams passed) and CSV/position_data.csv
+        /// ("id@name@exam@stage needed@name_en"). Reply "player_degree:" title shown "@" earned 1/0 joined '&'
+        /// ":" each exam 2 passed, 1 open, 0 locked, joined ',' ":" today's challenges used (not kept here: "0,0")
+        /// ":" rank (exams passed) ":" the stage row of the last stage cleared (the exam replays it).
+        /// </summary>
+        static string PlayerDegree(Req r)
+        {
+            var p = r.Player();
+            var folder = CsvFolder();
+            var earned = File.ReadAllLines(Path.Combine(folder, "degree_data.csv")).Where(l => l.Trim() != "").Select(l =>
+            {
+                var f = l.Split('@');
+                return (f[2] == "2" ? p.RankupClear : p.StageClear) >= long.Parse(f[3]) ? "1" : "0";
+            });
+            var exams = File.ReadAllLines(Path.Combine(folder, "position_data.csv")).Where(l => l.Trim() != "").Select((l, i) =>
+                p.RankupClear > i ? "2" : p.StageClear >= long.Parse(l.Split('@')[3]) ? "1" : "0");
+            var row = StageRow(folder, p.StageClear) ?? "";
+            return "player_degree:" + p.Degree + "@" + string.Join("&", earned) + ":" + string.Join(",", exams) + ":0,0:" + p.RankupClear + ":" + row;
         }
     }
 }

@@ -88,6 +88,8 @@ namespace GameServer
         public Dictionary<string, long> EventBest = new Dictionary<string, long>(); // event_stageid -> best score
         public long ScoutTickets;          // scout tickets (menu.player_gatya)
         public List<Mail> Mails;           // the mail box (null until first read: then a welcome notice and a present)
+        public string LoginDay = "";       // the last day (UTC, yyyy-MM-dd) a login bonus was given
+        public int LoginDays;              // days logged in (the daily bonus and the event stamp card count them)
     }
 
     /// <summary>Everything the server keeps, saved as one JSON file after each request.</summary>
@@ -99,6 +101,7 @@ namespace GameServer
 
         public Dictionary<string, Player> Players = new Dictionary<string, Player>();
         public Dictionary<string, long> EventEnds = new Dictionary<string, long>();  // event_stageid -> unix end time
+        public List<News> News;            // the news articles (null until first read: then one welcome article)
 
         [ScriptIgnore] public string FilePath;
 

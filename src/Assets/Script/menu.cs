@@ -126,6 +126,7 @@ public partial class menu : MonoBehaviour
 
 			my_degrees_bars.SetActive(true);
 			degree_alpha.SetActive(false);
+			menu_switchcount = 1;
 		}
 	}
 

@@ -17,7 +17,6 @@ public partial class puzzle_main : MonoBehaviour
 		for (int i = 0; i < MAX_X; i++) {
 			setPanelPos[i] = (i - 1) * bpW;
 		}
-		distance = float.PositiveInfinity;	//タップ判定の届く距離（カメラからパネルまで）
 		pc_w = w * 0.25f;
 		pc_h = pc_w;
 
@@ -56,12 +55,22 @@ public partial class puzzle_main : MonoBehaviour
 			if (menu.chara_database_status[i] != null && menu.chara_database_status[i] != string.Empty) {
 				string[] chara_split = menu.chara_database_status[i].Split(',');
 				if (int.Parse(chara_split[0]) == menu.player_chara_id) {
+					setup_data_box = menu.chara_database_status[i];	//リザルトのレベル表示（獲得前）
 					chara_type = int.Parse(chara_split[1]);
 					chara_requirement = int.Parse(chara_split[2]);
 					charaLevel = int.Parse(chara_split[3]);
 					chara_exp = int.Parse(chara_split[4]);
 					chara_attribute = int.Parse(chara_split[5]);
 				}
+			}
+		}
+		//今のレベルの経験値（レベル,必要量,累計）：リザルトのゲージ
+		for (int i = 0; i < menu.emprical_value.Length; i++) {
+			if (menu.emprical_value[i] != null && menu.emprical_value[i].Split(',')[0] == string.Empty + charaLevel) {
+				string[] level_split = menu.emprical_value[i].Split(',');
+				emprical_value[0] = int.Parse(level_split[0]);
+				emprical_value[1] = int.Parse(level_split[1]);
+				emprical_value[2] = int.Parse(level_split[2]);
 			}
 		}
 		skill_type = chara_type;
@@ -160,6 +169,14 @@ public partial class puzzle_main : MonoBehaviour
 		event_life_effect = event_life_point.transform.Find("effect").gameObject;
 		nakayosi = player_chara.transform.Find("nakayosi").gameObject;
 		flick_text.text = string.Empty + flick_count;
+		shop_select.SetActive(false);	//ショップは閉じて始まる
+
+		//隠しターゲットの盤面（メニューの受け渡しに無いラウンドは無し）
+		for (int i = 0; i < menu.invisible_target.Length; i++) {
+			if (menu.invisible_target[i] == null) {
+				menu.invisible_target[i] = string.Join("\n", new string[MAX_Y]).Replace("\n", "0,0,0,0,0,0,0,0,0\n") + "0,0,0,0,0,0,0,0,0";
+			}
+		}
 
 		//1ラウンド目の盤面（2ラウンド目以降と同じ組み立て）
 		raund_clear_num = 0;

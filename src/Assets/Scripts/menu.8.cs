@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -86,9 +87,18 @@ public partial class menu : MonoBehaviour
 				chara_count_max++;
 			}
 		}
+		degree_save ();
 		degree_dataload ();
 		position_dataload ();
 		player_load ();
+		if (start.player_datas == null && start.gameids != null) {
+			//titleで引継ぎをしていない時はサーバーからプレイヤー情報とキャラ情報を受け取る
+			Dictionary<string, string> post = new Dictionary<string, string> ();
+			post.Add ("uuid", start.gameids);
+			StartCoroutine (HttpPost ("https://game-server.example/setup/egios_returns/check_setup.php", post));
+			StartCoroutine (HttpPost ("https://game-server.example/setup/returns/chara_datas.php", post));
+		}
+		degree_load ();
 		if (start.chara_datas == null) {
 			//titleを通らずに来た時は同梱のキャラ情報
 			start.chara_datas = "chara:" + (Resources.Load ("CSV/chara_status") as TextAsset).text.Trim ().Replace ("\r", "").Replace ("\n", "@");
@@ -99,6 +109,7 @@ public partial class menu : MonoBehaviour
 		menu_switch_num = 4;
 		menu_switchcount = 1;
 		open_mainset ();
+		login_load ();
 		if (start.gameout == 2) {
 			//リトライ：ステージ選択へ
 			menu_switch_num = 5;
@@ -131,6 +142,36 @@ public partial class menu : MonoBehaviour
 			return string.Empty;
 		}
 		return EncryptRJ256 ("REPLACE_WITH_32_CHAR_IV_________", "REPLACE_WITH_32_CHAR_KEY________", id);
+	}
+
+	//称号と役職の一覧：保存が無い時は同梱のもの（CSV/degree_data, CSV/position_data：1行1件）を保存（save_startと同じ形）
+	private void degree_save ()
+	{
+		string[] degree_sets = (Resources.Load ("CSV/degree_data") as TextAsset).text.Trim ().Replace ("\r", "").Split ('\n');
+		if (JsonSerializer.Load ("degree_datas") == null) {
+			Dictionary<string, object> data = new Dictionary<string, object> ();
+			data.Add ("degreeS_count", string.Empty + degree_sets.Length);
+			data.Add ("degreeS_gets", string.Join ("%&", degree_sets));
+			JsonSerializer.Save (data, "degree_datas");
+		}
+		if (JsonSerializer.Load ("position_datas") == null) {
+			Dictionary<string, object> data = new Dictionary<string, object> ();
+			data.Add ("position_gets", (Resources.Load ("CSV/position_data") as TextAsset).text.Trim ().Replace ("\r", "").Replace ("\n", "%&"));
+			JsonSerializer.Save (data, "position_datas");
+		}
+	}
+
+	//プレイヤーの称号・昇格試験の記録を受け取る（player_degree.php）と、称号一覧の項目
+	private void degree_load ()
+	{
+		for (int i = 0; i < int.Parse (degreeS_count); i++) {
+			degree_setbar [i] = degree_backimg.transform.Find ("degree_" + (i + 1)).gameObject;
+			degree_setbutton [i] = degree_setbar [i].transform.Find ("button").gameObject;
+			degree_settext [i] = degree_setbar [i].transform.Find ("Text").gameObject;
+		}
+		Dictionary<string, string> post = new Dictionary<string, string> ();
+		post.Add ("uuid", start.gameids);
+		StartCoroutine (HttpPost ("https://game-server.example/setup/egios_returns/player_degree.php", post));
 	}
 
 	void Update ()
@@ -176,6 +217,19 @@ public partial class menu : MonoBehaviour
 		case 50:
 			setting ();
 			break;
+		case 2:
+			login_bonus ();
+			break;
+		case 20:
+			event_login_bonus ();
+			break;
+		case 3:
+			news_drive ();
+			break;
+		case 556:
+		case 557:
+			ad_reward ();
+			break;
 		}
 	}
 
@@ -190,6 +244,8 @@ public partial class menu : MonoBehaviour
 			if (selectnum == 2) { menu_switchcount = 300; moveTime = 0; }
 			if (selectnum == 4) { menu_switchcount = 20; moveTime = 0; }
 			if (selectnum == 5) { mails_openset (); mail_load (); }
+			//7 昇格試験（rankup_postionの入力待ち1から）
+			if (selectnum == 7) { menu_switch_num = 13; rankup_setcheck (); }
 		}
 		if (menu_switch_num == 4) {
 			if (selectnum == 1) {
@@ -248,6 +304,22 @@ public partial class menu : MonoBehaviour
 				stage_takara_set [r] = datas [b + 8];
 			}
 			save_start (stage_select_num);
+		}
+		if (text.StartsWith ("player_degree:")) {
+			//称号の記録（表示中@獲得1/0を&区切り）、昇格試験の状況、本日の挑戦、役職、試験のステージ
+			player_degree_data = datas [1];
+			rankup_clear_situation = datas [2];
+			rankup_challenge_right = datas [3];
+			player_rank = int.Parse (datas [4]);
+			rankup_set_stage_data = datas [5];
+		}
+		if (text.StartsWith ("player:")) {
+			start.player_datas = text;
+			player_load ();
+		}
+		if (text.StartsWith ("chara:")) {
+			start.chara_datas = text;
+			chara_load ();
 		}
 		if (text.StartsWith ("player_name:")) {
 			player_name = datas [1];

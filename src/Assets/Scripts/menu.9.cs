@@ -23,6 +23,63 @@ public partial class menu : MonoBehaviour
 		scout_charaimg = GameObject.Find ("scout_charaimg");
 		get_scout_tab = GameObject.Find ("get_scout_tab");
 		scout_touch = GameObject.Find ("scout_touch");
+		new_texts = GameObject.Find ("new_texts");
+		new_scroll = GameObject.Find ("new_scroll");
+		new_text_scroll = GameObject.Find ("new_text_scroll");
+		for (int i = 0; i < 40; i++) {
+			event_day_box [i] = event_data.transform.Find ("day_" + (i + 1)).gameObject;
+		}
+	}
+
+	//ログインボーナス：その日初めてならサーバーが渡して記録する（login_bonus.php）
+	private void login_load ()
+	{
+		Dictionary<string, string> postKey = new Dictionary<string, string> ();
+		postKey.Add ("uuid", start.gameids);
+		StartCoroutine (HttpPost ("https://game-server.example/setup/egios_returns/login_bonus.php", postKey));
+	}
+
+	//広告の報酬（556 表示、housyuu_endは30フレーム後から、557 閉じる）
+	private void ad_reward ()
+	{
+		if (menu_switch_num == 556) {
+			if (moveTime == 0) {
+				housyuu.SetActive (true);
+			}
+			moveTime++;
+		} else {
+			housyuu.SetActive (false);
+			event_set.SetActive (true);
+			menu_switch_num = 4;
+			menu_switchcount = 1;
+			moveTime = 0;
+		}
+	}
+
+	//お知らせ（menu_switch_num 3）：news_check 4 出てくる 1 一覧 2 本文 3 閉じる
+	private void news_drive ()
+	{
+		if (news_check == 4) {
+			new_checks.transform.localPosition += new Vector3 (w / 20f, 0, 0);
+			moveTime++;
+			if (moveTime >= 20) {
+				new_checks.transform.localPosition = new Vector3 (0, new_checks.transform.localPosition.y, 0);
+				new_checks.transform.Find ("new_list").gameObject.SetActive (true);
+				new_texts.SetActive (false);
+				news_check = 1;
+				moveTime = 0;
+			}
+		} else if (news_check == 1) {
+			touch_news_Event ();
+		} else if (news_check == 2) {
+			touch_newstext_Event ();
+		} else if (news_check == 3) {
+			new_checks.SetActive (false);
+			baner.SetActive (true);
+			event_set.SetActive (true);
+			menu_switch_num = 4;
+			moveTime = 0;
+		}
 	}
 
 	//メールの一覧を受け取る（egios_mail_sets2.php）
@@ -85,12 +142,21 @@ public partial class menu : MonoBehaviour
 					current_condition [i] = chara_database_status [c].Split (',') [6];
 				}
 			}
+			//結果画面の説明（CSV/chara_data_text：id,名前,スキル,条件,固有）
+			database_charaE [pick] = string.Empty;
+			database_charaU [pick] = string.Empty;
+			for (int c = 0; c < chara_list_max; c++) {
+				if (chara_Text [c] != null && chara_Text [c].StartsWith (pick + ",")) {
+					database_charaE [pick] = chara_Text [c].Split (',') [2];
+					database_charaU [pick] = chara_Text [c].Split (',') [4];
+				}
+			}
 		}
 		scout_select = 0;
 		Pchecks = int.Parse (scout_get [0]);
 	}
 
-	//サーバーの返事（メール）："mail_sets:" 一覧:1ページ目の件名 / "mail_setup:" 件名 / "mail_text:" 本文 / "mail_item:" 数@id,数&… / "mail_getitem:" / "mail_ollgetitem:"
+	//サーバーの返事（メール・お知らせ・ログイン）："login_bonus:" 新しい日(1/0):種類,数:スタンプ日数:スタンプの品(有,種類,数) / "news_text:" 本文 / "mail_sets:" 一覧:1ページ目の件名 / "mail_setup:" 件名 / "mail_text:" 本文 / "mail_item:" 数@id,数&… / "mail_getitem:" / "mail_ollgetitem:"
 	private void events_reply (string text)
 	{
 		int colon = text.IndexOf (':');
@@ -113,6 +179,32 @@ public partial class menu : MonoBehaviour
 		if (text.StartsWith ("mail_item:")) {
 			mail_itemData = body;
 			mail_item_flag = true;
+		}
+		if (text.StartsWith ("login_bonus:")) {
+			//新しい日：1 ならログインボーナス（2）、スタンプカード（20）はその後
+			string[] datas = body.Split (':');
+			new_day_first = datas [0];
+			string[] bonus = datas [1].Split (',');
+			get_login_type = int.Parse (bonus [0]);
+			get_login_num = int.Parse (bonus [1]);
+			event_days = int.Parse (datas [2]);
+			event_items = datas [3];
+			if (new_day_first == "1" && menu_switch_num == 4 && menu_switchcount == 1) {
+				baner.SetActive (false);
+				event_set.SetActive (false);
+				oll_aPalne.SetActive (true);
+				login_bar.SetActive (true);
+				login_bar.transform.localScale = new Vector3 (0, 0, 1);
+				menu_switch_num = 2;
+				menu_switchcount = 1;
+				moveTime = 0;
+			}
+		}
+		if (text.StartsWith ("news_text:")) {
+			//お知らせ本文（new_setupが開いたもの）
+			new_texts.GetComponent<Text> ().text = body;
+			new_texts.SetActive (true);
+			news_check = 2;
 		}
 		if (text.StartsWith ("mail_getitem:") || text.StartsWith ("mail_ollgetitem:")) {
 			mail_itemData = body;

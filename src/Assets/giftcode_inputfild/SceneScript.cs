@@ -314,7 +314,7 @@ public partial class menu : MonoBehaviour {
         //JSON形式でデータを取得
         Dictionary<string, object> data = JsonSerializer.Load("degree_datas");
         if (data == null) return;
-        string degreeS_data_counts = data["degreeS_count"] as string;
+        degreeS_count = data["degreeS_count"] as string;
         degreeS_data = data["degreeS_gets"] as string;
     }
     public void position_dataload()

@@ -713,6 +713,8 @@ public partial class menu : MonoBehaviour
 			}
 
 			if (moveTime == 1) {
+				//準備ができたらスワイプ待ちへ
+				moveTime = 2;
 			}
 			if (moveTime == 2) {
 				touch_scout_Event ();
