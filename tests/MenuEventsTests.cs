@@ -243,4 +243,95 @@ public class MenuEventsTests : GameTest
 		Assert.Equal("login_bonus:1:1,300:5:1,3,1", Served("login_bonus.php"));
 		Assert.Equal(1, p.ScoutTickets);
 	}
+
+	static void FramesUntil(System.Func<bool> done)
+	{
+		for (int i = 0; i < 2000 && !done(); i++) { Frames(1); System.Threading.Thread.Sleep(2); }
+	}
+
+	[Fact]
+	public void Event_screen_opens_from_home_shows_the_ranking_and_starts_its_stage()
+	{
+		// the server stand-in on a free port: a rival's event score, today's bonus already given
+		var folder = System.IO.Path.Combine(data, "server");
+		var s = Store.Load(folder);
+		var r = new Req { Path = "gameend_event_gia.php", Store = s };
+		r.Fields["uuid"] = "rival"; r.Fields["getcoin"] = "0"; r.Fields["event_check"] = "1"; r.Fields["event_stageid"] = "1"; r.Fields["add_setup_count"] = "700";
+		s.GetOrCreate("rival").Name = "Ann";
+		Handlers.Table["gameend_event_gia.php"](r);
+		Handlers.Table["login_bonus.php"](new Req { Store = s, Fields = { ["uuid"] = "menu-event" } });
+		s.Save();
+		var l = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+		l.Start();
+		var port = ((System.Net.IPEndPoint)l.LocalEndpoint).Port;
+		l.Stop();
+		GameServer.Program.Start(port, folder);
+		System.Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + port);
+		start.gameids = "menu-event";
+		Host.LoadScene("MenuSelect");
+		var m = Menu();
+		FramesUntil(() => (bool)Field(m, "event_start_check"));
+		m.menu_button(18);
+		Frames(40);
+		Assert.Equal(18, m.menu_switch_num);
+		Assert.Equal(2, m.menu_switchcount);
+		Assert.True(m.event_stage.activeSelf);
+		m.event_rankingset();
+		Frames(300);
+		var first = GameObject.Find("event_end_scroll").transform.Find("rank_1");
+		Assert.Equal("Ann", first.Find("name").GetComponent<UnityEngine.UI.Text>().text);
+		Assert.Equal("700", first.Find("score").GetComponent<UnityEngine.UI.Text>().text);
+		m.event_back(1);
+		Assert.Equal(2, m.menu_switchcount);
+		m.event_stage_select(1);
+		Frames(200);
+		Assert.Equal(5, m.menu_switch_num);
+		m.menu_button(5);
+		FramesUntil(() => Host.sceneName == "GameMain");
+		Assert.Equal("GameMain", Host.sceneName);
+		Assert.Equal(1, puzzle_main.event_stages);
+		Assert.Equal(1, puzzle_main.event_stageid);
+		Assert.StartsWith("1,", menu.stage_data);
+		// the player's record is static: back to launch state for the tests after
+		puzzle_main.event_stages = 0; puzzle_main.event_stageid = 0; puzzle_main.event_types = 0; menu.stage_select_num = 0; menu.event_player_life = 0;
+	}
+
+	[Fact]
+	public void Event_reply_sets_the_screen_data_and_the_own_row_starts_nine_places_down()
+	{
+		Host.LoadScene("MenuSelect");
+		Frames(2);
+		var m = Menu();
+		Served("time_stamp.php", "event_stages", "1");
+		Reply(m, Served("event_data.php"));
+		Assert.Equal(1, (int)Field(m, "event_id_num"));
+		Assert.Equal(3, (int)Field(m, "back_event_types"));
+		Assert.Equal(1, (int)Field(m, "event_stage_num"));
+		Assert.StartsWith("1,", (string)Field(m, "event_set_stage_data"));
+		Assert.Equal(2, menu.event_player_life);
+		Assert.True((bool)Field(m, "eventlife_flag"));
+		Assert.InRange((int)Field(m, "eventlife_times"), 7000, 7200);
+		var rows = ((string)Field(m, "event_rank_list")).Split('@');
+		Assert.Equal(51, rows.Length);
+		Assert.StartsWith("10,", rows[0]);	// unranked: place 1 of none, shown from 10
+		menu.event_player_life = 0;
+	}
+
+	[Fact]
+	public void Event_standing_sums_the_best_scores_of_the_event_stages_and_lives_come_back_for_800_gia()
+	{
+		store.GetOrCreate("u1").Name = "Me";
+		Served("gameend_event_gia.php", "getcoin", "0", "event_check", "1", "event_stageid", "1", "add_setup_count", "300");
+		Served("gameend_event_gia.php", "getcoin", "0", "event_check", "1", "event_stageid", "2", "add_setup_count", "200");
+		Served("gameend_event_gia.php", "getcoin", "0", "event_check", "1", "event_stageid", "2", "add_setup_count", "100");
+		var reply = Served("event_data.php").Split(':');
+		Assert.Equal("4", reply[3]);	// three event stages cleared: the fourth is next
+		Assert.StartsWith("500@", reply[7]);
+		Assert.StartsWith("1,Me,500,1,0,0,1@1,Me,500,", reply[8]);
+		for (int i = 0; i < 4; i++) Served("time_stamp.php", "event_stages", "1");
+		Assert.Equal("0", Served("event_data.php").Split(':')[5]);
+		store.GetOrCreate("u1").Gia = 900;
+		Assert.Equal("event_life_protection:3:100", Served("event_life_protection.php", "gia", "800"));
+		Assert.Equal("life_gia_out:100", Served("event_life_protection.php", "gia", "800"));
+	}
 }

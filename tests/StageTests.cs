@@ -7,15 +7,21 @@ using Xunit;
 public class StageTests : GameTest
 {
 	// the menu's hand-over: a stage row of CSV/stage_data and the nine-line grids of its round
-	internal static void SetStage(string[] colors, int target = 10)
+	internal static void SetStage(string[] colors, int target = 10, int moves = 22)
 	{
-		menu.stage_data = "1,1,1,22,1,1@" + target + ",0,0@0,0,0@0,1,0,0,0,0,0,1@1@1@1@0,1@1";
+		// the same first board and refills whatever ran before (the engine's random is shared)
+		UnityEngine.Random.InitState(1);
+		menu.stage_data = "1,1,1," + moves + ",1,1@" + target + ",0,0@0,0,0@0,1,0,0,0,0,0,1@1@1@1@0,1@1";
 		menu.stage_select_num = 1;
 		menu.player_chara_id = 1;
 		menu.chara_data_count = 1;
 		menu.chara_database_status[0] = "1,1,0,4,300,2,0";
 		menu.player_life = 5;
 		menu.player_coin = 1000;
+		menu.assetBundleBack = AssetBundle.LoadFromFile(Application.persistentDataPath + "/backs_001");
+		// the experience table (level,needed,total), as the menu loads it
+		var levels = (Resources.Load("CSV/emprical_value") as TextAsset).text.Trim().Split('\n');
+		for (var i = 0; i < levels.Length; i++) menu.emprical_value[i] = levels[i].Trim();
 		var zeros = string.Join("\n", Enumerable.Repeat("0,0,0,0,0,0,0,0,0", 9));
 		var empty = string.Join("\n", Enumerable.Repeat(",,,,,,,,", 9));
 		menu.stage_setdata[0] = zeros;
@@ -49,7 +55,7 @@ public class StageTests : GameTest
 	}
 
 	// a swap of two neighbours that makes a match
-	internal static bool FindSwap(int[,] colors, out int fx, out int fy, out int tx, out int ty)
+	internal static bool FindSwap(int[,] colors, out int fx, out int fy, out int tx, out int ty, int color = 0)
 	{
 		var c = (int[,])colors.Clone();
 		for (fx = 0; fx < 9; fx++)
@@ -58,12 +64,41 @@ public class StageTests : GameTest
 					tx = fx + (d == 0 ? 1 : 0); ty = fy + (d == 1 ? 1 : 0);
 					if (tx > 8 || ty > 8 || c[fx, fy] == c[tx, ty]) continue;
 					var t = c[fx, fy]; c[fx, fy] = c[tx, ty]; c[tx, ty] = t;
-					var hit = Matches(c, fx, fy) || Matches(c, tx, ty);
+					var hit = (Matches(c, fx, fy) && (color == 0 || c[fx, fy] == color)) || (Matches(c, tx, ty) && (color == 0 || c[tx, ty] == color));
 					c[tx, ty] = c[fx, fy]; c[fx, fy] = t;
 					if (hit) return true;
 				}
 		fx = fy = tx = ty = -1;
 		return false;
+	}
+
+	// the server stand-in in this process, on a free port, with the player's gia
+	string Serve(long gia)
+	{
+		var folder = System.IO.Path.Combine(data, "server");
+		var store = GameServer.Store.Load(folder);
+		store.GetOrCreate("stage-test").Gia = gia;
+		store.Save();
+		var l = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+		l.Start();
+		var port = ((System.Net.IPEndPoint)l.LocalEndpoint).Port;
+		l.Stop();
+		GameServer.Program.Start(port, folder);
+		Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + port);
+		start.gameids = "stage-test";
+		return folder;
+	}
+
+	static void Until(Func<bool> done)
+	{
+		for (var i = 0; i < 6000 && !done(); i++) { Host.Frame(); System.Threading.Thread.Sleep(1); }
+	}
+
+	static void SwipeAMatch(puzzle_main stage, int color = 0)
+	{
+		int fx, fy, tx, ty;
+		Assert.True(FindSwap(Get<int[,]>(stage, "panelToColor"), out fx, out fy, out tx, out ty, color));
+		Swipe(stage, fx, fy, tx, ty);
 	}
 
 	static puzzle_main Open()
@@ -85,7 +120,7 @@ public class StageTests : GameTest
 		Input.Set(false, x + (tx - fx) * bpW, y + (ty - fy) * bpW);
 		// the swap, the clear and every chain it sets off, back to play
 		Frames(60);
-		for (var i = 0; i < 1800 && Get<int>(stage, "switchcount") != 2; i++) Host.Frame();
+		for (var i = 0; i < 1800 && Get<int>(stage, "switchcount") != 2 && stage != null; i++) Host.Frame();
 	}
 
 	[Fact]
@@ -117,10 +152,13 @@ public class StageTests : GameTest
 		Assert.Equal(2, Get<int>(stage, "switchcount"));
 		Assert.Equal(21, Get<int>(stage, "flick_count"));
 		var after = Get<int[,]>(stage, "panelToColor");
+		var special = Get<int[]>(stage, "unique_panel");
 		var changed = 0;
 		for (var x = 0; x < 9; x++)
 			for (var y = 0; y < 9; y++) {
-				Assert.InRange(after[x, y], 1, 5);
+				// a colour, or a special panel that a chain made (colourless)
+				if (after[x, y] == 0) Assert.True(special[Get<int[,]>(stage, "panelToDrawable")[x, y]] > 0);
+				else Assert.InRange(after[x, y], 1, 5);
 				if (after[x, y] != before[x, y]) changed++;
 			}
 		Assert.True(changed >= 3, "the run was cleared and the board refilled");
@@ -157,5 +195,46 @@ public class StageTests : GameTest
 		var count = (int)typeof(puzzle_main).GetMethod("count_check", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(stage, new object[] { 4, 4 });
 		Assert.Equal(3, count);
 		Assert.Equal(6, c[4, 4]);
+	}
+
+	[Fact]
+	public void Target_met_clears_the_stage_credits_the_gain_and_heads_back_to_the_menu()
+	{
+		var folder = Serve(1000);
+		SetStage(null, 3);	// three of colour 1: one run meets it
+		var stage = Open();
+		SwipeAMatch(stage, 1);
+		// the clear, the result (a tap moves it on), back through setup_manager
+		for (var i = 0; i < 40 && Host.sceneName == "GameMain"; i++) {
+			Input.Set(true, 540, 960); Host.Frame(); Input.Set(false, 540, 960);
+			Until(() => Host.sceneName != "GameMain" || Host.frameCount % 150 == 0);
+		}
+		Until(() => Host.sceneName != "GameMain");
+		Assert.Empty(Host.errors);
+		Assert.Equal("setup_manager", Host.sceneName);
+		Assert.Equal(1, start.selectdata);	// on to the menu
+		var p = GameServer.Store.Load(folder).GetOrCreate("stage-test");
+		Assert.True(p.Gia > 1000, "the stage's gia credited");
+		Assert.Equal(1, p.StageClear);
+		// the return's hand-over to the menu (a clear shown, the door shut) not left for the next test
+		start.gameout = 0; menu.new_clear = 0; door_animation.aout_move = false;
+	}
+
+	[Fact]
+	public void Game_over_continue_pays_800_gia_and_gives_more_moves()
+	{
+		var folder = Serve(1000);
+		SetStage(null, 99, 1);	// the one move spent, the target unmet
+		var stage = Open();
+		SwipeAMatch(stage);
+		Until(() => Get<int>(stage, "gameover_setnum") == 6);
+		stage.continue_select(1);	// continue?
+		Until(() => Get<int>(stage, "gameover_settime") == 2);
+		stage.continue_select(1);	// yes: continue.php
+		Until(() => Get<int>(stage, "switchcount") == 2);
+		Assert.Empty(Host.errors);
+		Assert.Equal(6, Get<int>(stage, "flick_count"));
+		Assert.Equal(200, GameServer.Store.Load(folder).GetOrCreate("stage-test").Gia);
+		Assert.Equal(200, menu.player_coin);
 	}
 }

@@ -1,7 +1,8 @@
-// Stand-in for the game's server (not the real one): the menu's server-fed screens (mail and presents, news, login bonus).
+// Stand-in for the game's server (not the real one): the menu's server-fed screens (mail and presents, news, login bonus, the event).
 // Replies are read by menu.events_reply (src/Assets/Scripts/menu.9.cs): prefix, then ':' fields.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 
 namespace GameServer
@@ -40,6 +41,13 @@ namespace GameServer
             table["new_data_check.php"] = NewsText;
             table["login_bonus.php"] = LoginBonus;
             table["image.png"] = r => "";   // /setup/mail/{id}/image.png: a blank image
+            table["event_data.php"] = EventData;
+            table["event_life_protection.php"] = EventLifeProtection;
+            // an event stage lost takes an event life; an event stage cleared moves the event on
+            var stamp = table["time_stamp.php"];
+            table["time_stamp.php"] = r => { if (r.OptInt("event_stages") > 0) TakeEventLife(r.Player()); return stamp(r); };
+            var end = table["gameend_event_gia.php"];
+            table["gameend_event_gia.php"] = r => { var reply = end(r); if (r.OptInt("event_check") > 0) r.Player().EventCleared++; return reply; };
         }
 
         /// <summary>The player's mail box, newest first; a new player finds a welcome notice and a present in it.</summary>
@@ -80,6 +88,90 @@ namespace GameServer
                 if (ticket) p.ScoutTickets++;
             }
             return "login_bonus:" + (newDay ? 1 : 0) + ":1," + LoginCoins + ":" + stamp + ":" + (ticket ? "1,3,1" : "0,0,0");
+        }
+
+        public const int EventId = 1;             // the event running (menu.event_id_num, puzzle_main.event_stages)
+        public const int EventType = 3;           // 3 = a score event (back_event_types), else an item event
+        public const int EventStageCount = 10;    // the event screen's stages (stage_1 .. stage_10)
+        public const int EventLives = 3;
+        public const long EventLifeSeconds = 2 * 3600;   // lost event lives all come back 2 hours after the first was lost
+
+        /// <summary>The stages the event plays: the shipped stage rows (CSV/stage_data.csv) that have a stage file, in order.</summary>
+        public static List<long> EventStageIds()
+        {
+            var folder = CsvFolder();
+            return File.ReadAllLines(Path.Combine(folder, "stage_data.csv")).Where(l => l.Trim() != "")
+                .Select(l => long.Parse(l.Split(',')[0]))
+                .Where(id => File.Exists(Path.Combine(folder, "stages", "stage" + id + ".txt"))).ToList();
+        }
+
+        /// <summary>Event lives left now (lost ones come back together at EventLivesBackAt).</summary>
+        public static int EventLivesLeft(Player p)
+        {
+            if (p.EventLivesLost > 0 && Store.Now() >= p.EventLivesBackAt) p.EventLivesLost = 0;
+            return EventLives - p.EventLivesLost;
+        }
+
+        static void TakeEventLife(Player p)
+        {
+            if (EventLivesLeft(p) == 0) return;
+            if (p.EventLivesLost == 0) p.EventLivesBackAt = Store.Now() + EventLifeSeconds;
+            p.EventLivesLost++;
+        }
+
+        /// <summary>
+        /// The event's standing from the best scores that gameend_event_gia.php keeps (per event_stageid): a player's score is
+        /// the sum over the event's stages. Rows "rank,name,score,charaId,degreeId,positionId,playerId" joined by '@': the
+        /// player's own first (unranked: last place, score 0), then places 1..50 (empty places have no name, score 0, id 0).
+        /// </summary>
+        public static string EventStanding(Store s, Player me)
+        {
+            var keys = EventStageIds().Select(id => "" + id).ToList();
+            long Score(Player p) => keys.Sum(k => p.EventBest.TryGetValue(k, out var b) ? b : 0);
+            var ids = s.Players.Keys.ToList();
+            var order = s.Players.Values.Where(p => keys.Any(p.EventBest.ContainsKey)).OrderByDescending(Score).ToList();
+            string Rec(Player p, int rank) => rank + "," + p.Name.Replace(",", " ").Replace("@", " ").Replace(":", " ") + "," + Score(p) + "," + p.CharaId
+                + "," + p.Degree + "," + Math.Min(p.RankupClear, File.ReadAllLines(Path.Combine(CsvFolder(), "position_data.csv")).Count(l => l.Trim() != ""))
+                + "," + (ids.IndexOf(p.Uuid) + 1);
+            int mine = order.IndexOf(me);
+            var recs = new List<string> { Rec(me, mine < 0 ? order.Count + 1 : mine + 1) };
+            for (int i = 0; i < 50; i++) recs.Add(i < order.Count ? Rec(order[i], i + 1) : (i + 1) + ",,0,1,0,0,0");
+            return string.Join("@", recs);
+        }
+
+        /// <summary>
+        /// event_data.php (uuid): the event screen. Reply "event_data:" event id ":" type ":" the next event stage (1..10)
+        /// ":" its stage row (CSV/stage_data.csv; event stage n plays the n-th shipped stage, round and round) ":" event lives
+        /// ":" seconds until they come back (0 = all there) ":" the player's "score@item&item&item&item&item" (no items kept here)
+        /// ":" the standing (EventStanding).
+        /// </summary>
+        static string EventData(Req r)
+        {
+            var p = r.Player();
+            var ids = EventStageIds();
+            if (ids.Count == 0) throw new HttpError(409, "no stage shipped for the event");
+            int next = p.EventCleared % EventStageCount + 1;
+            var row = StageRow(CsvFolder(), ids[(next - 1) % ids.Count]);
+            int lives = EventLivesLeft(p);
+            long wait = lives < EventLives ? p.EventLivesBackAt - Store.Now() : 0;
+            var standing = EventStanding(r.Store, p);
+            return "event_data:" + EventId + ":" + EventType + ":" + next + ":" + row + ":" + lives + ":" + wait
+                + ":" + standing.Split('@')[0].Split(',')[2] + "@0&0&0&0&0:" + standing;
+        }
+
+        /// <summary>
+        /// event_life_protection.php (uuid, gia = the price, 800): every event life back for that many gia.
+        /// Reply "event_life_protection:" lives ":" gia left, or "life_gia_out:" gia when too few.
+        /// </summary>
+        static string EventLifeProtection(Req r)
+        {
+            var p = r.Player();
+            var price = r.NeedInt("gia");
+            if (price != 800) throw new HttpError(400, "an event life recovery costs 800 gia");
+            if (p.Gia < price) return "life_gia_out:" + p.Gia;
+            p.Gia -= price;
+            p.EventLivesLost = 0;
+            return "event_life_protection:" + EventLives + ":" + p.Gia;
         }
 
         /// <summary>The server's news list; a new store holds one article.</summary>

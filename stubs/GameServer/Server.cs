@@ -90,6 +90,9 @@ namespace GameServer
         public List<Mail> Mails;           // the mail box (null until first read: then a welcome notice and a present)
         public string LoginDay = "";       // the last day (UTC, yyyy-MM-dd) a login bonus was given
         public int LoginDays;              // days logged in (the daily bonus and the event stamp card count them)
+        public int EventLivesLost;         // event lives lost (of Handlers.EventLives); all come back at EventLivesBackAt
+        public long EventLivesBackAt;      // unix time the event lives come back
+        public int EventCleared;           // event stages cleared (the next one is EventCleared % stages + 1)
     }
 
     /// <summary>Everything the server keeps, saved as one JSON file after each request.</summary>

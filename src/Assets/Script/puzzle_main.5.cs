@@ -169,6 +169,7 @@ public partial class puzzle_main : MonoBehaviour
 		event_life_effect = event_life_point.transform.Find("effect").gameObject;
 		nakayosi = player_chara.transform.Find("nakayosi").gameObject;
 		flick_text.text = string.Empty + flick_count;
+		shop_select = GameObject.Find("shop_set").GetComponent<shop_set>().shop_select;	//ショップ画面はshop_setのもの
 		shop_select.SetActive(false);	//ショップは閉じて始まる
 
 		//隠しターゲットの盤面（メニューの受け渡しに無いラウンドは無し）

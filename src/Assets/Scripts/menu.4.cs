@@ -946,6 +946,7 @@ public partial class menu : MonoBehaviour
 				//この回転数はステージスクロールで使う
 				stage_select_move = 0;
 				event_stage_setup();
+				stage_select_num = puzzle_main.event_stageid;	//読み込むのはイベントのステージ
 				stage_roll_flag = true;
 				//=====
 			}

@@ -106,10 +106,14 @@ public partial class menu : MonoBehaviour
 		chara_load ();
 
 		music_setting ();
+		//閉じて来た扉を開ける
+		door_animation.door_anima = true;
+		door_animation.Aselectnum = 1;
 		menu_switch_num = 4;
 		menu_switchcount = 1;
 		open_mainset ();
 		login_load ();
+		event_load ();
 		if (start.gameout == 2) {
 			//リトライ：ステージ選択へ
 			menu_switch_num = 5;
@@ -246,6 +250,8 @@ public partial class menu : MonoBehaviour
 			if (selectnum == 5) { mails_openset (); mail_load (); }
 			//7 昇格試験（rankup_postionの入力待ち1から）
 			if (selectnum == 7) { menu_switch_num = 13; rankup_setcheck (); }
+			//18 イベント（event_setのボタン：chronicle_eventの1から）
+			if (selectnum == 18) { menu_switch_num = 18; menu_switchcount = 1; moveTime = 0; }
 		}
 		if (menu_switch_num == 4) {
 			if (selectnum == 1) {

@@ -29,6 +29,45 @@ public partial class menu : MonoBehaviour
 		for (int i = 0; i < 40; i++) {
 			event_day_box [i] = event_data.transform.Find ("day_" + (i + 1)).gameObject;
 		}
+		//イベント画面（ランキング・報酬）
+		event_ranking = GameObject.Find ("event_ranking");
+		event_types = GameObject.Find ("event_types");
+		event_score = GameObject.Find ("event_score");
+		event_rank = GameObject.Find ("event_rank");
+		event_rank_in = GameObject.Find ("event_rank_in");
+		event_end_scroll = GameObject.Find ("event_end_scroll");
+		event_message = GameObject.Find ("event_message");
+		event_message_img = GameObject.Find ("event_message_img");
+		event_ranks = GameObject.Find ("event_ranks");
+		event_ranks_num1 = GameObject.Find ("event_ranks_num1");
+		event_ranks_num2 = GameObject.Find ("event_ranks_num2");
+		event_mr_rankin = GameObject.Find ("event_mr_rankin");
+		event_mr_rankin_img1 = GameObject.Find ("event_mr_rankin_img1");
+		event_mr_rankin_img2 = GameObject.Find ("event_mr_rankin_img2");
+		event_mr_rankin_img3 = GameObject.Find ("event_mr_rankin_img3");
+		for (int i = 0; i < 5; i++) {
+			sp_panel_text [i] = event_types.transform.Find ("sp_text_" + (i + 1)).gameObject;
+		}
+		//ランキングの行（0～49 順位、50 自分）
+		for (int i = 0; i < 51; i++) {
+			event_end_ranks [i] = event_end_scroll.transform.Find ("rank_" + (i + 1)).gameObject;
+			_ranks_score [i] = event_end_ranks [i].transform.Find ("score").gameObject;
+			_ranks_name [i] = event_end_ranks [i].transform.Find ("name").gameObject;
+			_ranks_rank [i] = event_end_ranks [i].transform.Find ("rank").gameObject;
+			_ranks_rank_img [i] = event_end_ranks [i].transform.Find ("rank_img").gameObject;
+			_ranks_icon [i] = event_end_ranks [i].transform.Find ("icon").gameObject;
+			_ranks_degree [i] = event_end_ranks [i].transform.Find ("degree").gameObject;
+			_ranks_degree_text [i] = _ranks_degree [i].transform.Find ("Text").gameObject;
+			_ranks_title_text [i] = event_end_ranks [i].transform.Find ("title").gameObject;
+		}
+	}
+
+	//イベント画面のデータを受け取る（event_data.php）
+	private void event_load ()
+	{
+		Dictionary<string, string> postKey = new Dictionary<string, string> ();
+		postKey.Add ("uuid", start.gameids);
+		StartCoroutine (HttpPost ("https://game-server.example/setup/egios_returns/event_data.php", postKey));
 	}
 
 	//ログインボーナス：その日初めてならサーバーが渡して記録する（login_bonus.php）
@@ -156,7 +195,7 @@ public partial class menu : MonoBehaviour
 		Pchecks = int.Parse (scout_get [0]);
 	}
 
-	//サーバーの返事（メール・お知らせ・ログイン）："login_bonus:" 新しい日(1/0):種類,数:スタンプ日数:スタンプの品(有,種類,数) / "news_text:" 本文 / "mail_sets:" 一覧:1ページ目の件名 / "mail_setup:" 件名 / "mail_text:" 本文 / "mail_item:" 数@id,数&… / "mail_getitem:" / "mail_ollgetitem:"
+	//サーバーの返事（メール・お知らせ・ログイン・イベント）："event_data:" / "event_life_protection:" ライフ:ギア / "login_bonus:" 新しい日(1/0):種類,数:スタンプ日数:スタンプの品(有,種類,数) / "news_text:" 本文 / "mail_sets:" 一覧:1ページ目の件名 / "mail_setup:" 件名 / "mail_text:" 本文 / "mail_item:" 数@id,数&… / "mail_getitem:" / "mail_ollgetitem:"
 	private void events_reply (string text)
 	{
 		int colon = text.IndexOf (':');
@@ -205,6 +244,34 @@ public partial class menu : MonoBehaviour
 			new_texts.GetComponent<Text> ().text = body;
 			new_texts.SetActive (true);
 			news_check = 2;
+		}
+		if (text.StartsWith ("event_data:")) {
+			//イベント番号:種類:次のステージ:ステージの行:ライフ:回復までの秒:スコア@アイテム&…:順位表（自分、1～50位）
+			string[] datas = body.Split (':');
+			event_id_num = int.Parse (datas [0]);
+			back_event_types = int.Parse (datas [1]);
+			event_stage_num = int.Parse (datas [2]);
+			event_set_stage_data = datas [3];
+			event_player_life = int.Parse (datas [4]);
+			eventlife_times = int.Parse (datas [5]);
+			eventlife_flag = eventlife_times > 0;
+			protection_time_access = (int)GetUnixTime (System.DateTime.Now);
+			event_player_data = datas [6];
+			//自分の行の順位は9つ下から上がってくる（順位+9で持つ）
+			string[] rows = datas [7].Split ('@');
+			string[] mine = rows [0].Split (',');
+			mine [0] = string.Empty + (int.Parse (mine [0]) + 9);
+			rows [0] = string.Join (",", mine);
+			event_rank_list = string.Join ("@", rows);
+			event_start_check = true;
+		}
+		if (text.StartsWith ("event_life_protection:")) {
+			//イベントライフ全回復：ライフ数とギア残り
+			string[] datas = body.Split (':');
+			event_player_life = int.Parse (datas [0]);
+			player_coin = int.Parse (datas [1]);
+			eventlife_flag = false;
+			life_saves = true;
 		}
 		if (text.StartsWith ("mail_getitem:") || text.StartsWith ("mail_ollgetitem:")) {
 			mail_itemData = body;
