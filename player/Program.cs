@@ -112,6 +112,8 @@ static class Program
 		if (field != null) field.text = text;
 		var shown = go.GetComponents<Text>().FirstOrDefault() ?? go.transform.Cast<Transform>().Where(c => c.name == "Text").SelectMany(c => c.GetComponents<Text>()).FirstOrDefault();
 		if (shown != null) shown.text = text;
+		// an InputField shows its text in its child Text, even one that has no Text yet
+		else if (field != null && go.transform.Find("Text") != null) go.transform.Find("Text").GetComponent<Text>().text = text;
 		if (field == null && shown == null) go.GetComponent<InputField>().text = text;
 	}
 

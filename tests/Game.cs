@@ -19,6 +19,7 @@ public abstract class GameTest : IDisposable
 		start.la_chenge = 0; start.selectdata = 0; start.gameout = 0; start.op_setup = false;
 		start.gameids = null; start.chara_datas = null; start.player_datas = null;
 		timeout_check._url_count = 0; timeout_check.time_out_move = 0; timeout_check.time_checkon = false; timeout_check.co_flag = false;
+		menu.serihu_max = 0;
 		door_animation.door_anima = false; door_animation.Aselectnum = 0; door_animation.aout_move = false; door_animation.move_stop = false;
 	}
 

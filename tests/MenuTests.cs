@@ -47,6 +47,26 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
+	public void The_character_list_opened_from_home_shows_the_characters_held_and_closes_home()
+	{
+		date_get.assetBundleCharaS = new AssetBundle[51];   // as start (setup_manager) leaves it
+		Host.LoadScene("MenuSelect");
+		Frames(10);
+		var m = Menu();
+		m.menu_button(1);
+		Frames(40);
+		Assert.Equal(41, m.menu_switchcount);
+		Assert.Equal(12, ((int[])Field(m, "chara_numbar_list"))[12]);
+		Assert.True(m.chara_IconObj[12].activeSelf);
+		Assert.Same(m.select_b2, ((GameObject[])Field(m, "list_data"))[0].GetComponent<UnityEngine.UI.Image>().sprite);
+		m.charaset_stage();
+		Frames(30);
+		Assert.Equal(4, m.menu_switch_num);
+		Assert.Equal(1, m.menu_switchcount);
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
 	public void Stage_reply_fills_the_stage_data_that_puzzle_main_reads()
 	{
 		Host.LoadScene("MenuSelect");

@@ -237,4 +237,75 @@ public class StageTests : GameTest
 		Assert.Equal(200, GameServer.Store.Load(folder).GetOrCreate("stage-test").Gia);
 		Assert.Equal(200, menu.player_coin);
 	}
+
+	// the panels' grid as the stage file writes it (row 0 on top), from colours set by x, y
+	static string[] Board(Action<int[,]> edit)
+	{
+		var c = new int[9, 9];
+		for (var x = 0; x < 9; x++) for (var y = 0; y < 9; y++) c[x, y] = 1 + (x + 2 * y) % 5;
+		edit(c);
+		return Enumerable.Range(0, 9).Select(r => string.Join(",", Enumerable.Range(0, 9).Select(x => c[x, 8 - r]))).ToArray();
+	}
+
+	static void Tap(GameObject g)
+	{
+		var p = g.transform.position;
+		Input.Set(true, p.x + Screen.width / 2f, p.y + Screen.height / 2f); Host.Frame();
+		Input.Set(false, p.x + Screen.width / 2f, p.y + Screen.height / 2f); Host.Frame(); Host.Frame();
+	}
+
+	[Fact]
+	public void Four_in_a_row_makes_a_special_panel_that_a_double_tap_fires()
+	{
+		// colour 5 at x 0,1,3 of the bottom row and above x 2: the swap up makes four
+		SetStage(Board(c => { c[0, 0] = c[1, 0] = c[3, 0] = c[2, 1] = 5; c[2, 0] = 3; c[4, 0] = 2; }), 99);
+		var stage = Open();
+		Swipe(stage, 2, 0, 2, 1);
+		var special = Get<int[]>(stage, "unique_panel");
+		var at = Get<int[,]>(stage, "panelToDrawable")[2, 0];
+		Assert.True(special[at] > 0, "the panel left where the swap landed is special");
+		Tap(GameObject.Find("panel" + at)); Tap(GameObject.Find("panel" + at));
+		for (var i = 0; i < 1800 && Get<int>(stage, "switchcount") != 2; i++) Host.Frame();
+		Assert.Empty(Host.errors);
+		Assert.Equal(0, special[at]);
+		Assert.Equal(20, Get<int>(stage, "flick_count"));	// the swap and the firing
+	}
+
+	[Fact]
+	public void Full_skill_gauge_is_used_on_a_chosen_panel()
+	{
+		SetStage(null, 99);
+		menu.chara_database_status[0] = "1,1,29,4,300,2,0";	// one short of the gauge (30)
+		var stage = Open();
+		SwipeAMatch(stage);
+		Frames(120);
+		Assert.Equal(30, Get<int>(stage, "chara_requirement"));
+		Tap(Get<GameObject>(stage, "skill_gage"));
+		Tap(Get<GameObject>(stage, "skill_check").transform.Find("skill_Yes").gameObject);
+		Tap(GameObject.Find("panel41"));
+		stage.skill_ok_set();
+		for (var i = 0; i < 900 && Get<int>(stage, "switchcount") != 2; i++) Host.Frame();
+		Assert.Empty(Host.errors);
+		Assert.Equal(0, Get<int>(stage, "chara_requirement"));
+		Assert.True(Get<int[]>(stage, "unique_panel")[41] > 0, "the chosen panel became special");
+	}
+
+	[Fact]
+	public void First_launch_opening_plays_the_tutorial_stage()
+	{
+		menu.stage_data = null;	// no menu before the opening
+		start.op_setup = true; start.selectdata = 4;
+		Host.LoadScene("setup_manager");
+		Until(() => Host.sceneName == "GameMain");
+		var stage = GameObject.Find("puzzle_main").GetComponent<puzzle_main>();
+		Frames(200);
+		Input.Set(true, 540, 960); Host.Frame(); Input.Set(false, 540, 960); Host.Frame();
+		Frames(300);
+		Assert.Empty(Host.errors);
+		Assert.Equal(1, Get<int>(stage, "stage_id"));
+		Assert.Equal(1, Get<int>(stage, "tutorial_mod"));
+		SwipeAMatch(stage);
+		Assert.Empty(Host.errors);
+		Assert.Equal(21, Get<int>(stage, "flick_count"));
+	}
 }

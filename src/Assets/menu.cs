@@ -455,6 +455,7 @@ public partial class menu : MonoBehaviour
 					menu_switchcount = backup_menus;		// 戻り先設定へ戻る
 					menu_switch_num = 5;
 					backup_menus = 0;
+					moveflag = false;
 				}
 				moveTime += 1f;
 			}else{

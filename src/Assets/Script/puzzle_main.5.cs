@@ -20,6 +20,11 @@ public partial class puzzle_main : MonoBehaviour
 		pc_w = w * 0.25f;
 		pc_h = pc_w;
 
+		//メニューを通らない初回のオープニング（title→setup_manager→speech_main）：同梱のステージ1
+		if (menu.stage_data == null) {
+			opening_stage_set ();
+		}
+
 		//メニューから受け取ったステージ値
 		string[] stage_start_data = menu.stage_data.Split(',');
 		stage_id = int.Parse(stage_start_data[0]);
@@ -40,7 +45,7 @@ public partial class puzzle_main : MonoBehaviour
 			panel_color_box[i] = panel_color_box[1 + (i - 1) % (color_move - 1)];
 		}
 		select_stage_num = menu.stage_select_num;
-		tutorial_mod = (stage_id == 1 && menu.new_clear == 1) ? 1 : 0;
+		tutorial_mod = (stage_id == 1 && (menu.new_clear == 1 || start.op_setup)) ? 1 : 0;
 		life_point_num = menu.player_life;
 		for (int i = 0; i < item_setcheck.Length; i++) {
 			item_setcheck[i] = menu.item_setcheck[i];
@@ -73,10 +78,18 @@ public partial class puzzle_main : MonoBehaviour
 				emprical_value[2] = int.Parse(level_split[2]);
 			}
 		}
-		skill_type = chara_type;
+		//スキル：範囲（種類,範囲,大きさ,時間,…）の100は選んだパネルを特殊パネルに（bome_dataSetUPでskill_type 1へ）
+		skill_type = 5;
+		skill_detailed = "0,0,100,0,0";
 		unique_type = chara_attribute;
 		database_charaRN = 30;
 		skill_gage.transform.Find("meta").gameObject.GetComponent<Image>().fillAmount = (float)chara_requirement / database_charaRN;
+		//タップで選ぶスキルのゲージ（画面の左下、登場で上がる）と確認（盤面の手前）：シーンではコライダー付き
+		skill_gage.transform.localPosition = new Vector3(-(w * 0.5f - pc_w * 0.4f), -(h * 0.5f + pc_w * 0.5f), 0f);
+		skill_gage.GetComponent<BoxCollider>();
+		skill_check.transform.localPosition = new Vector3(0f, 0f, -6f);
+		skill_check.transform.Find("skill_Yes").GetComponent<BoxCollider>();
+		skill_check.transform.Find("skill_No").GetComponent<BoxCollider>();
 
 		//パネル画像（クリア時に解放）
 		assetBundlePanels = AssetBundle.LoadFromFile(Application.persistentDataPath + "/panels");
@@ -185,5 +198,25 @@ public partial class puzzle_main : MonoBehaviour
 		MAINCanvas.SetActive(true);
 		stage_target_menu.transform.localPosition = new Vector3(0f, h / 2f + h * 0.2f, 0f);
 		AudioSource.clip = Stage_BGM_D;
+	}
+
+	//同梱のステージ（CSV/stage_dataの行、CSV/stages/stage1の盤面：名前の行のあとに9行）をメニューの受け渡しの形へ
+	void opening_stage_set ()
+	{
+		string[] names = { "setdata", "movedata", "adddata", "backP_data", "panel_setting", "warp_set", "panel_cover", "item_pocket", "takara_set" };
+		string[][] into = { menu.stage_setdata, menu.stage_movedata, menu.stage_adddata, menu.stage_backP_data, menu.stage_panel_setting, menu.stage_warp_set, menu.stage_panel_cover, menu.stage_item_pocket, menu.stage_takara_set };
+		int now = -1;
+		foreach (string line in (Resources.Load ("CSV/stages/stage1") as TextAsset).text.Split ('\n')) {
+			if (System.Array.IndexOf (names, line.Trim ()) >= 0) {
+				now = System.Array.IndexOf (names, line.Trim ());
+				into [now] [0] = string.Empty;
+			} else if (now >= 0 && line.Trim () != string.Empty) {
+				into [now] [0] += (into [now] [0] == string.Empty ? string.Empty : "\n") + line.Trim ();
+			}
+		}
+		load_csv (1);
+		menu.stage_data = stage_data [1];
+		menu.stage_select_num = 1;
+		menu.assetBundleBack = AssetBundle.LoadFromFile (Application.persistentDataPath + "/backs_001");
 	}
 }

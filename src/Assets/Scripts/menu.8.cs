@@ -50,6 +50,10 @@ public partial class menu : MonoBehaviour
 			list_data [i] = menber_select.transform.Find ("list_" + (i + 1)).gameObject;
 			pb_list_data [i] = picbook_setting.transform.Find ("list_" + (i + 1)).gameObject;
 		}
+		//設定のアイテム一覧の枠（setting_select(6)）
+		for (int i = 0; i < 15; i++) {
+			item_setIcon [i] = itemlist_set.transform.Find ("item_" + (i + 1)).gameObject;
+		}
 		events_find ();
 
 		//ステージ一覧のボタン（stage_num_1～40、タップはtouch_swipe_Eventが拾う）
@@ -240,6 +244,12 @@ public partial class menu : MonoBehaviour
 	//ボトムメニュー（1 キャラ 3 ホーム 6 ステージ 50 設定）とステージ開始（5）
 	public void menu_button (int selectnum)
 	{
+		if (menu_switch_num == 4 && menu_switchcount == 31) {
+			//ショップ表示中（moveflagが立ったまま）：29で閉じてホームへ
+			menu_switchcount = 29;
+			moveTime = 0;
+			return;
+		}
 		if (moveflag) {
 			return;
 		}
@@ -253,11 +263,15 @@ public partial class menu : MonoBehaviour
 			//18 イベント（event_setのボタン：chronicle_eventの1から）
 			if (selectnum == 18) { menu_switch_num = 18; menu_switchcount = 1; moveTime = 0; }
 		}
+		if (menu_switch_num == 5 && menu_switchcount == 12 && selectnum == 50) {
+			//ステージ画面からも設定へ（close_noticeはback_menuswichs 12でステージに戻す）
+			menu_switch_num = 4;
+		}
 		if (menu_switch_num == 4) {
 			if (selectnum == 1) {
-				menu_switch_num = 8;
-				menu_switchcount = 40;
-				moveTime = 0;
+				//キャラ一覧：ステージ画面と同じくアイコンを並べる（戻り先はホーム）
+				stage_charaChenge ();
+				backup_menus = 0;
 			}
 			if (selectnum == 6) {
 				menu_switch_num = 5;
@@ -324,6 +338,9 @@ public partial class menu : MonoBehaviour
 			player_load ();
 		}
 		if (text.StartsWith ("chara:")) {
+			//Startで読んだ同梱のキャラ情報を置き換える
+			System.Array.Clear (player_charaList, 0, player_charaList.Length);
+			System.Array.Clear (charaList_box, 0, charaList_box.Length);
 			start.chara_datas = text;
 			chara_load ();
 		}
