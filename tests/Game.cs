@@ -1,6 +1,8 @@
 // Test helper: a fresh engine state and data folder for each test; tests run one at a time (the engine is static).
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using UnityEngine;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
@@ -21,6 +23,26 @@ public abstract class GameTest : IDisposable
 		timeout_check._url_count = 0; timeout_check.time_out_move = 0; timeout_check.time_checkon = false; timeout_check.co_flag = false;
 		menu.serihu_max = 0;
 		door_animation.door_anima = false; door_animation.Aselectnum = 0; door_animation.aout_move = false; door_animation.move_stop = false;
+	}
+
+	protected static int FreePort()
+	{
+		var l = new TcpListener(IPAddress.Loopback, 0);
+		l.Start();
+		var port = ((IPEndPoint)l.LocalEndpoint).Port;
+		l.Stop();
+		return port;
+	}
+
+	// the server stand-in on a port of this machine, its store in the test's folder; the game plays as uuid against it
+	protected string server_folder { get { return Path.Combine(data, "server"); } }
+	protected int Serve(string uuid, int port = 0)
+	{
+		if (port == 0) port = FreePort();
+		GameServer.Program.Start(port, server_folder);
+		Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + port);
+		start.gameids = uuid;
+		return port;
 	}
 
 	protected static void Frames(int n) { for (var i = 0; i < n; i++) Host.Frame(); }

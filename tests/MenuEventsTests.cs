@@ -253,21 +253,14 @@ public class MenuEventsTests : GameTest
 	public void Event_screen_opens_from_home_shows_the_ranking_and_starts_its_stage()
 	{
 		// the server stand-in on a free port: a rival's event score, today's bonus already given
-		var folder = System.IO.Path.Combine(data, "server");
-		var s = Store.Load(folder);
+		var s = Store.Load(server_folder);
 		var r = new Req { Path = "gameend_event_gia.php", Store = s };
 		r.Fields["uuid"] = "rival"; r.Fields["getcoin"] = "0"; r.Fields["event_check"] = "1"; r.Fields["event_stageid"] = "1"; r.Fields["add_setup_count"] = "700";
 		s.GetOrCreate("rival").Name = "Ann";
 		Handlers.Table["gameend_event_gia.php"](r);
 		Handlers.Table["login_bonus.php"](new Req { Store = s, Fields = { ["uuid"] = "menu-event" } });
 		s.Save();
-		var l = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-		l.Start();
-		var port = ((System.Net.IPEndPoint)l.LocalEndpoint).Port;
-		l.Stop();
-		GameServer.Program.Start(port, folder);
-		System.Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + port);
-		start.gameids = "menu-event";
+		Serve("menu-event");
 		Host.LoadScene("MenuSelect");
 		var m = Menu();
 		FramesUntil(() => (bool)Field(m, "event_start_check"));

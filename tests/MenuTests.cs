@@ -117,13 +117,7 @@ public class MenuTests : GameTest
 	[Fact]
 	public void A_stage_tapped_and_started_reaches_GameMain_with_its_data()
 	{
-		var l = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-		l.Start();
-		var port = ((System.Net.IPEndPoint)l.LocalEndpoint).Port;
-		l.Stop();
-		GameServer.Program.Start(port, System.IO.Path.Combine(data, "server"));
-		System.Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + port);
-		start.gameids = "menu-test";
+		var port = Serve("menu-test");
 		menu.stage_data = null;
 		using (var c = new System.Net.WebClient()) c.UploadString("http://127.0.0.1:" + port + "/login_bonus.php", "uuid=menu-test");	// today's bonus already given
 		Host.LoadScene("MenuSelect");
@@ -180,18 +174,11 @@ public class MenuTests : GameTest
 	/// <summary>The server stand-in on a free port, its store first given what the test needs.</summary>
 	void Serve(string uuid, System.Action<Player> setup)
 	{
-		var folder = System.IO.Path.Combine(data, "server");
-		var store = Store.Load(folder);
+		var store = Store.Load(server_folder);
 		setup(store.GetOrCreate(uuid));
 		Served(store, "login_bonus.php", "uuid", uuid);	// today's bonus already given: home stays at rest
 		store.Save();
-		var l = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-		l.Start();
-		var port = ((System.Net.IPEndPoint)l.LocalEndpoint).Port;
-		l.Stop();
-		GameServer.Program.Start(port, folder);
-		System.Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + port);
-		start.gameids = uuid;
+		Serve(uuid);
 	}
 
 	static object Field(menu m, string name)

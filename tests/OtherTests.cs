@@ -146,14 +146,7 @@ public class OtherTests : GameTest
 	[Fact]
 	public void Shop_completed_purchase_is_sent_and_an_unvalidated_receipt_is_refused()
 	{
-		var folder = System.IO.Path.Combine(data, "server");
-		var free = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-		free.Start();
-		var port = ((System.Net.IPEndPoint)free.LocalEndpoint).Port;
-		free.Stop();
-		GameServer.Program.Start(port, folder);
-		System.Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + port);
-		start.gameids = "shop-test";
+		Serve("shop-test");
 		puzzle_main.player_g = 100;
 		var shop = Shop();
 		var payload = "{\"json\":\"{\\\"orderId\\\":\\\"t-1\\\"}\",\"signature\":\"sig\"}";

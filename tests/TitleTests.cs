@@ -1,7 +1,5 @@
 using System;
-using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
@@ -14,15 +12,12 @@ public class TitleTests : GameTest
 
 	public TitleTests()
 	{
-		var l = new TcpListener(IPAddress.Loopback, 0);
-		l.Start();
-		port = ((IPEndPoint)l.LocalEndpoint).Port;
-		l.Stop();
+		port = FreePort();
 		Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + port);
 		start.la_chenge = 1;
 	}
 
-	void Serve() { GameServer.Program.Start(port, Path.Combine(data, "server")); }
+	void Serve() { Serve(null, port); }
 
 	// the old device registers its ID and password (add_setup.php), as the menu's data transfer does
 	void Register(string id, string pass)
