@@ -184,6 +184,21 @@ public partial class menu : MonoBehaviour
 
 	void Update ()
 	{
+		//通信失敗画面で再送が押されたら送り直す
+		if (timeout_check._url_count > 0) {
+			if (timeout_check.time_out_move == 0) {
+				timeout_check.time_out_move = 1;
+			} else if (timeout_check.time_checkon == true) {
+				for (var k = 0; k < timeout_check._url_count; k++) {
+					returnPost (timeout_check._url_name [k], timeout_check._url_postDictJson [k]);
+					timeout_check._url_name [k] = string.Empty;
+					timeout_check._url_postDictJson [k] = string.Empty;
+				}
+				timeout_check._url_count = 0;
+				timeout_check.time_out_move = 0;
+				timeout_check.time_checkon = false;
+			}
+		}
 		gear_1.transform.Rotate (new Vector3 (0, 0, 1), 0.6f);
 		gear_3.transform.Rotate (new Vector3 (0, 0, 1), -0.6f);
 
@@ -322,6 +337,7 @@ public partial class menu : MonoBehaviour
 				stage_panel_cover [r] = datas [b + 6];
 				stage_item_pocket [r] = datas [b + 7];
 				stage_takara_set [r] = datas [b + 8];
+				invisible_target [r] = datas [29 + r];	//隠しターゲット（盤面のあとにラウンド1～3）
 			}
 			save_start (stage_select_num);
 		}

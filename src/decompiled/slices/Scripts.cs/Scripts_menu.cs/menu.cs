@@ -893,6 +893,7 @@ public partial class menu : MonoBehaviour
 
 				if (www1.error != null) {
 						print (www1.error);
+						timeout_check.time_outdata (url, timeout_check.Serialize (post));
 				} else if (www1.isDone) {
 						menu_reply (www1.text);
 				}
