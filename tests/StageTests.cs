@@ -308,4 +308,78 @@ public class StageTests : GameTest
 		Assert.Empty(Host.errors);
 		Assert.Equal(21, Get<int>(stage, "flick_count"));
 	}
+
+	// a shipped stage as the menu loads it: the server's reply read by menu_reply
+	static void LoadShipped(int id)
+	{
+		var r = new GameServer.Req { Path = "load_main_stage_datas2.php", Store = new GameServer.Store() };
+		r.Fields["id"] = "" + id;
+		Host.LoadScene("MenuSelect");
+		Frames(2);
+		menu.stage_select_num = id;
+		typeof(menu).GetMethod("menu_reply", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Host.Objects.SelectMany(o => o.GetComponents<menu>()).First(), new object[] { GameServer.Handlers.Table[r.Path](r) });
+	}
+
+	// a match of the colour when the board holds one, else any match
+	static void SwipeFor(puzzle_main stage, int color)
+	{
+		int fx, fy, tx, ty;
+		SwipeAMatch(stage, FindSwap(Get<int[,]>(stage, "panelToColor"), out fx, out fy, out tx, out ty, color) ? color : 0);
+	}
+
+	[Fact]
+	public void Round_target_met_builds_round_two_and_its_target_clears_the_stage()
+	{
+		SetStage(null);
+		LoadShipped(3);	// two rounds: six of colour 3 each
+		var stage = Open();
+		Assert.Equal(2, Get<int>(stage, "raund_set"));
+		for (var i = 0; i < 15 && Get<int>(stage, "raund_clear_num") == 0; i++) SwipeFor(stage, 3);
+		Assert.Equal(100, Get<int>(stage, "takara_gia_num"));	// the chest on the bottom row fell out with the first match, opened: 100 gia
+		// the round's clear bar, a tap, the board slides out and round 2 comes in
+		for (var i = 0; i < 20 && Get<int>(stage, "switchcount") != 2; i++) { Input.Set(true, 540, 960); Host.Frame(); Input.Set(false, 540, 960); Frames(60); }
+		Assert.Empty(Host.errors);
+		Assert.Equal(1, Get<int>(stage, "raund_clear_num"));
+		Assert.Equal(6, Get<int[]>(stage, "gametarget_count")[0]);	// round 2's own count
+		Assert.Equal(0, Get<int[]>(stage, "gameclear_count_s")[0]);
+		Assert.Equal(3, Get<int[,]>(stage, "panelToColor")[0, 4]);	// round 2's board: colour 3 fixed in its middle row
+		for (var i = 0; i < 15 && !Get<bool>(stage, "last_count_flag"); i++) SwipeFor(stage, 3);
+		Assert.Empty(Host.errors);
+		Assert.True(Get<bool>(stage, "last_count_flag"), "round 2's target met clears the stage");
+	}
+
+	[Fact]
+	public void Match_beside_obstacles_breaks_them_and_the_key_opens_the_lock()
+	{
+		SetStage(null, 99);
+		// key (16), lava (11), ice (cover 20), block (22) and 19 round a ready run of colour 3; a lock (cover 15), a box, an egg, holes, a hidden target
+		LoadShipped(2);
+		var stage = Open();
+		var o = Get<int[,]>(stage, "obstacle_panel");
+		Assert.Equal(new[] { 7, 3, 4, 10, 9, 6 }, new[] { o[0, 1], o[1, 0], o[2, 0], o[3, 0], o[4, 1], o[8, 1] });
+		Assert.Equal(3, Get<int[]>(stage, "unit_set_type").Max());
+		Swipe(stage, 1, 2, 1, 1);	// 3,3,3 along y 1 from x 1
+		Assert.Empty(Host.errors);
+		Assert.Equal(new[] { 0, 0, 0, 0, 0, 0 }, new[] { o[0, 1], o[1, 0], o[2, 0], o[3, 0], o[4, 1], o[8, 1] });
+		Assert.Equal(1, o[0, 0]);	// a hole stays
+	}
+
+	[Fact]
+	public void Game_over_retry_goes_back_to_the_menus_stage_select()
+	{
+		Serve(1000);
+		SetStage(null, 99, 1);
+		var stage = Open();
+		SwipeAMatch(stage);
+		Until(() => Get<int>(stage, "gameover_setnum") == 6 && Get<bool>(stage, "continue_flag"));
+		stage.continue_select(2);	// no continue: give up?
+		Until(() => Get<int>(stage, "gameover_setnum") == 8 && Get<bool>(stage, "continue_flag"));
+		stage.continue_select(1);	// retry
+		Until(() => Host.sceneName == "MenuSelect");
+		Frames(60);
+		Assert.Empty(Host.errors);
+		Assert.Equal(2, start.gameout);
+		Assert.Equal(5, Host.Objects.SelectMany(o => o.GetComponents<menu>()).First().menu_switch_num);	// the stage select
+		start.gameout = 0; door_animation.aout_move = false;
+	}
 }

@@ -243,10 +243,7 @@ namespace GameServer
             foreach (var it in m.Items.Split('&'))
             {
                 var f = it.Split(',');
-                long n = long.Parse(f[1]);
-                if (f[0] == "6") p.Gia += n;
-                else if (f[0] == "7") p.ScoutTickets += n;
-                else p.Items[f[0]] = (p.Items.TryGetValue(f[0], out var c) ? c : 0) + n;
+                p.Credit(f[0], long.Parse(f[1]));
             }
             m.Taken = true;
         }

@@ -45,8 +45,11 @@ namespace GameServer
 
         /// <summary>
         /// load_main_stage_datas2.php (id = stage number, setup = load count). From CSV/stage_data.csv (the stage's row)
-        /// and CSV/stages/stageN.txt (sections named as StageGrids, each 9 lines of 9 comma cells; only round 1 ships).
-        /// Reply: "stage_data:" row, then for rounds 1..3 the nine grids, each a ':' field with rows joined by '\n'.
+        /// and CSV/stages/stageN.txt (sections named as StageGrids, each 9 lines of 9 comma cells, and invisible_target, the
+        /// hidden targets; a section name seen again starts the next round, whose raund_target section holds that round's
+        /// target counts "slot=count&..": the row's round count (field 10) and round targets (field 13, '@' per round) follow them).
+        /// Reply: "stage_data:" row, then for rounds 1..3 the nine grids, then for rounds 1..3 invisible_target, each a ':' field
+        /// with rows joined by '\n'.
         /// </summary>
         static string LoadStage(Req r)
         {
@@ -55,17 +58,30 @@ namespace GameServer
             var row = StageRow(folder, id);
             var file = Path.Combine(folder, "stages", "stage" + id + ".txt");
             if (row == null || !File.Exists(file)) throw new HttpError(409, "no stage " + id);
-            var grids = new Dictionary<string, List<string>>();
+            var rounds = new List<Dictionary<string, List<string>>> { new Dictionary<string, List<string>>() };
             List<string> cur = null;
             foreach (var line in File.ReadAllLines(file).Select(l => l.Trim()).Where(l => l != ""))
             {
-                if (StageGrids.Contains(line)) grids[line] = cur = new List<string>();
+                if (StageGrids.Contains(line) || line == "invisible_target" || line == "raund_target")
+                {
+                    if (rounds.Last().ContainsKey(line)) rounds.Add(new Dictionary<string, List<string>>());
+                    rounds.Last()[line] = cur = new List<string>();
+                }
                 else if (cur != null) cur.Add(line);
+            }
+            if (rounds.Count > 1)
+            {
+                var f = row.Split(',');
+                f[10] = "" + rounds.Count;
+                f[13] = string.Join("@", rounds.Select(g => g.ContainsKey("raund_target") ? g["raund_target"].FirstOrDefault() : ""));
+                row = string.Join(",", f);
             }
             var fields = new List<string> { row };
             for (int round = 0; round < 3; round++)
                 foreach (var g in StageGrids)
-                    fields.Add(round == 0 && grids.ContainsKey(g) ? string.Join("\n", grids[g]) : "");
+                    fields.Add(round < rounds.Count && rounds[round].ContainsKey(g) ? string.Join("\n", rounds[round][g]) : "");
+            for (int round = 0; round < 3; round++)
+                fields.Add(round < rounds.Count && rounds[round].ContainsKey("invisible_target") ? string.Join("\n", rounds[round]["invisible_target"]) : "");
             return "stage_data:" + string.Join(":", fields);
         }
 

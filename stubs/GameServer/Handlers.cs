@@ -215,8 +215,7 @@ namespace GameServer
             {
                 var f = got.Split(',');
                 if (f.Length < 2 || !long.TryParse(f[1], out var n)) throw new HttpError(400, "getItem_set entry " + got);
-                p.Items.TryGetValue(f[0], out var have);
-                p.Items[f[0]] = have + n;
+                p.Credit(f[0], n);
             }
             if (r.OptInt("event_check") <= 0 && r.OptInt("rankup_check") <= 0) p.StageClear = Math.Max(p.StageClear, r.OptInt("stage_id"));
             p.RankupClear = Math.Max(p.RankupClear, r.OptInt("rankup_check"));

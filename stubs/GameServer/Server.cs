@@ -93,6 +93,14 @@ namespace GameServer
         public int EventLivesLost;         // event lives lost (of Handlers.EventLives); all come back at EventLivesBackAt
         public long EventLivesBackAt;      // unix time the event lives come back
         public int EventCleared;           // event stages cleared (the next one is EventCleared % stages + 1)
+
+        /// <summary>Credits what a present or a chest gives: 1-5 items, 6 coins (gia), 7 scout tickets.</summary>
+        public void Credit(string id, long n)
+        {
+            if (id == "6") Gia += n;
+            else if (id == "7") ScoutTickets += n;
+            else Items[id] = (Items.TryGetValue(id, out var c) ? c : 0) + n;
+        }
     }
 
     /// <summary>Everything the server keeps, saved as one JSON file after each request.</summary>

@@ -185,9 +185,9 @@ public partial class puzzle_main : MonoBehaviour
 		shop_select = GameObject.Find("shop_set").GetComponent<shop_set>().shop_select;	//ショップ画面はshop_setのもの
 		shop_select.SetActive(false);	//ショップは閉じて始まる
 
-		//隠しターゲットの盤面（メニューの受け渡しに無いラウンドは無し）
+		//隠しターゲットの盤面（ステージに無いラウンドは無し）
 		for (int i = 0; i < menu.invisible_target.Length; i++) {
-			if (menu.invisible_target[i] == null) {
+			if (string.IsNullOrEmpty(menu.invisible_target[i])) {
 				menu.invisible_target[i] = string.Join("\n", new string[MAX_Y]).Replace("\n", "0,0,0,0,0,0,0,0,0\n") + "0,0,0,0,0,0,0,0,0";
 			}
 		}
