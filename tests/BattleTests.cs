@@ -112,6 +112,22 @@ public class BattleTests : GameTest
 	}
 
 	[Fact]
+	public void The_skill_button_opens_only_for_a_tapped_character_whose_skill_is_charged()
+	{
+		Start();
+		var button = Get<GameObject[]>("botton_menu")[2].GetComponent<UnityEngine.UI.Button>();
+		Assert.False(button.interactable);	// no character chosen: ButtonEvent's skill would read skill_select 0
+		gm.player_tap(GameObject.Find("skill1"));	// パワーフォース, 8 turns to charge
+		Frames(30);
+		Assert.False(button.interactable);
+		gm.player_tap(GameObject.Find("skill1"));	// shut the bar
+		Frames(30);
+		gm.player_tap(GameObject.Find("skill3"));	// かまいたち, charged from the start
+		Assert.True(button.interactable);
+		Assert.Equal(3, Get<int>("skill_select"));
+	}
+
+	[Fact]
 	public void The_last_enemy_down_clears_the_area_and_shows_the_result()
 	{
 		Start();

@@ -274,8 +274,10 @@ namespace UnityEngine
 		public Vector3 center;
 		internal override bool Hit(Ray ray, out float dist)
 		{
-			// slab test in the collider's local space
+			// slab test in the collider's local space; a box scaled flat across the view has no face to hit
 			var t = transform;
+			var ls = t.lossyScale;
+			if (ls.x == 0 || ls.y == 0) { dist = 0; return false; }
 			var o = t.InverseTransformPoint(ray.origin) - center;
 			var d = t.InverseTransformVector(ray.direction);
 			float near = float.NegativeInfinity, far = float.PositiveInfinity;
