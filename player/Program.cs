@@ -109,12 +109,12 @@ static class Program
 	static void Type(GameObject go, string text)
 	{
 		var field = go.GetComponents<InputField>().FirstOrDefault();
-		if (field != null) field.text = text;
 		var shown = go.GetComponents<Text>().FirstOrDefault() ?? go.transform.Cast<Transform>().Where(c => c.name == "Text").SelectMany(c => c.GetComponents<Text>()).FirstOrDefault();
-		if (shown != null) shown.text = text;
 		// an InputField shows its text in its child Text, even one that has no Text yet
-		else if (field != null && go.transform.Find("Text") != null) go.transform.Find("Text").GetComponent<Text>().text = text;
-		if (field == null && shown == null) go.GetComponent<InputField>().text = text;
+		if (shown == null && field != null) shown = go.transform.Find("Text").GetComponent<Text>();
+		if (field == null && shown == null) field = go.GetComponent<InputField>();
+		if (field != null) field.text = text;
+		if (shown != null) shown.text = text;
 	}
 
 	static void Show(Transform under)

@@ -72,21 +72,14 @@ public class StageTests : GameTest
 		return false;
 	}
 
-	// the server stand-in in this process, on a free port, with the player's gia
+	// the server stand-in in this process, with the player's gia
 	string Serve(long gia)
 	{
-		var folder = System.IO.Path.Combine(data, "server");
-		var store = GameServer.Store.Load(folder);
+		var store = GameServer.Store.Load(server_folder);
 		store.GetOrCreate("stage-test").Gia = gia;
 		store.Save();
-		var l = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-		l.Start();
-		var port = ((System.Net.IPEndPoint)l.LocalEndpoint).Port;
-		l.Stop();
-		GameServer.Program.Start(port, folder);
-		Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + port);
-		start.gameids = "stage-test";
-		return folder;
+		Serve("stage-test");
+		return server_folder;
 	}
 
 	static void Until(Func<bool> done)

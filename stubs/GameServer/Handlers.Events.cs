@@ -166,10 +166,7 @@ namespace GameServer
         static string EventLifeProtection(Req r)
         {
             var p = r.Player();
-            var price = r.NeedInt("gia");
-            if (price != 800) throw new HttpError(400, "an event life recovery costs 800 gia");
-            if (p.Gia < price) return "life_gia_out:" + p.Gia;
-            p.Gia -= price;
+            if (!PayRecovery(r, p)) return "life_gia_out:" + p.Gia;
             p.EventLivesLost = 0;
             return "event_life_protection:" + EventLives + ":" + p.Gia;
         }

@@ -132,12 +132,18 @@ namespace GameServer
         static string LifeProtection(Req r)
         {
             var p = r.Player();
-            var price = r.NeedInt("gia");
-            if (price != 800) throw new HttpError(400, "a life recovery costs 800 gia");
-            if (p.Gia < price) return "life_gia_out:" + p.Gia;
-            p.Gia -= price;
+            if (!PayRecovery(r, p)) return "life_gia_out:" + p.Gia;
             for (int i = 0; i < p.LifeRecoverAt.Count; i++) p.LifeRecoverAt[i] = 0;
             return "life_protection:" + Store.Lives(p) + ":" + p.Gia;
+        }
+
+        /// <summary>A life recovery (lives or event lives) costs 800 gia: paid if the player has them, else false.</summary>
+        static bool PayRecovery(Req r, Player p)
+        {
+            if (r.NeedInt("gia") != 800) throw new HttpError(400, "a life recovery costs 800 gia");
+            if (p.Gia < 800) return false;
+            p.Gia -= 800;
+            return true;
         }
 
         /// <summary>

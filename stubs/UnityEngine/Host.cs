@@ -54,7 +54,7 @@ namespace UnityEngine
 			sceneName = name;
 			var made = new List<MonoBehaviour>();
 			foreach (var t in scripts) {
-				var go = new GameObject(t.Name, false);
+				var go = new GameObject(t.Name);
 				made.Add((MonoBehaviour)go.Attach((Component)Activator.CreateInstance(t, true), false));
 			}
 			foreach (var s in made) FillFields(s, made);
@@ -92,9 +92,9 @@ namespace UnityEngine
 		public static Object Blank(Type t, string name)
 		{
 			if (t.IsAbstract) t = Concrete(t);
-			if (t == typeof(GameObject)) return new GameObject(name, false);
-			if (typeof(Transform).IsAssignableFrom(t)) return new GameObject(name, false).transform;
-			if (typeof(Component).IsAssignableFrom(t)) return new GameObject(name, false).AddComponent(t);
+			if (t == typeof(GameObject)) return new GameObject(name);
+			if (typeof(Transform).IsAssignableFrom(t)) return new GameObject(name).transform;
+			if (typeof(Component).IsAssignableFrom(t)) return new GameObject(name).AddComponent(t);
 			if (t == typeof(TextAsset)) return new TextAsset("") { name = name };
 			var o = (Object)Activator.CreateInstance(t, true);
 			o.name = name;
@@ -107,7 +107,6 @@ namespace UnityEngine
 			if (typeof(Renderer).IsAssignableFrom(t)) return typeof(SpriteRenderer);
 			if (typeof(UI.Graphic).IsAssignableFrom(t)) return typeof(UI.Image);
 			if (typeof(Texture).IsAssignableFrom(t)) return typeof(Texture2D);
-			if (typeof(CustomYieldInstruction).IsAssignableFrom(t)) return null;
 			throw new ArgumentException("no stand-in for abstract " + t.Name);
 		}
 
@@ -315,7 +314,7 @@ namespace UnityEngine
 
 		static GameObject CopyObject(GameObject src, Transform parent, Dictionary<object, object> map)
 		{
-			var dst = new GameObject(src.name, false) { active = src.active, tag = src.tag, layer = src.layer, isStatic = src.isStatic };
+			var dst = new GameObject(src.name) { active = src.active, tag = src.tag, layer = src.layer, isStatic = src.isStatic };
 			map[src] = dst;
 			var st = (RectTransform)src.transform; var dt = (RectTransform)dst.transform;
 			map[st] = dt;

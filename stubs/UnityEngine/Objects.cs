@@ -47,8 +47,7 @@ namespace UnityEngine
 		public string tag = "Untagged";
 
 		public GameObject() : this("New Game Object") { }
-		public GameObject(string name) : this(name, true) { }
-		internal GameObject(string name, bool wake)
+		public GameObject(string name)
 		{
 			this.name = name;
 			Attach(new RectTransform(), false);
