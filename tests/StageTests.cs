@@ -289,7 +289,8 @@ public class StageTests : GameTest
 		menu.stage_data = null;	// no menu before the opening
 		start.op_setup = true; start.selectdata = 4;
 		Host.LoadScene("setup_manager");
-		Until(() => Host.sceneName == "GameMain");
+		Until(() => { Input.Set(Host.frameCount % 20 == 0, 540, 960); return Host.sceneName == "GameMain"; });	// taps through the opening talk
+		Input.Set(false, 540, 960);
 		var stage = GameObject.Find("puzzle_main").GetComponent<puzzle_main>();
 		Frames(200);
 		Input.Set(true, 540, 960); Host.Frame(); Input.Set(false, 540, 960); Host.Frame();

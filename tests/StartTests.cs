@@ -66,4 +66,24 @@ public class StartTests : GameTest
 		Assert.Equal(10, start.selectdata);
 		Assert.True(door_animation.aout_move);
 	}
+
+	[Fact]
+	public void First_launch_opening_talk_shows_its_lines_one_by_one_on_taps_and_ends_in_the_tutorial_stage()
+	{
+		start.la_chenge = 1;	// English
+		start.selectdata = 4;
+		Host.LoadScene("setup_manager");
+		for (var i = 0; i < 10 && Host.sceneName != "speech_main"; i++) Frames(1);
+		Frames(1);
+		var text = GameObject.Find("speech_main").GetComponent<speech_main>().hukidasi_text;
+		foreach (var line in new[] { "Welcome! I am the Professor.", "Line up <color=red>three</color> panels of one colour to clear them.", "First learn how to play on a practice stage.", "Let us begin!" }) {
+			for (var i = 0; i < 600 && text.text != line; i++) Frames(1);
+			Assert.Equal(line, text.text);
+			Frames(30);
+			Assert.Equal(line, text.text);	// waits for a tap
+			Input.Set(true, 540, 960); Frames(1); Input.Set(false, 540, 960); Frames(1);
+		}
+		for (var i = 0; i < 300 && Host.sceneName != "GameMain"; i++) Frames(1);
+		Assert.Equal("GameMain", Host.sceneName);
+	}
 }

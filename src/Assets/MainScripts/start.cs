@@ -41,6 +41,9 @@ public class start : MonoBehaviour
 		case 4:
 		case 6:
 		case 60:
+			if (selectdata == 4) {
+				opening_setup ();
+			}
 			SceneManager.LoadSceneAsync ("speech_main");
 			break;
 		}
@@ -59,6 +62,21 @@ public class start : MonoBehaviour
 		data.Add ("uuid", gameids);
 		JsonSerializer.Save (data, "users");
 		op_setup = true;
+	}
+
+	//オープニングの博士の話：CSV/openingの1行が1セリフ（顔,動き,物の動き,物,日本語,英語,中国語）
+	void opening_setup ()
+	{
+		string[] lines = (Resources.Load ("CSV/opening") as TextAsset).text.Trim ().Replace ("\r", "").Split ('\n');
+		menu.serihu_max = lines.Length;
+		for (int i = 0; i < lines.Length; i++) {
+			string[] f = lines [i].Split (',');
+			menu.event_box [i] = int.Parse (f [0]);
+			menu.anime_box [i] = int.Parse (f [1]);
+			menu.moves_box [i] = int.Parse (f [2]);
+			menu.obj_box [i] = int.Parse (f [3]);
+			menu.hakase_serihu [i] = f [4 + la_chenge];
+		}
 	}
 
 	//共通アセットバンドルの読み込み（一度だけ）
