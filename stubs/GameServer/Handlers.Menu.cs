@@ -150,7 +150,7 @@ namespace GameServer
         /// player_degree.php (uuid): the player's titles and rank-up exams, from CSV/degree_data.csv
         /// ("id@name@kind@need@image": kind 1 stages cleared, 2 exams passed) and CSV/position_data.csv
         /// ("id@name@exam@stage needed@name_en"). Reply "player_degree:" title shown "@" earned 1/0 joined '&'
-        /// ":" each exam 2 passed, 1 open, 0 locked, joined ',' ":" today's challenges used (not kept here: "0,0")
+        /// ":" each exam 2 passed, 1 open, 0 locked, joined ',' ":" today's two challenges, 1 used (an exam lost today) else 0
         /// ":" rank (exams passed) ":" the stage row of the last stage cleared (the exam replays it).
         /// </summary>
         static string PlayerDegree(Req r)
@@ -165,7 +165,9 @@ namespace GameServer
             var exams = File.ReadAllLines(Path.Combine(folder, "position_data.csv")).Where(l => l.Trim() != "").Select((l, i) =>
                 p.RankupClear > i ? "2" : p.StageClear >= long.Parse(l.Split('@')[3]) ? "1" : "0");
             var row = StageRow(folder, p.StageClear) ?? "";
-            return "player_degree:" + p.Degree + "@" + string.Join("&", earned) + ":" + string.Join(",", exams) + ":0,0:" + p.RankupClear + ":" + row;
+            var lost = p.ExamDays.Count(d => d == DateTimeOffset.FromUnixTimeSeconds(Store.Now()).ToString("yyyy-MM-dd"));
+            var challenges = (lost > 0 ? "1" : "0") + "," + (lost > 1 ? "1" : "0");
+            return "player_degree:" + p.Degree + "@" + string.Join("&", earned) + ":" + string.Join(",", exams) + ":" + challenges + ":" + p.RankupClear + ":" + row;
         }
     }
 }

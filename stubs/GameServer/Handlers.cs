@@ -116,7 +116,7 @@ namespace GameServer
 
         /// <summary>
         /// time_stamp.php (uuid, unlimi 1=unlimited/2, time_stamp, event_stages?, rankup_stages?): a play was lost;
-        /// takes a life unless unlimited, an event/rank-up stage, or already taken at start.
+        /// takes a life unless unlimited, an event/rank-up stage, or already taken at start; a rank-up exam lost uses one of the day's challenges.
         /// Reader (puzzle_main): "time_stamp:" + 5 life records "slot,there(1/0),recover_unix_time" joined by '@'
         /// (field 2 empty when the life is there) + ":" + server unix time.
         /// </summary>
@@ -125,6 +125,7 @@ namespace GameServer
             var p = r.Player();
             bool special = r.OptInt("event_stages") > 0 || r.OptInt("rankup_stages") > 0;
             if (r.Opt("unlimi", "2") != "1" && !special && !p.LifeTakenAtStart) Store.TakeLife(p);
+            if (r.OptInt("rankup_stages") > 0) p.ExamDays.Add(DateTimeOffset.FromUnixTimeSeconds(Store.Now()).ToString("yyyy-MM-dd"));
             p.LifeTakenAtStart = false;
             long now = Store.Now();
             var records = p.LifeRecoverAt.Select((t, i) => (i + 1) + "," + (t <= now ? "1," : "0," + t));

@@ -81,6 +81,7 @@ namespace GameServer
         public int Degree;                 // the title shown (set_degree.php), 0 = none
         public long StageClear;            // highest stage_id cleared
         public long RankupClear;           // highest rank-up stage cleared
+        public List<string> ExamDays = new List<string>();   // the day (UTC, yyyy-MM-dd) of each rank-up exam lost
         public List<long> LifeRecoverAt = new List<long>();  // per life slot: unix time it comes back, 0 = there
         public bool LifeTakenAtStart;      // game_start_life took a life for the play under way
         public Dictionary<string, long> Items = new Dictionary<string, long>();   // item id -> count
