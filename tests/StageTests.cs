@@ -87,14 +87,14 @@ public class StageTests : GameTest
 		for (var i = 0; i < 6000 && !done(); i++) { Host.Frame(); System.Threading.Thread.Sleep(1); }
 	}
 
-	static void SwipeAMatch(puzzle_main stage, int color = 0)
+	internal static void SwipeAMatch(puzzle_main stage, int color = 0)
 	{
 		int fx, fy, tx, ty;
 		Assert.True(FindSwap(Get<int[,]>(stage, "panelToColor"), out fx, out fy, out tx, out ty, color));
 		Swipe(stage, fx, fy, tx, ty);
 	}
 
-	static puzzle_main Open()
+	internal static puzzle_main Open()
 	{
 		Host.LoadScene("GameMain");
 		var stage = GameObject.Find("puzzle_main").GetComponent<puzzle_main>();

@@ -86,4 +86,37 @@ public class StartTests : GameTest
 		for (var i = 0; i < 300 && Host.sceneName != "GameMain"; i++) Frames(1);
 		Assert.Equal("GameMain", Host.sceneName);
 	}
+
+	[Fact]
+	public void Exam_failed_on_the_days_last_challenge_shows_the_professors_lines_and_returns_to_the_menu()
+	{
+		var store = GameServer.Store.Load(server_folder);
+		var p = store.GetOrCreate("exam-test");
+		p.StageClear = 50;
+		p.LoginDay = System.DateTime.UtcNow.ToString("yyyy-MM-dd");	// here earlier today: no login bonus
+		p.ExamDays.Add(p.LoginDay);	// and one exam lost
+		store.Save();
+		Serve("exam-test");
+		Host.LoadScene("MenuSelect");
+		Frames(2);
+		var m = GameObject.Find("menu").GetComponent<menu>();
+		for (var i = 0; i < 600 && (StageTests.Get<string>(m, "player_degree_data") == null || m.menu_switch_num != 4 || m.menu_switchcount != 1); i++) Frames(1);
+		m.menu_button(7);	// the exam's screen reads the day's challenges
+		StageTests.SetStage(null, 99, 1);
+		puzzle_main.rankup_stages = 1;
+		var stage = StageTests.Open();
+		StageTests.SwipeAMatch(stage);	// the one move spent, the target unmet
+		for (var i = 0; i < 600 && !(StageTests.Get<int>(stage, "gameover_setnum") == 6 && StageTests.Get<bool>(stage, "continue_flag")); i++) Frames(1);
+		stage.continue_select(2);	// no continue
+		for (var i = 0; i < 900 && Host.sceneName != "speech_main"; i++) Frames(1);
+		Frames(1);
+		var text = GameObject.Find("speech_main").GetComponent<speech_main>().hukidasi_text;
+		for (var i = 0; i < 300 && text.text != "残念不合格だ"; i++) Frames(1);
+		Assert.Equal("残念不合格だ", text.text);
+		for (var i = 0; i < 900 && Host.sceneName != "MenuSelect"; i++) { Input.Set(i % 20 == 0, 540, 960); Frames(1); }
+		Assert.Equal("MenuSelect", Host.sceneName);
+		Assert.Equal(2, GameServer.Store.Load(server_folder).GetOrCreate("exam-test").ExamDays.Count);
+		puzzle_main.rankup_stages = 0; menu.rankup_count = 2; menu.stage_clear_situation = 0; menu.stage_clear_number = 0; menu.stage_select_num = 0;
+		start.gameout = 0; door_animation.aout_move = false;
+	}
 }
