@@ -215,7 +215,7 @@ public class MenuTests : GameTest
 	public void The_rankup_exam_opens_from_home_and_starts_its_stage()
 	{
 		Serve("menu-rankup", p => p.StageClear = 50);
-		start.player_datas = "player:Rin,1300,5,0,1,50,menu-rankup,";
+		start.player_datas = "player:Rin,1300,5,0,1,50,menu-rankup,:";
 		Host.LoadScene("MenuSelect");
 		Frames(2);
 		var m = Menu();

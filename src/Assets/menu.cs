@@ -496,6 +496,12 @@ public partial class menu : MonoBehaviour
 				}else{
 					menber_back.SetActive(false);
 					menber_select.SetActive(false);
+					gear.SetActive(true);				// picbook_visibleが隠したホーム（picbook_visible_ofと同じ）
+					setmenu.SetActive(true);
+					menuImage1.SetActive(true);
+					backImage1.SetActive(true);
+					chara_data.SetActive(true);
+					chara_syado.SetActive(true);
 					menu_switchcount = 1;
 					menu_switch_num = 4;
 					tap_time = 0;

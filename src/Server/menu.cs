@@ -586,8 +586,8 @@ public partial class menu : MonoBehaviour {
 		names.SetActive(true);
 		menu_switchcount = 57;
 		if(main_id != string.Empty){
-			string sendKey = "YOUR_ENCRYPTION_KEY";//エンコードキー
-			string sendSeed = "YOUR_ENCRYPTION_IV";
+			string sendKey = "REPLACE_WITH_32_CHAR_IV_________";//エンコードキー（main_id_setと同じ組）
+			string sendSeed = "REPLACE_WITH_32_CHAR_KEY________";
 			string encText = main_id;
 			string decText = DecryptRJ256(sendKey, sendSeed , encText);
 			names_position_posi -= text_size*0.075f+text_size*0.075f/2+text_size*0.075f/2;

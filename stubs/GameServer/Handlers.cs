@@ -68,9 +68,10 @@ namespace GameServer
             return PlayerRecord(p);
         }
 
-        /// <summary>"player:" name,gia,lives,item_shots,chara_id,stage_clear,uuid,migration_id</summary>
+        /// <summary>"player:" name,gia,lives,item_shots,chara_id,stage_clear,uuid,migration_id ":" items held "item_id,count" joined by '@' (as item_save:)</summary>
         static string PlayerRecord(Player p) =>
-            "player:" + string.Join(",", p.Name, p.Gia, Store.Lives(p), p.ItemShots, p.CharaId, p.StageClear, p.Uuid, p.Id);
+            "player:" + string.Join(",", p.Name, p.Gia, Store.Lives(p), p.ItemShots, p.CharaId, p.StageClear, p.Uuid, p.Id)
+            + ":" + string.Join("@", p.Items.Select(i => i.Key + "," + i.Value));
 
         /// <summary>
         /// add_setup.php (menu's migration setting): uuid, check_add (the ID shown, may be empty), check_pass,
@@ -82,7 +83,7 @@ namespace GameServer
             var p = r.Player();
             var id = Rj256.Decrypt("check_add", r.Need("check_add")).Trim();
             var pass = Rj256.Decrypt("check_pass", r.Need("check_pass"));
-            if (pass == "" || pass.Length > 8) throw new HttpError(400, "password must be 1 to 8 characters");
+            if (pass == "" || pass.Length > 8) return "add_setup:" + p.Id;   // refused (1 to 8 characters): the ID as it stands, nothing registered
             if (id == "") id = p.Id;
             if (id == "")
             {

@@ -94,6 +94,10 @@ public partial class menu : MonoBehaviour
 		degree_save ();
 		degree_dataload ();
 		position_dataload ();
+		if (start.gameout != 0) {
+			//ステージの後はtitleの記録ではなくサーバーの記録（ギア・クリア数・ライフ）を受け取り直す
+			start.player_datas = null;
+		}
 		player_load ();
 		if (start.player_datas == null && start.gameids != null) {
 			//titleで引継ぎをしていない時はサーバーからプレイヤー情報とキャラ情報を受け取る
@@ -116,7 +120,6 @@ public partial class menu : MonoBehaviour
 		menu_switch_num = 4;
 		menu_switchcount = 1;
 		open_mainset ();
-		login_load ();
 		event_load ();
 		if (start.gameout == 2) {
 			//リトライ：ステージ選択へ
@@ -141,6 +144,17 @@ public partial class menu : MonoBehaviour
 		stage_clear_situation = int.Parse (player_set [5]);
 		stage_clear_number = stage_clear_situation;
 		main_id = main_id_set (player_set [7]);
+		//持っているアイテム：id,数 を '@' 区切り（puzzle_mainの item_save: と同じ形）
+		string item_datas = start.player_datas.Split (':') [2];
+		if (item_datas != string.Empty) {
+			foreach (string item_data in item_datas.Split ('@')) {
+				string[] item_set = item_data.Split (',');
+				player_itemList [int.Parse (item_set [0])] = int.Parse (item_set [1]);
+			}
+		}
+		setCoin_check ();
+		//ログインボーナスはプレイヤー情報の後（先に加算済みのギアを受け取らないように）
+		login_load ();
 	}
 
 	//引継ぎIDは暗号化して持つ（setting_select(7)の復号と同じ鍵）
@@ -348,6 +362,14 @@ public partial class menu : MonoBehaviour
 			rankup_challenge_right = datas [3];
 			player_rank = int.Parse (datas [4]);
 			rankup_set_stage_data = datas [5];
+			//表示中の称号（degree_setcheckと同じく称号バーに）
+			int shown = int.Parse (player_degree_data.Split ('@') [0]);
+			if (shown > 0) {
+				string[] datestext = degreeS_data.Split (new string[] { "%&" }, System.StringSplitOptions.None) [shown - 1].Split ('@');
+				my_degrees_bars.transform.Find ("Text").GetComponent<Text> ().text = datestext [1];
+				my_degrees_bars.GetComponent<Image> ().sprite = GetSpriteFromAssetBundle (date_get.assetBundleDegrr, "syougou_b_0" + datestext [4], "png");
+				my_degrees_bars.SetActive (true);
+			}
 		}
 		if (text.StartsWith ("player:")) {
 			start.player_datas = text;
