@@ -49,7 +49,7 @@ public class MenuTests : GameTest
 	[Fact]
 	public void The_character_list_opened_from_home_shows_the_characters_held_and_closes_home()
 	{
-		date_get.assetBundleCharaS = new AssetBundle[51];   // as start (setup_manager) leaves it
+		date_get.assetBundleCharaS = Enumerable.Range(0, 51).Select(i => AssetBundle.LoadFromFile("chara_" + i)).ToArray();   // as start (setup_manager) leaves it
 		Host.LoadScene("MenuSelect");
 		Frames(10);
 		var m = Menu();
@@ -59,10 +59,12 @@ public class MenuTests : GameTest
 		Assert.Equal(12, ((int[])Field(m, "chara_numbar_list"))[12]);
 		Assert.True(m.chara_IconObj[12].activeSelf);
 		Assert.Same(m.select_b2, ((GameObject[])Field(m, "list_data"))[0].GetComponent<UnityEngine.UI.Image>().sprite);
+		m.picbook_visible(1);	// the character's page hides home
 		m.charaset_stage();
 		Frames(30);
 		Assert.Equal(4, m.menu_switch_num);
 		Assert.Equal(1, m.menu_switchcount);
+		Assert.True(m.gear.activeSelf && m.chara_data.activeSelf);
 		Assert.Empty(Host.errors);
 	}
 
@@ -208,6 +210,12 @@ public class MenuTests : GameTest
 		Assert.Equal(2, Store.Load(System.IO.Path.Combine(data, "server")).GetOrCreate("menu-degree").Degree);
 		Assert.False(m.degree_set.activeSelf);
 		Assert.Equal(1, m.menu_switchcount);
+		// the next launch shows the title chosen
+		Host.LoadScene("MenuSelect");
+		Frames(2);
+		m = Menu();
+		FramesUntil(() => Field(m, "player_degree_data") != null);
+		Assert.Equal("チャレンジャー", ((GameObject)Field(m, "my_degrees_bars")).transform.Find("Text").GetComponent<UnityEngine.UI.Text>().text);
 		Assert.Empty(Host.errors);
 	}
 
@@ -249,5 +257,101 @@ public class MenuTests : GameTest
 		store.GetOrCreate("u1").StageClear = 50;
 		store.GetOrCreate("u1").RankupClear = 1;
 		Assert.StartsWith("player_degree:0@1&1&1&1&1:2,0,0:0,0:1:50,", Served(store, "player_degree.php", "uuid", "u1"));
+	}
+
+	[Fact]
+	public void A_same_day_launch_draws_the_servers_gia()
+	{
+		Serve("menu-gia", p => p.Gia = 12345);
+		menu.player_coin = 0;
+		Host.LoadScene("MenuSelect");
+		Frames(2);
+		var m = Menu();
+		FramesUntil(() => menu.player_coin == 12345);
+		Assert.Same(m.num_images[1], m.set_coin.transform.Find("num_5").GetComponent<UnityEngine.UI.Image>().sprite);
+		Assert.False(m.set_coin.transform.Find("num_6").gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void The_bonus_days_gia_equals_the_servers()
+	{
+		Serve("menu-bonus");
+		Host.LoadScene("MenuSelect");
+		Frames(1);
+		System.Threading.Thread.Sleep(300);
+		// the bonus is asked for only once the player's data is in, so it is not counted twice
+		Assert.Equal("", Store.Load(server_folder).GetOrCreate("menu-bonus").LoginDay);
+		var m = Menu();
+		FramesUntil(() => m.menu_switch_num == 2);
+		Frames(300);
+		Assert.Equal(1300, Store.Load(server_folder).GetOrCreate("menu-bonus").Gia);
+		Assert.Equal(1300, menu.player_coin);
+	}
+
+	[Fact]
+	public void After_a_stage_the_menu_holds_the_servers_record_and_opens_the_next_stage()
+	{
+		Serve("menu-after", p => { p.Gia = 200; p.StageClear = 1; });	// 500 with the day's bonus
+		// the title's record from before the stage, and what the stage's clear left (puzzle_main: gia added, stage_clear_number++)
+		start.player_datas = "player:Rin,1000,5,3,1,0,menu-after,:";
+		menu.player_coin = 1300; menu.stage_clear_number = 1; start.gameout = 1; start.selectdata = 1;
+		Host.LoadScene("MenuSelect");
+		FramesUntil(() => menu.stage_clear_situation == 1);
+		Frames(10);
+		Assert.Equal(500, menu.player_coin);	// under 800: the stage's continue sends to the shop
+		Menu().menu_button(6);
+		Frames(300);
+		var s = GameObject.Find("stage_num_2").transform.position;
+		Input.Set(true, s.x + Screen.width / 2f, s.y + Screen.height / 2f); Frames(1);
+		Input.Set(false, s.x + Screen.width / 2f, s.y + Screen.height / 2f); Frames(1);
+		Assert.Equal(2, menu.stage_select_num);
+		menu.stage_clear_situation = 0; menu.stage_clear_number = 0; menu.stage_select_num = 0;
+	}
+
+	[Fact]
+	public void Items_held_show_in_the_settings_list_and_go_in_a_slot_for_the_stage()
+	{
+		Serve("menu-items", p => p.Items["1"] = 12);
+		Host.LoadScene("MenuSelect");
+		Frames(2);
+		var m = Menu();
+		FramesUntil(() => menu.player_itemList[1] == 12);
+		m.menu_button(50);
+		Frames(60);
+		m.setting_select(6);
+		Assert.True(((GameObject[])Field(m, "item_setIcon"))[0].transform.Find("num_2").gameObject.activeSelf);	// two digits
+		m.itemsetBox(1);
+		m.itemsetCheckBox(1);
+		Assert.Equal(1, menu.item_setcheck[1]);	// puzzle_main's setPlayerItem counts it
+		menu.item_setcheck[1] = 0; System.Array.Clear(menu.player_itemList, 0, menu.player_itemList.Length);
+	}
+
+	[Fact]
+	public void The_transfer_password_is_registered_and_changed_and_a_refused_one_is_answered()
+	{
+		Serve("menu-pass", p => { });
+		Host.LoadScene("MenuSelect");
+		Frames(2);
+		var m = Menu();
+		var pass = m.InputField_pass.GetComponent<UnityEngine.UI.InputField>();
+		m.menu_button(50);
+		Frames(60);
+		m.setting_select(7);
+		pass.text = "123456789";
+		m.setting_setOK();
+		var sent = Host.frameCount;
+		FramesUntil(() => timeout_check._url_count > 0 || Host.frameCount > sent + 60);
+		Assert.Equal(0, timeout_check._url_count);	// no retry dialog
+		m.setting_setCancel();
+		pass.text = "pw12";
+		m.setting_setOK();
+		FramesUntil(() => (string)Field(m, "main_id") != "");
+		m.setting_setCancel();
+		m.setting_setchenge();
+		pass.text = "newpw";
+		m.setting_setOK();
+		FramesUntil(() => Store.Load(server_folder).GetOrCreate("menu-pass").Password == "newpw");
+		Assert.Equal("newpw", Store.Load(server_folder).GetOrCreate("menu-pass").Password);
+		Assert.Empty(Host.errors);
 	}
 }

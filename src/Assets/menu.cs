@@ -498,6 +498,7 @@ public partial class menu : MonoBehaviour
 					menber_select.SetActive(false);
 					gear.SetActive(true);				// picbook_visibleが隠したホーム（picbook_visible_ofと同じ）
 					setmenu.SetActive(true);
+					event_set.SetActive(true);
 					menuImage1.SetActive(true);
 					backImage1.SetActive(true);
 					chara_data.SetActive(true);
