@@ -128,13 +128,19 @@ public class BattleTests : GameTest
 	}
 
 	[Fact]
-	public void The_last_enemy_down_clears_the_area_and_shows_the_result()
+	public void The_last_enemy_down_breaks_up_drops_an_item_clears_the_area_and_shows_the_result()
 	{
 		Start();
 		Get<float[]>("enemy_hp")[0] = 1;
 		SwipeAMatch();
+		FramesUntil(7);
+		Frames(20);
+		Assert.True(Get<UnityEngine.UI.Text>("takara_drop").gameObject.activeSelf);	// the drop rises from the enemy
+		Assert.True(GameObject.Find("enemy0").transform.localScale.x < Get<Vector3>("EnemyPoint").x);	// breaking up
 		FramesUntil(15);
 		Assert.Equal("エリアクリア", Get<UnityEngine.UI.Text>("wave").text);
+		Assert.False(GameObject.Find("enemy0").activeSelf);
+		Assert.Equal("×1", Get<UnityEngine.UI.Text[]>("player_data_text")[2].text);
 		Frames(200);
 		Assert.Equal("リザルト", Get<UnityEngine.UI.Text[]>("Result")[9].text);
 		Assert.Empty(Host.errors);

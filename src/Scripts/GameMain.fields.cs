@@ -160,8 +160,8 @@ public partial class GameMain : MonoBehaviour {
 	private int item_total;
 	public GameObject kabe_UP;
 	public GameObject kabe_end;
-	private int kill_enemy_time;
-	private int kill_time_max;
+	private int kill_enemy_time = 21;
+	private int kill_time_max = 51;
 	public Image lifeGage;
 	public GameObject lifeGageW;
 	private Vector3 mag;
