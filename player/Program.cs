@@ -112,7 +112,7 @@ static class Program
 		var shown = go.GetComponents<Text>().FirstOrDefault() ?? go.transform.Cast<Transform>().Where(c => c.name == "Text").SelectMany(c => c.GetComponents<Text>()).FirstOrDefault();
 		// an InputField shows its text in its child Text, even one that has no Text yet
 		if (shown == null && field != null) shown = go.transform.Find("Text").GetComponent<Text>();
-		if (field == null && shown == null) field = go.GetComponent<InputField>();
+		if (field == null && (shown == null || shown.gameObject != go)) field = go.GetComponent<InputField>();
 		if (field != null) field.text = text;
 		if (shown != null) shown.text = text;
 	}
@@ -130,7 +130,7 @@ static class Program
 		var text = t.gameObject.GetComponents<Text>().FirstOrDefault();
 		var field = t.gameObject.GetComponents<InputField>().FirstOrDefault();
 		var faded = t.gameObject.GetComponents<Graphic>().FirstOrDefault(g => g.color.a < 1);
-		Console.WriteLine(new string(' ', depth * 2) + t.name + (text != null && text.text != "" ? " \"" + text.text.Replace("\n", "\\n") + "\"" : "")
+		Console.WriteLine(new string(' ', depth * 2) + t.name + (text != null && !string.IsNullOrEmpty(text.text) ? " \"" + text.text.Replace("\n", "\\n") + "\"" : "")
 			+ (field != null ? " [" + field.text + "]" : "") + (faded != null ? " (alpha " + faded.color.a.ToString("0.00") + ")" : ""));
 		foreach (Transform c in t) Show(c, depth + 1);
 	}

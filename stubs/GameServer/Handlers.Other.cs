@@ -8,20 +8,15 @@ namespace GameServer
     public static partial class Handlers
     {
         /// <summary>
-        /// A file for WWWLoader.dl_on: each file in the store folder's files/ at the server's start is served
-        /// under its own name (e.g. /dl/notice.txt). Reader (WWWLoader): the bytes, saved under that name.
+        /// A file for WWWLoader.dl_on: each file in the store folder's files/ is served, as bytes,
+        /// under its own name (e.g. /dl/notice.png). Reader (WWWLoader): the bytes, saved under that name.
         /// </summary>
-        static partial void AddOther(Dictionary<string, Func<Req, string>> table)
+        public static string Download(Req r)
         {
-            var folder = Environment.GetEnvironmentVariable("GAME_SERVER_DATA");
-            if (string.IsNullOrEmpty(folder)) folder = Path.Combine(Path.GetTempPath(), "game-server-data");
-            var files = Path.Combine(folder, "files");
-            if (!Directory.Exists(files)) return;
-            foreach (var f in Directory.GetFiles(files))
-            {
-                var path = f;
-                table[Path.GetFileName(f)] = r => File.ReadAllText(path);
-            }
+            var path = Path.Combine(Path.GetDirectoryName(r.Store.FilePath), "files", Path.GetFileName(r.Path));
+            if (!File.Exists(path)) throw new HttpError(404, "no such path " + r.Path);
+            r.Bytes = File.ReadAllBytes(path);
+            return Path.GetFileName(path);
         }
     }
 }

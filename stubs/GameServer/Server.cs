@@ -32,6 +32,7 @@ namespace GameServer
         public string Path;
         public Dictionary<string, string> Fields = new Dictionary<string, string>();
         public Store Store;
+        public byte[] Bytes;               // a reply sent as bytes (a file), in place of the text
 
         public bool Has(string name) => Fields.ContainsKey(name);
 
@@ -249,7 +250,7 @@ namespace GameServer
             {
                 ReadFields(ctx.Request, req.Fields);
                 var name = req.Path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries).LastOrDefault() ?? "";
-                if (!Handlers.Table.TryGetValue(name, out var handler)) throw new HttpError(404, "no such path " + req.Path);
+                if (!Handlers.Table.TryGetValue(name, out var handler)) handler = Handlers.Download;
                 reply = handler(req);
                 store.Save();
             }
@@ -257,7 +258,7 @@ namespace GameServer
             catch (Exception e) { status = 500; reply = e.GetType().Name + ": " + e.Message; }
 
             Console.WriteLine(ctx.Request.HttpMethod + " " + ctx.Request.Url.PathAndQuery + " -> " + status + " " + reply);
-            var bytes = Encoding.UTF8.GetBytes(reply);
+            var bytes = req.Bytes ?? Encoding.UTF8.GetBytes(reply);
             ctx.Response.StatusCode = status;
             ctx.Response.ContentType = "text/plain; charset=utf-8";
             ctx.Response.ContentLength64 = bytes.Length;

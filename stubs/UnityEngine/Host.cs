@@ -55,6 +55,7 @@ namespace UnityEngine
 			var made = new List<MonoBehaviour>();
 			foreach (var t in scripts) {
 				var go = new GameObject(t.Name);
+				go.AddRequired(t);
 				made.Add((MonoBehaviour)go.Attach((Component)Activator.CreateInstance(t, true), false));
 			}
 			foreach (var s in made) FillFields(s, made);

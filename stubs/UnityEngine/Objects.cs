@@ -78,7 +78,14 @@ namespace UnityEngine
 		public Component AddComponent(Type t)
 		{
 			if (t.IsAbstract) t = Host.Concrete(t);
+			AddRequired(t);
 			return Attach((Component)Activator.CreateInstance(t, true), true);
+		}
+		// what a component's [RequireComponent] names comes with it
+		internal void AddRequired(Type t)
+		{
+			foreach (RequireComponent r in t.GetCustomAttributes(typeof(RequireComponent), true))
+				if (typeof(Component).IsAssignableFrom(r.type) && GetComponent(r.type) == null) AddComponent(r.type);
 		}
 
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }

@@ -27,7 +27,8 @@ namespace UnityEngine
 		public static RuntimePlatform platform { get { return (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), Setting.Get("GAME_PLATFORM", "Android")); } }
 		public static string persistentDataPath
 		{
-			get { return Setting.Get("GAME_DATA_PATH", Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "puzzle_game")); }
+			// the folder exists, as on a device
+			get { var p = Setting.Get("GAME_DATA_PATH", Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "puzzle_game")); Directory.CreateDirectory(p); return p; }
 		}
 		public static string streamingAssetsPath { get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "StreamingAssets"); } }
 		public static string version { get { return Setting.Get("GAME_VERSION", "1.0.0"); } }
