@@ -1,6 +1,7 @@
 // The scene list: for each scene, the scripts that it holds (in place of Unity's scene files).
 using System;
 using System.Collections.Generic;
+using UnityEngine;
 
 public static class Scenes
 {
@@ -17,5 +18,27 @@ public static class Scenes
 		foreach (var t in new[] { typeof(WWWLoader), typeof(InputManager), typeof(ObjectPool), typeof(lite_set), typeof(meta_lite_set),
 			typeof(hain_check), typeof(item_pouch), typeof(SortingLayer), typeof(NewBehaviourScript), typeof(return_data), typeof(UnityAds) })
 			scenes[t.Name] = new[] { t };
+		Host.layout = Layout;
+	}
+
+	// where the scene files placed what the scripts only look up by name
+	static void Layout(string scene)
+	{
+		if (scene != "backup_menu") return;
+		// the stage buttons around the round map, each shown when backup_menu turns the map by its rota_stage, one pixel a unit
+		var map = GameObject.Find("stage_map").transform;
+		float[] rota_stage = { 0, 0, 0, 0, 10, 10, 25, 25, 46, 46, 68, 68, 82, 90, 98, 104, 110, 120, 129, 135, 150, 162, 165, 179, 185, 197, 204, 212, 222, 229, 243, 243, 262, 262, 282, 279, 295, 300, 306, 306, 306 };
+		var unit = 1 / (4.736111f * Screen.width * 0.85f);
+		for (int n = 1; n < 41; n++) {
+			var a = (85.96301f - rota_stage[n]) * Mathf.Deg2Rad;
+			var r = 0.42f;	// the stages shown at one turn, one inside the other
+			for (int m = 1; m < n; m++) if (rota_stage[m] == rota_stage[n]) r -= 0.06f;
+			var s = map.Find("stage_num_" + n);
+			s.localPosition = new Vector3(r * (float)Math.Cos(a), r * (float)Math.Sin(a), 0);
+			s.localScale = new Vector3(unit, unit, 1);
+		}
+		// the back button's collider, its size as backup_menu sets it; the scout's gear (its collider over the screen) hidden until the scout opens
+		GameObject.Find("stage_backbutton").AddComponent<BoxCollider>().size = new Vector3(Screen.width / 1080f * 280f, Screen.width / 1080f * 280f, 1);
+		GameObject.Find("scout_gear").SetActive(false);
 	}
 }

@@ -14,6 +14,8 @@ namespace UnityEngine
 		public const float FrameTime = 1f / 60f;
 		// scene name -> the scripts it holds; filled by the player
 		public static readonly Dictionary<string, Type[]> scenes = new Dictionary<string, Type[]>();
+		// what a scene file placed that its scripts only look up, set by the player: called with the scene's name before Awake
+		public static Action<string> layout;
 		public static string sceneName { get; private set; }
 		public static int frameCount { get; private set; }
 		public static float time { get; private set; }
@@ -59,6 +61,7 @@ namespace UnityEngine
 				made.Add((MonoBehaviour)go.Attach((Component)Activator.CreateInstance(t, true), false));
 			}
 			foreach (var s in made) FillFields(s, made);
+			if (layout != null) layout(name);
 			foreach (var s in made) Wake(s);
 		}
 

@@ -20,7 +20,7 @@ public partial class puzzle_main : MonoBehaviour
 		pc_w = w * 0.25f;
 		pc_h = pc_w;
 
-		//メニューを通らない初回のオープニング（title→setup_manager→speech_main）：同梱のステージ1
+		//メニューを通らない初回のオープニング（title→setup_manager→speech_main）：同梱のステージ1、古いメニュー（backup_menu）：選んだステージ
 		if (menu.stage_data == null) {
 			opening_stage_set ();
 		}
@@ -206,17 +206,21 @@ public partial class puzzle_main : MonoBehaviour
 		string[] names = { "setdata", "movedata", "adddata", "backP_data", "panel_setting", "warp_set", "panel_cover", "item_pocket", "takara_set" };
 		string[][] into = { menu.stage_setdata, menu.stage_movedata, menu.stage_adddata, menu.stage_backP_data, menu.stage_panel_setting, menu.stage_warp_set, menu.stage_panel_cover, menu.stage_item_pocket, menu.stage_takara_set };
 		int now = -1;
-		foreach (string line in (Resources.Load ("CSV/stages/stage1") as TextAsset).text.Split ('\n')) {
+		if (menu.stage_select_num == 0) {
+			menu.stage_select_num = 1;
+		}
+		foreach (string line in (Resources.Load ("CSV/stages/stage" + menu.stage_select_num) as TextAsset).text.Split ('\n')) {
 			if (System.Array.IndexOf (names, line.Trim ()) >= 0) {
 				now = System.Array.IndexOf (names, line.Trim ());
 				into [now] [0] = string.Empty;
+			} else if (line.Trim () != string.Empty && char.IsLetter (line.Trim () [0])) {
+				now = -1;	//ほかの節（invisible_target、raund_target）の行は読まない
 			} else if (now >= 0 && line.Trim () != string.Empty) {
 				into [now] [0] += (into [now] [0] == string.Empty ? string.Empty : "\n") + line.Trim ();
 			}
 		}
 		load_csv (1);
-		menu.stage_data = stage_data [1];
-		menu.stage_select_num = 1;
+		menu.stage_data = stage_data [menu.stage_select_num];
 		menu.assetBundleBack = AssetBundle.LoadFromFile (Application.persistentDataPath + "/backs_001");
 	}
 }

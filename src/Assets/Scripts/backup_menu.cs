@@ -1383,6 +1383,8 @@ public class backup_menu : MonoBehaviour {
 			} else {
 				menu_switchcount = 44;
 				start.selectdata = 2;
+				//選んだステージとキャラをpuzzle_mainへ（盤面は同梱のステージから）
+				menu.stage_select_num = stage_select_num; menu.player_chara_id = player_chara_id; menu.stage_data = null;
 				SceneManager.LoadSceneAsync ("setup_manager");
 			}
 
