@@ -233,4 +233,91 @@ public class OtherTests : GameTest
 		m.close_notice();
 		Assert.Equal(2, m.menu_switchcount);
 	}
+
+	// a finger on the older menu's map: a tap on a named object as the camera sees it, a swipe down that turns the map back
+	static void Touch(Vector3 from, Vector3 to)
+	{
+		for (var i = 0; i <= 5; i++) { var p = from + (to - from) * (i / 5f); Input.Set(true, p.x, p.y); Frames(1); }
+		Input.Set(false, to.x, to.y); Frames(30);
+	}
+	static void Tap(string name) { var p = GameObject.Find(name).transform.position + new Vector3(540, 960); Touch(p, p); }
+	static void Swipe() { Touch(new Vector3(540, 1200), new Vector3(540, 400)); }
+
+	[Fact]
+	public void Older_menu_map_reaches_stage_12_a_locked_stage_and_back_and_plays_the_stage_started_there()
+	{
+		Host.LoadScene("backup_menu");
+		var m = Script<backup_menu>();
+		door_animation.door_anima = false;
+		backup_menu.stage_select_num = 0;
+		Assert.NotEqual(-1, Until(() => m.menu_switchcount == 2, 200));
+		m.menu_button(1);	// the map, turned to stage 31, the last one open
+		Assert.NotEqual(-1, Until(() => m.menu_switchcount == 4, 300));
+		Tap("stage_num_32");	// locked
+		Assert.Equal(0, backup_menu.stage_select_num);
+		Swipe(); Swipe();
+		Tap("stage_num_12");
+		Assert.Equal(12, backup_menu.stage_select_num);
+		m.menu_button(6);
+		Tap("stage_backbutton");
+		Assert.NotEqual(-1, Until(() => m.menu_switchcount == 2, 200));
+		m.menu_button(1);
+		Assert.NotEqual(-1, Until(() => m.menu_switchcount == 4, 300));
+		Swipe();
+		Tap("stage_num_2");
+		m.menu_button(5);
+		Assert.NotEqual(-1, Until(() => Host.sceneName == "GameMain", 300));
+		Frames(2);
+		Assert.StartsWith("2,", menu.stage_data);
+		Assert.Equal("29", Script<puzzle_main>().flick_text.text);	// stage 2's moves
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void WWWLoader_saves_a_downloaded_png_byte_for_byte_into_a_fresh_data_folder()
+	{
+		Serve("loader");
+		var png = new byte[] { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A, 0xFF, 0x00, 0xC3 };
+		System.IO.Directory.CreateDirectory(server_folder + "/files");
+		System.IO.File.WriteAllBytes(server_folder + "/files/icon.png", png);
+		System.Environment.SetEnvironmentVariable("GAME_DATA_PATH", data + "/fresh");
+		Host.LoadScene("WWWLoader");
+		WWWLoader.seturl("https://game-server.example/dl/icon.png");
+		Script<WWWLoader>().StartCoroutine(WWWLoader.dl_on());
+		Until(() => System.IO.File.Exists(data + "/fresh/icon.png"), 600);
+		Assert.Equal(png, System.IO.File.ReadAllBytes(data + "/fresh/icon.png"));
+	}
+
+	[Fact]
+	public void SortingLayer_sets_the_layer_of_the_renderer_it_requires()
+	{
+		Host.LoadScene("SortingLayer");
+		var s = Script<SortingLayer>();
+		s.LayerName = "front";
+		s.OrderInLayer = 3;
+		var r = s.GetComponents<Renderer>().Single();
+		Assert.Equal("front", r.sortingLayerName);
+		Assert.Equal(3, r.sortingOrder);
+	}
+
+	// a line typed on the player's standard input
+	static void Command(params string[] words)
+	{
+		typeof(Scenes).Assembly.GetType("Program").GetMethod("Run", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, new object[] { words });
+	}
+
+	[Fact]
+	public void Player_types_the_password_into_its_field_and_shows_a_stage_whose_talk_text_is_null()
+	{
+		Host.LoadScene("title");
+		Frames(80);
+		Command("type", "InputField_pass", "pw");	// title has made only the field's Text
+		Assert.Equal("pw", Script<title>().InputField_pass.GetComponents<InputField>().Single().text);
+		Host.LoadScene("GameMain");
+		Frames(60);
+		var stage = Script<puzzle_main>();
+		typeof(puzzle_main).GetMethod("serihu_setup", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(stage, null);	// the line after a 7 combo
+		Assert.Contains(Host.Objects, o => o.GetComponents<Text>().Any(t => t.text == null));	// menu.chara_serihu3, never filled
+		Command("show");
+	}
 }
