@@ -200,23 +200,27 @@ public partial class puzzle_main : MonoBehaviour
 		AudioSource.clip = Stage_BGM_D;
 	}
 
-	//同梱のステージ（CSV/stage_dataの行、CSV/stages/stage1の盤面：名前の行のあとに9行）をメニューの受け渡しの形へ
+	//同梱のステージ（CSV/stage_dataの行、CSV/stages/stageNの盤面：名前の行のあとに9行）をメニューの受け渡しの形へ
 	void opening_stage_set ()
 	{
-		string[] names = { "setdata", "movedata", "adddata", "backP_data", "panel_setting", "warp_set", "panel_cover", "item_pocket", "takara_set" };
-		string[][] into = { menu.stage_setdata, menu.stage_movedata, menu.stage_adddata, menu.stage_backP_data, menu.stage_panel_setting, menu.stage_warp_set, menu.stage_panel_cover, menu.stage_item_pocket, menu.stage_takara_set };
+		string[] names = { "setdata", "movedata", "adddata", "backP_data", "panel_setting", "warp_set", "panel_cover", "item_pocket", "takara_set", "invisible_target" };
+		string[][] into = { menu.stage_setdata, menu.stage_movedata, menu.stage_adddata, menu.stage_backP_data, menu.stage_panel_setting, menu.stage_warp_set, menu.stage_panel_cover, menu.stage_item_pocket, menu.stage_takara_set, menu.invisible_target };
 		int now = -1;
+		int r = 0;
+		int[] round = new int[names.Length];	//同じ節がまた来たら次のラウンド
+		System.Array.Clear (menu.invisible_target, 0, menu.invisible_target.Length);
 		if (menu.stage_select_num == 0) {
 			menu.stage_select_num = 1;
 		}
 		foreach (string line in (Resources.Load ("CSV/stages/stage" + menu.stage_select_num) as TextAsset).text.Split ('\n')) {
 			if (System.Array.IndexOf (names, line.Trim ()) >= 0) {
 				now = System.Array.IndexOf (names, line.Trim ());
-				into [now] [0] = string.Empty;
+				r = round [now]++;
+				into [now] [r] = string.Empty;
 			} else if (line.Trim () != string.Empty && char.IsLetter (line.Trim () [0])) {
-				now = -1;	//ほかの節（invisible_target、raund_target）の行は読まない
+				now = -1;	//ほかの節（raund_target）の行は読まない
 			} else if (now >= 0 && line.Trim () != string.Empty) {
-				into [now] [0] += (into [now] [0] == string.Empty ? string.Empty : "\n") + line.Trim ();
+				into [now] [r] += (into [now] [r] == string.Empty ? string.Empty : "\n") + line.Trim ();
 			}
 		}
 		load_csv (1);
