@@ -34,6 +34,8 @@ static class Program
 		case "tap":
 			var p = w.Length > 2 ? new Vector2(F(w[1]), F(w[2])) : OnScreen(Named(w[1]));
 			Touch(p, p, 1);
+			// a click on a UI button runs its onClick
+			if (w.Length == 2) foreach (var b in Named(w[1]).GetComponents<Button>()) b.onClick.Invoke();
 			break;
 		case "swipe":
 			var a = w[1].Split(' ');

@@ -783,6 +783,7 @@ public partial class menu : MonoBehaviour {
 				
 				mail_announce_mains.GetComponent<Text>().text = "読み込み中";
 				menu_switchcount = 8;
+				mail_item_time = 0;
 
 
 

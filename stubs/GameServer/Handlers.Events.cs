@@ -26,6 +26,8 @@ namespace GameServer
         public long Id;
         public string Title = "";
         public string Text = "";
+        public int Type;            // 4, 5: an event banner over the text (menu.new_setup)
+        public int Banner;          // 1 the twitter button, 2 an image (/setup/returns/news/{Id}/image.png)
     }
 
     public static partial class Handlers
@@ -39,6 +41,7 @@ namespace GameServer
             table["egios_mail_getitem.php"] = MailGetItem;
             table["egios_mail_ollgetitem.php"] = MailAllGetItem;
             table["new_data_check.php"] = NewsText;
+            table["news_list.php"] = NewsTitles;
             table["login_bonus.php"] = LoginBonus;
             table["image.png"] = r => "";   // /setup/mail/{id}/image.png: a blank image
             table["event_data.php"] = EventData;
@@ -121,21 +124,20 @@ namespace GameServer
 
         /// <summary>
         /// The event's standing from the best scores that gameend_event_gia.php keeps (per event_stageid): a player's score is
-        /// the sum over the event's stages. Rows "rank,name,score,charaId,degreeId,positionId,playerId" joined by '@': the
-        /// player's own first (unranked: last place, score 0), then places 1..50 (empty places have no name, score 0, id 0).
+        /// the sum over the event's stages. Rows "rank,name,score,charaId,degreeId,positionId,rank" joined by '@' (field 6 is the place the ranking shows): the
+        /// player's own first (unranked: last place, score 0), then places 1..50 (empty places have no name, score 0).
         /// </summary>
         public static string EventStanding(Store s, Player me)
         {
             var keys = EventStageIds().Select(id => "" + id).ToList();
             long Score(Player p) => keys.Sum(k => p.EventBest.TryGetValue(k, out var b) ? b : 0);
-            var ids = s.Players.Keys.ToList();
             var order = s.Players.Values.Where(p => keys.Any(p.EventBest.ContainsKey)).OrderByDescending(Score).ToList();
             string Rec(Player p, int rank) => rank + "," + p.Name.Replace(",", " ").Replace("@", " ").Replace(":", " ") + "," + Score(p) + "," + p.CharaId
                 + "," + p.Degree + "," + Math.Min(p.RankupClear, File.ReadAllLines(Path.Combine(CsvFolder(), "position_data.csv")).Count(l => l.Trim() != ""))
-                + "," + (ids.IndexOf(p.Uuid) + 1);
+                + "," + rank;
             int mine = order.IndexOf(me);
             var recs = new List<string> { Rec(me, mine < 0 ? order.Count + 1 : mine + 1) };
-            for (int i = 0; i < 50; i++) recs.Add(i < order.Count ? Rec(order[i], i + 1) : (i + 1) + ",,0,1,0,0,0");
+            for (int i = 0; i < 50; i++) recs.Add(i < order.Count ? Rec(order[i], i + 1) : (i + 1) + ",,0,1,0,0," + (i + 1));
             return string.Join("@", recs);
         }
 
@@ -178,6 +180,10 @@ namespace GameServer
                 s.News = new List<News> { new News { Id = 1, Title = "Welcome", Text = "The game has opened. Enjoy the puzzles!" } };
             return s.News;
         }
+
+        /// <summary>news_list.php: the list. Reply "news_list:" records "id@title@type@banner" joined by "%&".</summary>
+        static string NewsTitles(Req r) =>
+            "news_list:" + string.Join("%&", NewsList(r.Store).Select(n => n.Id + "@" + n.Title.Replace("@", " ").Replace("%&", " ") + "@" + n.Type + "@" + n.Banner));
 
         /// <summary>new_data_check.php (news = article id): the article. Reply "news_text:" text; 409 for an unknown id.</summary>
         static string NewsText(Req r)
@@ -256,7 +262,7 @@ namespace GameServer
             return "mail_getitem:" + got;
         }
 
-        /// <summary>egios_mail_ollgetitem.php (uuid): takes every present. Reply "mail_ollgetitem:" the sums, as count@items.</summary>
+        /// <summary>egios_mail_ollgetitem.php (uuid): takes every present. Reply "mail_ollgetitem:" the sums, as count@items ("0@0,0", item 0, when nothing is left: the reader reads one entry).</summary>
         static string MailAllGetItem(Req r)
         {
             var p = r.Player();
@@ -271,7 +277,7 @@ namespace GameServer
                 }
                 TakeMail(p, m);
             }
-            return "mail_ollgetitem:" + sums.Count + "@" + string.Join("&", sums.Select(s => s.Key + "," + s.Value));
+            return "mail_ollgetitem:" + sums.Count + "@" + (sums.Count == 0 ? "0,0" : string.Join("&", sums.Select(s => s.Key + "," + s.Value)));
         }
     }
 }

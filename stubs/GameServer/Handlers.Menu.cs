@@ -18,6 +18,8 @@ namespace GameServer
             table["set_degree.php"] = SetDegree;
             table["life_protection.php"] = LifeProtection;
             table["player_degree.php"] = PlayerDegree;
+            table["scout.php"] = Scout;
+            table["housyuu.php"] = AdReward;
         }
 
         /// <summary>The grids of a stage file, in the order menu_reply stores them (stage_setdata .. stage_item_pocket).</summary>
@@ -113,6 +115,34 @@ namespace GameServer
             if (!p.Charas.Any(c => c.Split(',')[0] == "" + id)) throw new HttpError(409, "no character " + id);
             p.CharaId = (int)id;
             return "chara_select:" + id;
+        }
+
+        public const long ScoutPrice = 5000;   // one scout (menu.chronicle_scout, case 22)
+
+        /// <summary>
+        /// scout.php (uuid): one scout for ScoutPrice gia (409 when too few): draws one of the shipped characters
+        /// (CSV/chara_sets.csv, "id&name&..") and adds it to the player's characters (one held stays as it is).
+        /// Reply "scout:" id ":" its limit (field 6 of its record).
+        /// </summary>
+        static string Scout(Req r)
+        {
+            var p = r.Player();
+            if (p.Gia < ScoutPrice) throw new HttpError(409, "too few gia for a scout");
+            var ids = File.ReadAllLines(Path.Combine(CsvFolder(), "chara_sets.csv")).Where(l => l.Trim() != "").Select(l => l.Split('&')[0]).ToList();
+            var id = ids[new Random().Next(ids.Count)];
+            p.Gia -= ScoutPrice;
+            var rec = p.Charas.FirstOrDefault(c => c.Split(',')[0] == id);
+            if (rec == null) p.Charas.Add(rec = Store.NewChara(long.Parse(id)));
+            return "scout:" + id + ":" + rec.Split(',')[6];
+        }
+
+        public const long AdCoins = 100;   // a watched rewarded ad (menu 556)
+
+        /// <summary>housyuu.php (uuid): a rewarded ad was watched: credits AdCoins gia. Reply "housyuu:" the coins.</summary>
+        static string AdReward(Req r)
+        {
+            r.Player().Gia += AdCoins;
+            return "housyuu:" + AdCoins;
         }
 
         /// <summary>set_degree.php (uuid, degree): the title shown (1..). Reply "set_degree:" degree.</summary>

@@ -124,10 +124,13 @@ namespace GameServer
             p = new Player { Uuid = uuid, Gia = 1000, ItemShots = 3, CharaId = 1 };
             for (int i = 0; i < MaxLives; i++) p.LifeRecoverAt.Add(0);
             for (int i = 1; i <= 5; i++) p.Items["" + i] = 1;
-            p.Charas.Add("1,10,0,1,0,0,0,");
+            p.Charas.Add(NewChara(1));
             Players[uuid] = p;
             return p;
         }
+
+        /// <summary>A character record as a player first gets it (a new player's first character, a scouted one).</summary>
+        public static string NewChara(long id) => id + ",10,0,1,0,0,0,";
 
         public Player FindById(string id) => Players.Values.FirstOrDefault(p => p.Id != "" && p.Id == id);
 

@@ -401,6 +401,7 @@ public partial class menu : MonoBehaviour {
                         mail_announce.SetActive(false);
                         menu_switchcount = 1;
                         menu_switchcount = 1;
+                        mail_getitem_flag = false;
                         mail_list_flag = false;
                         mail_main_flag = false;
                         mail_item_flag = false;

@@ -84,6 +84,10 @@ public partial class menu : MonoBehaviour
 		if (menu_switch_num == 556) {
 			if (moveTime == 0) {
 				housyuu.SetActive (true);
+				//見終わった広告の報酬はサーバーが渡す（housyuu.php → "housyuu:" コイン数）
+				Dictionary<string, string> postKey = new Dictionary<string, string> ();
+				postKey.Add ("uuid", start.gameids);
+				StartCoroutine (HttpPost ("https://game-server.example/setup/egios_returns/housyuu.php", postKey));
 			}
 			moveTime++;
 		} else {
@@ -119,6 +123,12 @@ public partial class menu : MonoBehaviour
 			menu_switch_num = 4;
 			moveTime = 0;
 		}
+	}
+
+	//お知らせの一覧を受け取る（news_list.php）
+	private void news_load ()
+	{
+		StartCoroutine (HttpPost ("https://game-server.example/setup/egios_returns/news_list.php", new Dictionary<string, string> ()));
 	}
 
 	//メールの一覧を受け取る（egios_mail_sets2.php）
@@ -169,33 +179,35 @@ public partial class menu : MonoBehaviour
 		}
 	}
 
-	//スカウトの抽選：同梱のキャラ一覧から1人（scout_get, current_condition, Pchecks）
-	private void scout_draw ()
+	//スカウトの抽選をサーバーに頼む（scout.php：5000ギアで同梱のキャラから1人、持ちキャラに加える）
+	private void scout_load ()
 	{
-		for (int i = 0; i < scout_count; i++) {
-			int pick = Random.Range (1, chara_count_max + 1);
-			scout_get [i] = string.Empty + pick;
-			current_condition [i] = "0";
-			for (int c = 0; c < chara_data_count; c++) {
-				if (chara_database_status [c] != null && chara_database_status [c].StartsWith (pick + ",")) {
-					current_condition [i] = chara_database_status [c].Split (',') [6];
-				}
-			}
-			//結果画面の説明（CSV/chara_data_text：id,名前,スキル,条件,固有）
-			database_charaE [pick] = string.Empty;
-			database_charaU [pick] = string.Empty;
-			for (int c = 0; c < chara_list_max; c++) {
-				if (chara_Text [c] != null && chara_Text [c].StartsWith (pick + ",")) {
-					database_charaE [pick] = chara_Text [c].Split (',') [2];
-					database_charaU [pick] = chara_Text [c].Split (',') [4];
-				}
+		Dictionary<string, string> postKey = new Dictionary<string, string> ();
+		postKey.Add ("uuid", start.gameids);
+		StartCoroutine (HttpPost ("https://game-server.example/setup/egios_returns/scout.php", postKey));
+	}
+
+	//スカウトの抽選結果（返事 "scout:" キャラid:限界突破）を scout_get, current_condition, Pchecks へ入れてスワイプ待ちへ
+	private void scout_draw (string[] datas)
+	{
+		int pick = int.Parse (datas [0]);
+		scout_get [0] = datas [0];
+		current_condition [0] = datas [1];
+		//結果画面の説明（CSV/chara_data_text：id,名前,スキル,条件,固有）
+		database_charaE [pick] = string.Empty;
+		database_charaU [pick] = string.Empty;
+		for (int c = 0; c < chara_list_max; c++) {
+			if (chara_Text [c] != null && chara_Text [c].StartsWith (pick + ",")) {
+				database_charaE [pick] = chara_Text [c].Split (',') [2];
+				database_charaU [pick] = chara_Text [c].Split (',') [4];
 			}
 		}
 		scout_select = 0;
-		Pchecks = int.Parse (scout_get [0]);
+		Pchecks = pick;
+		moveTime = 2;
 	}
 
-	//サーバーの返事（メール・お知らせ・ログイン・イベント）："event_data:" / "event_life_protection:" ライフ:ギア / "login_bonus:" 新しい日(1/0):種類,数:スタンプ日数:スタンプの品(有,種類,数) / "news_text:" 本文 / "mail_sets:" 一覧:1ページ目の件名 / "mail_setup:" 件名 / "mail_text:" 本文 / "mail_item:" 数@id,数&… / "mail_getitem:" / "mail_ollgetitem:"
+	//サーバーの返事（メール・お知らせ・ログイン・イベント）："event_data:" / "event_life_protection:" ライフ:ギア / "login_bonus:" 新しい日(1/0):種類,数:スタンプ日数:スタンプの品(有,種類,数) / "news_text:" 本文 / "mail_sets:" 一覧:1ページ目の件名 / "mail_setup:" 件名 / "mail_text:" 本文 / "mail_item:" 数@id,数&… / "mail_getitem:" / "mail_ollgetitem:" / "news_list:" 一覧 / "scout:" キャラid:限界突破 / "housyuu:" コイン数
 	private void events_reply (string text)
 	{
 		int colon = text.IndexOf (':');
@@ -237,6 +249,35 @@ public partial class menu : MonoBehaviour
 				menu_switch_num = 2;
 				menu_switchcount = 1;
 				moveTime = 0;
+			}
+		}
+		if (text.StartsWith ("housyuu:")) {
+			//広告の報酬：表示してギアに加える
+			get_housyuu_coin = int.Parse (body);
+			housyuu_coin.GetComponent<Text> ().text = string.Empty + get_housyuu_coin;
+			player_coin += get_housyuu_coin;
+			setCoin_check ();
+		}
+		if (text.StartsWith ("scout:")) {
+			scout_draw (body.Split (':'));
+		}
+		if (text.StartsWith ("news_list:")) {
+			//お知らせ一覧（id@件名@種類@バナー を "%&" 区切り）：記事ごとに new_list の下へ一行、押すと new_setup
+			Transform new_list = new_checks.transform.Find ("new_list");
+			foreach (Transform old in new_list) {
+				Destroy (old.gameObject);
+			}
+			string[] split_news = new string[] { "%&" };
+			string[] articles = body.Split (split_news, System.StringSplitOptions.RemoveEmptyEntries);
+			for (int i = 0; i < articles.Length; i++) {
+				string[] a = articles [i].Split ('@');
+				GameObject bar = new GameObject ("new_bar_" + (i + 1));
+				bar.transform.SetParent (new_list, false);
+				bar.transform.localPosition = new Vector3 (0, -(wpos / 1080f * 200f) * i, 0);
+				bar.AddComponent<Text> ().text = a [1];
+				bar.AddComponent<Button> ().onClick.AddListener (() => {
+					new_setup (int.Parse (a [0]), a [1], int.Parse (a [2]), int.Parse (a [3]));
+				});
 			}
 		}
 		if (text.StartsWith ("news_text:")) {

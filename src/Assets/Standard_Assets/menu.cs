@@ -38,6 +38,7 @@ public partial class menu : MonoBehaviour
     public void news_openset()
     {
         menu_switch_num = 3;
+        news_load();
         baner.SetActive(false);
 
         event_set.SetActive(false);

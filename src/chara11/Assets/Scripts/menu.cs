@@ -696,7 +696,6 @@ public partial class menu : MonoBehaviour
 		case 22:
 			if (moveTime == 0) {
 				player_coin = player_coin - 5000;
-				scout_draw ();
 				
 				setCoin_check ();
 				
@@ -713,8 +712,9 @@ public partial class menu : MonoBehaviour
 			}
 
 			if (moveTime == 1) {
-				//準備ができたらスワイプ待ちへ
-				moveTime = 2;
+				//抽選はサーバーで：返事（scout:）を待ってスワイプ待ち（2）へ
+				scout_load ();
+				moveTime = -1;
 			}
 			if (moveTime == 2) {
 				touch_scout_Event ();
