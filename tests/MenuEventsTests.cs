@@ -89,7 +89,7 @@ public class MenuEventsTests : GameTest
 		Assert.Equal(1, p.ScoutTickets);
 		Assert.Equal("mail_item:0@", Served("egios_mail_mains_item.php", "check_list", "2"));
 		Assert.Throws<HttpError>(() => Served("egios_mail_getitem.php", "check_list", "2"));
-		Assert.Equal("mail_ollgetitem:0@", Served("egios_mail_ollgetitem.php"));
+		Assert.Equal("mail_ollgetitem:0@0,0", Served("egios_mail_ollgetitem.php"));
 	}
 
 	[Fact]
@@ -122,55 +122,77 @@ public class MenuEventsTests : GameTest
 		Assert.Empty(Host.errors);
 	}
 
-	[Fact]
-	public void Scout_draws_a_shipped_character_for_its_coins_and_is_refused_when_coins_are_short()
+	// the menu against the server stand-in, today's login bonus already given, the player holding gia
+	menu ServedMenu(string uuid, long gia)
 	{
+		var s = Store.Load(server_folder);
+		Handlers.Table["login_bonus.php"](new Req { Store = s, Fields = { ["uuid"] = uuid } });
+		s.GetOrCreate(uuid).Gia = gia;
+		s.Save();
+		Serve(uuid);
 		Host.LoadScene("MenuSelect");
-		Frames(10);
 		var m = Menu();
-		m.menu_button(4);
-		Frames(30);
-		Assert.Equal(200, m.menu_switchcount);
-		SetField(m, "player_coin", 100);
-		m.scout_button(1);
-		Assert.Equal(21, m.menu_switchcount);
-		m.scout_button(3);
-		Frames(30);
-		Assert.Equal(1, m.menu_switchcount);
-		m.menu_button(4);
-		Frames(30);
-		SetField(m, "player_coin", 6000);
-		m.scout_button(1);
-		Frames(2);
-		Assert.Equal(1000, (int)Field(m, "player_coin"));
-		var drawn = (int)Field(m, "Pchecks");
-		Assert.InRange(drawn, 1, (int)Field(m, "chara_count_max"));
-		Assert.Equal(22, m.menu_switchcount);
-		date_get.assetBundleCharaS = new AssetBundle[51];   // as start (setup_manager) leaves it
-		// the swipe turns the gear half round: then the result screen (23)
-		Input.Set(true, 100, 600);
-		Frames(1);
-		for (int x = 280; x <= 1000; x += 180) { Input.Set(true, x, 600); Frames(1); }
-		Input.Set(false, 1000, 600);
-		Frames(120);
-		Assert.Equal(23, m.menu_switchcount);
-		Assert.True(GameObject.Find("chara_elaborated").activeSelf);
-		m.scout_button(3);
-		Frames(30);
-		Assert.Equal(1, m.menu_switchcount);
+		FramesUntil(() => (int)Field(m, "player_coin") == gia && m.menu_switch_num == 4 && m.menu_switchcount == 1);
+		return m;
+	}
+
+	[Fact]
+	public void Receive_all_credits_the_presents_in_the_menu_and_on_the_server_then_finds_nothing_left()
+	{
+		var m = ServedMenu("mail", 1000);
+		var tickets = (int)Field(m, "player_gatya");
+		m.menu_button(5);
+		for (int i = 0; i < 2; i++) {
+			FramesUntil(() => m.menu_switchcount == 2);
+			m.oll_mail_getitem(1);
+			Frames(25);
+			m.oll_mail_getitem(2);
+			FramesUntil(() => m.menu_switchcount == 1);
+		}
+		Assert.Equal(6000, (int)Field(m, "player_coin"));
+		Assert.Equal(tickets + 1, (int)Field(m, "player_gatya"));
+		Assert.Equal(6000, Store.Load(server_folder).Players["mail"].Gia);
 		Assert.Empty(Host.errors);
 	}
 
 	[Fact]
-	public void Rewarded_ad_finishes_shows_the_reward_and_closes()
+	public void Scouts_are_drawn_and_kept_by_the_server_for_its_gia_and_refused_when_gia_are_short()
 	{
-		Host.LoadScene("MenuSelect");
-		Frames(10);
-		var m = Menu();
+		var m = ServedMenu("scout", 11000);
+		date_get.assetBundleCharaS = new AssetBundle[51];   // as start (setup_manager) leaves it
+		for (int i = 0; i < 2; i++) {
+			m.menu_button(4);
+			Frames(30);
+			m.scout_button(1);
+			FramesUntil(() => (float)Field(m, "moveTime") == 2);
+			Assert.Contains(Store.Load(server_folder).Players["scout"].Charas, c => c.StartsWith(Field(m, "Pchecks") + ","));
+			// the swipe turns the gear half round: then the result screen (23)
+			Input.Set(true, 100, 600);
+			Frames(1);
+			for (int x = 280; x <= 1000; x += 180) { Input.Set(true, x, 600); Frames(1); }
+			Input.Set(false, 1000, 600);
+			Frames(120);
+			Assert.Equal(23, m.menu_switchcount);
+			m.scout_button(3);
+			Frames(30);
+		}
+		Assert.Equal(1000, Store.Load(server_folder).Players["scout"].Gia);
+		m.menu_button(4);
+		Frames(30);
+		m.scout_button(1);
+		Assert.Equal(21, m.menu_switchcount);
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void Rewarded_ad_watched_credits_the_servers_coins_shows_them_and_closes()
+	{
+		var m = ServedMenu("ad", 1000);
 		m.ShowAd();
 		Assert.Equal(556, m.menu_switch_num);
-		m.housyuu_end();   // too early: the reward shows 30 frames first
-		Assert.Equal(556, m.menu_switch_num);
+		FramesUntil(() => Text("housyuu_coin") == "100");
+		Assert.Equal(1100, (int)Field(m, "player_coin"));
+		Assert.Equal(1100, Store.Load(server_folder).Players["ad"].Gia);
 		Frames(40);
 		m.housyuu_end();
 		Frames(2);
@@ -179,24 +201,23 @@ public class MenuEventsTests : GameTest
 	}
 
 	[Fact]
-	public void News_opens_shows_the_article_the_server_holds_and_closes()
+	public void News_lists_the_servers_articles_and_a_click_on_each_shows_its_own_text()
 	{
-		Host.LoadScene("MenuSelect");
-		Frames(10);
-		var m = Menu();
+		var s = Store.Load(server_folder);
+		Handlers.NewsList(s).Add(new News { Id = 2, Title = "Event", Text = "The event is on." });
+		s.Save();
+		var m = ServedMenu("news", 1000);
 		m.news_openset();
+		var list = m.new_checks.transform.Find("new_list");
+		FramesUntil(() => list.childCount == 2);
 		Frames(30);
-		Assert.Equal(3, m.menu_switch_num);
-		Assert.Equal(1, (int)Field(m, "news_check"));
-		m.new_setup(1, "Welcome", 0, 0);
-		Reply(m, Served("new_data_check.php", "news", "1"));
-		Assert.Equal("The game has opened. Enjoy the puzzles!", Text("new_texts"));
-		m.new_setback();
-		Assert.Equal(1, (int)Field(m, "news_check"));
-		m.new_setback();
-		Frames(2);
-		Assert.Equal(4, m.menu_switch_num);
-		Assert.Throws<HttpError>(() => Served("new_data_check.php", "news", "9"));
+		var texts = new[] { "The game has opened. Enjoy the puzzles!", "The event is on." };
+		for (int i = 0; i < 2; i++) {
+			list.Cast<Transform>().ElementAt(i).GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+			FramesUntil(() => Text("new_texts") == texts[i]);
+			Assert.Equal(texts[i], Text("new_texts"));
+			m.new_setback();
+		}
 		Assert.Empty(Host.errors);
 	}
 
@@ -274,6 +295,7 @@ public class MenuEventsTests : GameTest
 		var first = GameObject.Find("event_end_scroll").transform.Find("rank_1");
 		Assert.Equal("Ann", first.Find("name").GetComponent<UnityEngine.UI.Text>().text);
 		Assert.Equal("700", first.Find("score").GetComponent<UnityEngine.UI.Text>().text);
+		Assert.Equal("5", GameObject.Find("event_end_scroll").transform.Find("rank_5").Find("rank").GetComponent<UnityEngine.UI.Text>().text);
 		m.event_back(1);
 		Assert.Equal(2, m.menu_switchcount);
 		m.event_stage_select(1);
