@@ -124,8 +124,9 @@ namespace GameServer
 
         /// <summary>
         /// The event's standing from the best scores that gameend_event_gia.php keeps (per event_stageid): a player's score is
-        /// the sum over the event's stages. Rows "rank,name,score,charaId,degreeId,positionId,rank" joined by '@' (field 6 is the place the ranking shows): the
-        /// player's own first (unranked: last place, score 0), then places 1..50 (empty places have no name, score 0).
+        /// the sum over the event's stages. Rows "rank,name,score,charaId,degreeId,positionId,rank" joined by '@' (the place again
+        /// last: the ranking shows it): the player's own first (unranked: last place, score 0), then places 1..50 (empty places
+        /// have no name, score 0).
         /// </summary>
         public static string EventStanding(Store s, Player me)
         {
