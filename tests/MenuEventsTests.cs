@@ -188,6 +188,7 @@ public class MenuEventsTests : GameTest
 	public void Rewarded_ad_watched_credits_the_servers_coins_shows_them_and_closes()
 	{
 		var m = ServedMenu("ad", 1000);
+		SetField(m, "moveTime", 23f);   // as the scout screen leaves it
 		m.ShowAd();
 		Assert.Equal(556, m.menu_switch_num);
 		FramesUntil(() => Text("housyuu_coin") == "100");

@@ -410,6 +410,7 @@ public partial class menu : MonoBehaviour {
         if (result == ShowResult.Finished)
         {
             menu_switch_num = 556;
+            moveTime = 0;
         }
         else if (result == ShowResult.Skipped)
         {
