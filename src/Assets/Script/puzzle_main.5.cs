@@ -44,6 +44,7 @@ public partial class puzzle_main : MonoBehaviour
 		for (int i = color_move; i < panel_color_box.Length; i++) {
 			panel_color_box[i] = panel_color_box[1 + (i - 1) % (color_move - 1)];
 		}
+		COLOR_SET = color_move;	//ステージの色数＋１
 		select_stage_num = menu.stage_select_num;
 		tutorial_mod = (stage_id == 1 && (menu.new_clear == 1 || start.op_setup)) ? 1 : 0;
 		life_point_num = menu.player_life;

@@ -62,7 +62,7 @@ public partial class puzzle_main : MonoBehaviour
                     takara_obj[panelNo - 1].SetActive(value: false);
                 }
 
-                int color = UnityEngine.Random.Range(1, COLOR_SET);
+                int color = panel_color_box[UnityEngine.Random.Range(1, COLOR_SET)];
                 color_box[panelNo] = color;
                 panelToColor[x, y] = color;
                 panelToDrawable[x, y] = panelNo;
@@ -2470,7 +2470,7 @@ public partial class puzzle_main : MonoBehaviour
 
         control_panel_reset(2);
         control_check();
-        int shuffleColor = UnityEngine.Random.Range(1, COLOR_SET);
+        int shuffleColor = panel_color_box[UnityEngine.Random.Range(1, COLOR_SET)];
         if (control_number == 0)
         {
             if (shafl_check_nums != string.Empty)
