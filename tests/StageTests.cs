@@ -117,7 +117,7 @@ public class StageTests : GameTest
 	}
 
 	[Fact]
-	public void Stage_opens_with_its_board_and_goes_to_play()
+	public void Stage_opens_with_a_board_of_its_own_colours_and_goes_to_play()
 	{
 		SetStage(null);
 		var stage = Open();
@@ -127,7 +127,7 @@ public class StageTests : GameTest
 		var colors = Get<int[,]>(stage, "panelToColor");
 		for (var x = 0; x < 9; x++)
 			for (var y = 0; y < 9; y++) {
-				Assert.InRange(colors[x, y], 1, 5);
+				Assert.InRange(colors[x, y], 1, 4);	// stage 1's four colours
 				Assert.False(Matches(colors, x, y), "the first board holds no match");
 			}
 	}
@@ -151,7 +151,7 @@ public class StageTests : GameTest
 			for (var y = 0; y < 9; y++) {
 				// a colour, or a special panel that a chain made (colourless)
 				if (after[x, y] == 0) Assert.True(special[Get<int[,]>(stage, "panelToDrawable")[x, y]] > 0);
-				else Assert.InRange(after[x, y], 1, 5);
+				else Assert.InRange(after[x, y], 1, 4);
 				if (after[x, y] != before[x, y]) changed++;
 			}
 		Assert.True(changed >= 3, "the run was cleared and the board refilled");
@@ -265,22 +265,27 @@ public class StageTests : GameTest
 	}
 
 	[Fact]
-	public void Full_skill_gauge_is_used_on_a_chosen_panel()
+	public void Each_character_charges_on_its_own_colour_and_uses_its_own_skill()
 	{
-		SetStage(null, 99);
-		menu.chara_database_status[0] = "1,1,29,4,300,2,0";	// one short of the gauge (30)
-		var stage = Open();
-		SwipeAMatch(stage);
-		Frames(120);
-		Assert.Equal(30, Get<int>(stage, "chara_requirement"));
-		Tap(Get<GameObject>(stage, "skill_gage"));
-		Tap(Get<GameObject>(stage, "skill_check").transform.Find("skill_Yes").gameObject);
-		Tap(GameObject.Find("panel41"));
-		stage.skill_ok_set();
-		for (var i = 0; i < 900 && Get<int>(stage, "switchcount") != 2; i++) Host.Frame();
-		Assert.Empty(Host.errors);
-		Assert.Equal(0, Get<int>(stage, "chara_requirement"));
-		Assert.True(Get<int[]>(stage, "unique_panel")[41] > 0, "the chosen panel became special");
+		// Rin (1): colour 1, the chosen panel turns special; Moss (2): colour 2, a hammer breaks it
+		foreach (var id in new[] { 1, 2 }) {
+			SetStage(null, 99);
+			menu.player_chara_id = id;
+			menu.chara_database_status[0] = id + ",30,29,4,600,0,0";	// one short of its gauge (30)
+			var stage = Open();
+			Assert.Equal(id, Get<int>(stage, "chara_attribute"));
+			SwipeAMatch(stage, id);
+			Frames(120);
+			Assert.Equal(30, Get<int>(stage, "chara_requirement"));
+			Tap(Get<GameObject>(stage, "skill_gage"));
+			Tap(Get<GameObject>(stage, "skill_check").transform.Find("skill_Yes").gameObject);
+			Tap(GameObject.Find("panel41"));
+			stage.skill_ok_set();
+			for (var i = 0; i < 900 && Get<int>(stage, "switchcount") != 2; i++) Host.Frame();
+			Assert.Empty(Host.errors);
+			Assert.True(Get<int>(stage, "chara_requirement") < 30, "the gauge was spent");
+			Assert.Equal(id == 1, Get<int[]>(stage, "unique_panel")[41] > 0);
+		}
 	}
 
 	[Fact]

@@ -84,7 +84,7 @@ namespace GameServer
         public List<long> LifeRecoverAt = new List<long>();  // per life slot: unix time it comes back, 0 = there
         public bool LifeTakenAtStart;      // game_start_life took a life for the play under way
         public Dictionary<string, long> Items = new Dictionary<string, long>();   // item id -> count
-        public List<string> Charas = new List<string>();     // "id,gauge,requirement,scout,exp,?,limit," as the client saved
+        public List<string> Charas = new List<string>();     // "id,gauge,requirement,level,exp,0,limit," (level from exp: GameEnd)
         public Dictionary<string, long> EventBest = new Dictionary<string, long>(); // event_stageid -> best score
         public long ScoutTickets;          // scout tickets (menu.player_gatya)
         public List<Mail> Mails;           // the mail box (null until first read: then a welcome notice and a present)

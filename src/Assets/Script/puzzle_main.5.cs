@@ -56,17 +56,30 @@ public partial class puzzle_main : MonoBehaviour
 		}
 		player_g = menu.player_coin;
 
-		//キャラ値（id,type,requirement,level,exp,attribute,rankup）
+		//スキル：範囲（種類,範囲,大きさ,時間,…）の100は選んだパネルを特殊パネルに（bome_dataSetUPでskill_type 1へ）：キャラ値が無い時（初回のオープニング）
+		skill_type = 5;
+		skill_detailed = "0,0,100,0,0";
+		database_charaRN = 30;
+		//キャラ値（id,ゲージの大きさ,requirement,level,exp,0,rankup）：メニューと同じ読み方
 		for (int i = 0; i < menu.chara_data_count; i++) {
 			if (menu.chara_database_status[i] != null && menu.chara_database_status[i] != string.Empty) {
 				string[] chara_split = menu.chara_database_status[i].Split(',');
 				if (int.Parse(chara_split[0]) == menu.player_chara_id) {
 					setup_data_box = menu.chara_database_status[i];	//リザルトのレベル表示（獲得前）
-					chara_type = int.Parse(chara_split[1]);
+					database_charaRN = int.Parse(chara_split[1]);
 					chara_requirement = int.Parse(chara_split[2]);
 					charaLevel = int.Parse(chara_split[3]);
 					chara_exp = int.Parse(chara_split[4]);
-					chara_attribute = int.Parse(chara_split[5]);
+					//キャラ一覧（id&名前&属性&種類&スキル…）：保存が無い時は同梱のCSV/chara_sets（メニューと同じ）
+					chara_dataload (menu.player_chara_id);
+					if (chara_database == null) {
+						chara_database = (Resources.Load ("CSV/chara_sets") as TextAsset).text.Trim ().Split ('\n') [menu.player_chara_id - 1].Trim ();
+					}
+					string[] list_data = chara_database.Split ('&');
+					chara_attribute = int.Parse (list_data [2]);
+					chara_type = int.Parse (list_data [3]);
+					//レベルごとのスキル（メニューの表示と同じ）
+					skill_detailed = list_data [charaLevel >= 100 ? 13 : charaLevel >= 75 ? 12 : charaLevel >= 50 ? 6 : charaLevel >= 25 ? 5 : 4];
 				}
 			}
 		}
@@ -79,11 +92,7 @@ public partial class puzzle_main : MonoBehaviour
 				emprical_value[2] = int.Parse(level_split[2]);
 			}
 		}
-		//スキル：範囲（種類,範囲,大きさ,時間,…）の100は選んだパネルを特殊パネルに（bome_dataSetUPでskill_type 1へ）
-		skill_type = 5;
-		skill_detailed = "0,0,100,0,0";
 		unique_type = chara_attribute;
-		database_charaRN = 30;
 		skill_gage.transform.Find("meta").gameObject.GetComponent<Image>().fillAmount = (float)chara_requirement / database_charaRN;
 		//タップで選ぶスキルのゲージ（画面の左下、登場で上がる）と確認（盤面の手前）：シーンではコライダー付き
 		skill_gage.transform.localPosition = new Vector3(-(w * 0.5f - pc_w * 0.4f), -(h * 0.5f + pc_w * 0.5f), 0f);
