@@ -15,7 +15,7 @@ public class StageTests : GameTest
 		menu.stage_select_num = 1;
 		menu.player_chara_id = 1;
 		menu.chara_data_count = 1;
-		menu.chara_database_status[0] = "1,1,0,4,300,2,0";
+		menu.chara_database_status[0] = "1,30,0,1,90,0,0";	// id,gauge,charge,level,exp,0,limit
 		menu.player_life = 5;
 		menu.player_coin = 1000;
 		menu.assetBundleBack = AssetBundle.LoadFromFile(Application.persistentDataPath + "/backs_001");
@@ -191,7 +191,7 @@ public class StageTests : GameTest
 	}
 
 	[Fact]
-	public void Target_met_clears_the_stage_credits_the_gain_and_heads_back_to_the_menu()
+	public void Target_met_clears_the_stage_credits_the_gain_keeps_the_level_up_and_heads_back_to_the_menu()
 	{
 		var folder = Serve(1000);
 		SetStage(null, 3);	// three of colour 1: one run meets it
@@ -209,6 +209,7 @@ public class StageTests : GameTest
 		var p = GameServer.Store.Load(folder).GetOrCreate("stage-test");
 		Assert.True(p.Gia > 1000, "the stage's gia credited");
 		Assert.Equal(1, p.StageClear);
+		Assert.Equal("2", p.Charas.Single().Split(',')[3]);	// 90 exp and the clear's, past 100: level 2 kept for the next launch
 		// the return's hand-over to the menu (a clear shown, the door shut) not left for the next test
 		start.gameout = 0; menu.new_clear = 0; door_animation.aout_move = false;
 	}

@@ -6,6 +6,7 @@
 // A handler throws HttpError (400 missing/bad field, 409 not possible) when it cannot serve.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 
 namespace GameServer
@@ -172,12 +173,16 @@ namespace GameServer
             return "chara_save:" + id;
         }
 
-        /// <summary>Store a character record as the client sent it, in place of the one with the same id.</summary>
+        /// <summary>Store a character record as the client sent it, in place of the one with the same id; its level
+        /// (field 3) from its exp (field 4): the first row of CSV/emprical_value (level,needed,total) whose total is above it.</summary>
         static string SaveChara(Player p, string record)
         {
             var f = record.Split(',');
-            if (f.Length < 7 || !int.TryParse(f[0], out var id) || id <= 0)
+            if (f.Length < 7 || !int.TryParse(f[0], out var id) || id <= 0 || !long.TryParse(f[4], out var exp))
                 throw new HttpError(400, "charaD is not a character record: " + record);
+            var levels = File.ReadAllLines(Path.Combine(CsvFolder(), "emprical_value.csv")).Where(l => l.Trim() != "").Select(l => l.Split(',')).ToList();
+            f[3] = (levels.FirstOrDefault(l => long.Parse(l[2]) > exp) ?? levels.Last())[0];
+            record = string.Join(",", f);
             int at = p.Charas.FindIndex(c => c.Split(',')[0] == f[0]);
             if (at >= 0) p.Charas[at] = record; else p.Charas.Add(record);
             p.CharaId = id;
