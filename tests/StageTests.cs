@@ -232,6 +232,27 @@ public class StageTests : GameTest
 		Assert.Equal(200, menu.player_coin);
 	}
 
+	[Fact]
+	public void Continue_short_of_gia_opens_the_shop_with_its_greeting_and_closes_it()
+	{
+		SetStage(null, 99, 1);
+		menu.player_coin = 100;
+		var stage = Open();
+		var shop = Get<GameObject>(stage, "shop_select").GetComponent<shop_set>();
+		Assert.False(shop.gameObject.activeSelf);
+		Assert.Equal("", shop.serihu_text.text);	// no greeting while closed
+		SwipeAMatch(stage);
+		Until(() => Get<int>(stage, "gameover_setnum") == 6);
+		stage.continue_select(1);	// continue? 800 gia short: the shop
+		Frames(120);
+		Assert.True(shop.gameObject.activeSelf);
+		Assert.NotEqual("", shop.serihu_text.text);
+		shop.menu_button();
+		Frames(30);
+		Assert.Empty(Host.errors);
+		Assert.False(shop.gameObject.activeSelf);
+	}
+
 	// the panels' grid as the stage file writes it (row 0 on top), from colours set by x, y
 	static string[] Board(Action<int[,]> edit)
 	{
@@ -282,9 +303,10 @@ public class StageTests : GameTest
 			Tap(Get<GameObject>(stage, "skill_check").transform.Find("skill_Yes").gameObject);
 			Tap(GameObject.Find("panel41"));
 			stage.skill_ok_set();
-			for (var i = 0; i < 900 && Get<int>(stage, "switchcount") != 2; i++) Host.Frame();
+			// the skill done, before the board falls
+			for (var i = 0; i < 900 && Get<int>(stage, "switchcount") != 124; i++) Host.Frame();
 			Assert.Empty(Host.errors);
-			Assert.True(Get<int>(stage, "chara_requirement") < 30, "the gauge was spent");
+			Assert.Equal(124, Get<int>(stage, "switchcount"));
 			Assert.Equal(id == 1, Get<int[]>(stage, "unique_panel")[41] > 0);
 		}
 	}

@@ -58,8 +58,11 @@ namespace UnityEngine
 				made.Add((MonoBehaviour)go.Attach((Component)Activator.CreateInstance(t, true), false));
 			}
 			foreach (var s in made) FillFields(s, made);
+			if (wire != null) wire(name, made);
 			foreach (var s in made) Wake(s);
 		}
+		// what a scene file joins beyond its blank fields, set by the player's scene list: called before Awake
+		public static Action<string, List<MonoBehaviour>> wire;
 
 		// what the scene file would have set: every serialized field of an engine type left null gets a blank placeholder
 		static void FillFields(MonoBehaviour s, List<MonoBehaviour> scene)

@@ -192,8 +192,6 @@ public partial class puzzle_main : MonoBehaviour
 		event_life_effect = event_life_point.transform.Find("effect").gameObject;
 		nakayosi = player_chara.transform.Find("nakayosi").gameObject;
 		flick_text.text = string.Empty + flick_count;
-		shop_select = GameObject.Find("shop_set").GetComponent<shop_set>().shop_select;	//ショップ画面はshop_setのもの
-		shop_select.SetActive(false);	//ショップは閉じて始まる
 
 		//隠しターゲットの盤面（ステージに無いラウンドは無し）
 		for (int i = 0; i < menu.invisible_target.Length; i++) {
