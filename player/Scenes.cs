@@ -1,6 +1,7 @@
 // The scene list: for each scene, the scripts that it holds (in place of Unity's scene files).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 public static class Scenes
@@ -18,12 +19,27 @@ public static class Scenes
 		foreach (var t in new[] { typeof(WWWLoader), typeof(InputManager), typeof(ObjectPool), typeof(lite_set), typeof(meta_lite_set),
 			typeof(hain_check), typeof(item_pouch), typeof(SortingLayer), typeof(NewBehaviourScript), typeof(return_data), typeof(UnityAds) })
 			scenes[t.Name] = new[] { t };
-		Host.layout = Layout;
+		Host.wire = Wire;
 	}
 
-	// where the scene files placed what the scripts only look up by name
-	static void Layout(string scene)
+	// where the scene files placed what the scripts only look up by name, and what they joined
+	static void Wire(string scene, List<MonoBehaviour> made)
 	{
+		if (scene == "GameMain") {
+			// shop_set sits on the shop that puzzle_main opens and closes (shop_select), its parts under it, closed at the start
+			var stage = made.OfType<puzzle_main>().First();
+			var shop = made.OfType<shop_set>().First();
+			UnityEngine.Object.Destroy(stage.shop_select);
+			UnityEngine.Object.Destroy(shop.shop_select);
+			stage.shop_select = shop.shop_select = shop.gameObject;
+			shop.name = "shop_select";
+			foreach (var f in typeof(shop_set).GetFields())
+				foreach (var v in f.GetValue(shop) as Array ?? new[] { f.GetValue(shop) }) {
+					var part = v is Component ? ((Component)v).gameObject : v as GameObject;
+					if (part != null && part != shop.gameObject) part.transform.SetParent(shop.transform, false);
+				}
+			shop.gameObject.SetActive(false);
+		}
 		if (scene != "backup_menu") return;
 		// the stage buttons around the round map, each shown when backup_menu turns the map by its rota_stage, one pixel a unit
 		var map = GameObject.Find("stage_map").transform;

@@ -15,7 +15,7 @@ public class StageTests : GameTest
 		menu.stage_select_num = 1;
 		menu.player_chara_id = 1;
 		menu.chara_data_count = 1;
-		menu.chara_database_status[0] = "1,1,0,4,300,2,0";
+		menu.chara_database_status[0] = "1,30,0,1,90,0,0";	// id,gauge,charge,level,exp,0,limit
 		menu.player_life = 5;
 		menu.player_coin = 1000;
 		menu.assetBundleBack = AssetBundle.LoadFromFile(Application.persistentDataPath + "/backs_001");
@@ -117,7 +117,7 @@ public class StageTests : GameTest
 	}
 
 	[Fact]
-	public void Stage_opens_with_its_board_and_goes_to_play()
+	public void Stage_opens_with_a_board_of_its_own_colours_and_goes_to_play()
 	{
 		SetStage(null);
 		var stage = Open();
@@ -127,7 +127,7 @@ public class StageTests : GameTest
 		var colors = Get<int[,]>(stage, "panelToColor");
 		for (var x = 0; x < 9; x++)
 			for (var y = 0; y < 9; y++) {
-				Assert.InRange(colors[x, y], 1, 5);
+				Assert.InRange(colors[x, y], 1, 4);	// stage 1's four colours
 				Assert.False(Matches(colors, x, y), "the first board holds no match");
 			}
 	}
@@ -151,7 +151,7 @@ public class StageTests : GameTest
 			for (var y = 0; y < 9; y++) {
 				// a colour, or a special panel that a chain made (colourless)
 				if (after[x, y] == 0) Assert.True(special[Get<int[,]>(stage, "panelToDrawable")[x, y]] > 0);
-				else Assert.InRange(after[x, y], 1, 5);
+				else Assert.InRange(after[x, y], 1, 4);
 				if (after[x, y] != before[x, y]) changed++;
 			}
 		Assert.True(changed >= 3, "the run was cleared and the board refilled");
@@ -191,7 +191,7 @@ public class StageTests : GameTest
 	}
 
 	[Fact]
-	public void Target_met_clears_the_stage_credits_the_gain_and_heads_back_to_the_menu()
+	public void Target_met_clears_the_stage_credits_the_gain_keeps_the_level_up_and_heads_back_to_the_menu()
 	{
 		var folder = Serve(1000);
 		SetStage(null, 3);	// three of colour 1: one run meets it
@@ -209,6 +209,7 @@ public class StageTests : GameTest
 		var p = GameServer.Store.Load(folder).GetOrCreate("stage-test");
 		Assert.True(p.Gia > 1000, "the stage's gia credited");
 		Assert.Equal(1, p.StageClear);
+		Assert.Equal("2", p.Charas.Single().Split(',')[3]);	// 90 exp and the clear's, past 100: level 2 kept for the next launch
 		// the return's hand-over to the menu (a clear shown, the door shut) not left for the next test
 		start.gameout = 0; menu.new_clear = 0; door_animation.aout_move = false;
 	}
@@ -229,6 +230,27 @@ public class StageTests : GameTest
 		Assert.Equal(6, Get<int>(stage, "flick_count"));
 		Assert.Equal(200, GameServer.Store.Load(folder).GetOrCreate("stage-test").Gia);
 		Assert.Equal(200, menu.player_coin);
+	}
+
+	[Fact]
+	public void Continue_short_of_gia_opens_the_shop_with_its_greeting_and_closes_it()
+	{
+		SetStage(null, 99, 1);
+		menu.player_coin = 100;
+		var stage = Open();
+		var shop = Get<GameObject>(stage, "shop_select").GetComponent<shop_set>();
+		Assert.False(shop.gameObject.activeSelf);
+		Assert.Equal("", shop.serihu_text.text);	// no greeting while closed
+		SwipeAMatch(stage);
+		Until(() => Get<int>(stage, "gameover_setnum") == 6);
+		stage.continue_select(1);	// continue? 800 gia short: the shop
+		Frames(120);
+		Assert.True(shop.gameObject.activeSelf);
+		Assert.NotEqual("", shop.serihu_text.text);
+		shop.menu_button();
+		Frames(30);
+		Assert.Empty(Host.errors);
+		Assert.False(shop.gameObject.activeSelf);
 	}
 
 	// the panels' grid as the stage file writes it (row 0 on top), from colours set by x, y
@@ -265,22 +287,28 @@ public class StageTests : GameTest
 	}
 
 	[Fact]
-	public void Full_skill_gauge_is_used_on_a_chosen_panel()
+	public void Each_character_charges_on_its_own_colour_and_uses_its_own_skill()
 	{
-		SetStage(null, 99);
-		menu.chara_database_status[0] = "1,1,29,4,300,2,0";	// one short of the gauge (30)
-		var stage = Open();
-		SwipeAMatch(stage);
-		Frames(120);
-		Assert.Equal(30, Get<int>(stage, "chara_requirement"));
-		Tap(Get<GameObject>(stage, "skill_gage"));
-		Tap(Get<GameObject>(stage, "skill_check").transform.Find("skill_Yes").gameObject);
-		Tap(GameObject.Find("panel41"));
-		stage.skill_ok_set();
-		for (var i = 0; i < 900 && Get<int>(stage, "switchcount") != 2; i++) Host.Frame();
-		Assert.Empty(Host.errors);
-		Assert.Equal(0, Get<int>(stage, "chara_requirement"));
-		Assert.True(Get<int[]>(stage, "unique_panel")[41] > 0, "the chosen panel became special");
+		// Rin (1): colour 1, the chosen panel turns special; Moss (2): colour 2, a hammer breaks it
+		foreach (var id in new[] { 1, 2 }) {
+			SetStage(null, 99);
+			menu.player_chara_id = id;
+			menu.chara_database_status[0] = id + ",30,29,4,600,0,0";	// one short of its gauge (30)
+			var stage = Open();
+			Assert.Equal(id, Get<int>(stage, "chara_attribute"));
+			SwipeAMatch(stage, id);
+			Frames(120);
+			Assert.Equal(30, Get<int>(stage, "chara_requirement"));
+			Tap(Get<GameObject>(stage, "skill_gage"));
+			Tap(Get<GameObject>(stage, "skill_check").transform.Find("skill_Yes").gameObject);
+			Tap(GameObject.Find("panel41"));
+			stage.skill_ok_set();
+			// the skill done, before the board falls
+			for (var i = 0; i < 900 && Get<int>(stage, "switchcount") != 124; i++) Host.Frame();
+			Assert.Empty(Host.errors);
+			Assert.Equal(124, Get<int>(stage, "switchcount"));
+			Assert.Equal(id == 1, Get<int[]>(stage, "unique_panel")[41] > 0);
+		}
 	}
 
 	[Fact]

@@ -14,8 +14,6 @@ namespace UnityEngine
 		public const float FrameTime = 1f / 60f;
 		// scene name -> the scripts it holds; filled by the player
 		public static readonly Dictionary<string, Type[]> scenes = new Dictionary<string, Type[]>();
-		// what a scene file placed that its scripts only look up, set by the player: called with the scene's name before Awake
-		public static Action<string> layout;
 		public static string sceneName { get; private set; }
 		public static int frameCount { get; private set; }
 		public static float time { get; private set; }
@@ -61,9 +59,11 @@ namespace UnityEngine
 				made.Add((MonoBehaviour)go.Attach((Component)Activator.CreateInstance(t, true), false));
 			}
 			foreach (var s in made) FillFields(s, made);
-			if (layout != null) layout(name);
+			if (wire != null) wire(name, made);
 			foreach (var s in made) Wake(s);
 		}
+		// what a scene file placed and joined beyond its blank fields, set by the player's scene list: called before Awake
+		public static Action<string, List<MonoBehaviour>> wire;
 
 		// what the scene file would have set: every serialized field of an engine type left null gets a blank placeholder
 		static void FillFields(MonoBehaviour s, List<MonoBehaviour> scene)
