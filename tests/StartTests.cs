@@ -93,7 +93,7 @@ public class StartTests : GameTest
 		var store = GameServer.Store.Load(server_folder);
 		var p = store.GetOrCreate("exam-test");
 		p.StageClear = 50;
-		p.LoginDay = System.DateTime.UtcNow.ToString("yyyy-MM-dd");	// here earlier today: no login bonus
+		p.LoginDay = GameServer.Store.Today();	// here earlier today: no login bonus
 		p.ExamDays.Add(p.LoginDay);	// and one exam lost
 		store.Save();
 		Serve("exam-test");

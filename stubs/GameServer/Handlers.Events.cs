@@ -79,7 +79,7 @@ namespace GameServer
         static string LoginBonus(Req r)
         {
             var p = r.Player();
-            var today = DateTimeOffset.FromUnixTimeSeconds(Store.Now()).ToString("yyyy-MM-dd");
+            var today = Store.Today();
             bool newDay = p.LoginDay != today;
             int stamp = (p.LoginDays + (newDay ? 1 : 0) - 1) % StampCardDays + 1;
             bool ticket = stamp % 5 == 0;

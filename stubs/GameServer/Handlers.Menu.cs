@@ -195,7 +195,7 @@ namespace GameServer
             var exams = File.ReadAllLines(Path.Combine(folder, "position_data.csv")).Where(l => l.Trim() != "").Select((l, i) =>
                 p.RankupClear > i ? "2" : p.StageClear >= long.Parse(l.Split('@')[3]) ? "1" : "0");
             var row = StageRow(folder, p.StageClear) ?? "";
-            var lost = p.ExamDays.Count(d => d == DateTimeOffset.FromUnixTimeSeconds(Store.Now()).ToString("yyyy-MM-dd"));
+            var lost = p.ExamDays.Count(d => d == Store.Today());
             var challenges = (lost > 0 ? "1" : "0") + "," + (lost > 1 ? "1" : "0");
             return "player_degree:" + p.Degree + "@" + string.Join("&", earned) + ":" + string.Join(",", exams) + ":" + challenges + ":" + p.RankupClear + ":" + row;
         }

@@ -1,6 +1,4 @@
 // Stand-in for the game's server: paths of the other scripts (WWWLoader's download).
-using System;
-using System.Collections.Generic;
 using System.IO;
 
 namespace GameServer

@@ -14,10 +14,9 @@ namespace GameServer
     public static partial class Handlers
     {
         // each area adds its own paths from a file of its own (Handlers.Menu.cs, Handlers.Stage.cs, ...)
-        static Handlers() { AddMenu(Table); AddStage(Table); AddOther(Table); AddEvents(Table); }
+        static Handlers() { AddMenu(Table); AddStage(Table); AddEvents(Table); }
         static partial void AddMenu(Dictionary<string, Func<Req, string>> table);
         static partial void AddStage(Dictionary<string, Func<Req, string>> table);
-        static partial void AddOther(Dictionary<string, Func<Req, string>> table);
         static partial void AddEvents(Dictionary<string, Func<Req, string>> table);
 
         public static readonly Dictionary<string, Func<Req, string>> Table = new Dictionary<string, Func<Req, string>>
@@ -127,7 +126,7 @@ namespace GameServer
             var p = r.Player();
             bool special = r.OptInt("event_stages") > 0 || r.OptInt("rankup_stages") > 0;
             if (r.Opt("unlimi", "2") != "1" && !special && !p.LifeTakenAtStart) Store.TakeLife(p);
-            if (r.OptInt("rankup_stages") > 0) p.ExamDays.Add(DateTimeOffset.FromUnixTimeSeconds(Store.Now()).ToString("yyyy-MM-dd"));
+            if (r.OptInt("rankup_stages") > 0) p.ExamDays.Add(Store.Today());
             p.LifeTakenAtStart = false;
             long now = Store.Now();
             var records = p.LifeRecoverAt.Select((t, i) => (i + 1) + "," + (t <= now ? "1," : "0," + t));

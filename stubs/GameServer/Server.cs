@@ -119,6 +119,8 @@ namespace GameServer
         [ScriptIgnore] public string FilePath;
 
         public static long Now() => DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+        /// <summary>Today (UTC) as the store keeps days: yyyy-MM-dd.</summary>
+        public static string Today() => DateTimeOffset.FromUnixTimeSeconds(Now()).ToString("yyyy-MM-dd");
 
         public Player GetOrCreate(string uuid)
         {
