@@ -1,6 +1,7 @@
 // Test helper: a fresh engine state and data folder for each test; tests run one at a time (the engine is static).
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using UnityEngine;
@@ -22,6 +23,8 @@ public abstract class GameTest : IDisposable
 		start.gameids = null; start.chara_datas = null; start.player_datas = null;
 		timeout_check._url_count = 0; timeout_check.time_out_move = 0; timeout_check.time_checkon = false; timeout_check.co_flag = false;
 		menu.serihu_max = 0;
+		// the characters' asset bundles, as setup_manager leaves them for the scenes that a test loads directly
+		date_get.assetBundleCharaS = Enumerable.Range(0, 51).Select(i => AssetBundle.LoadFromFile("chara_" + i)).ToArray();
 		door_animation.door_anima = false; door_animation.Aselectnum = 0; door_animation.aout_move = false; door_animation.move_stop = false;
 	}
 

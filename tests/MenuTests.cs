@@ -354,4 +354,17 @@ public class MenuTests : GameTest
 		Assert.Equal("newpw", Store.Load(server_folder).GetOrCreate("menu-pass").Password);
 		Assert.Empty(Host.errors);
 	}
+
+	[Fact]
+	public void Home_draws_the_team_character_once_the_players_data_is_in()
+	{
+		Serve("menu-home", p => { p.Charas.Add("2,10,0,1,0,0,0,"); p.CharaId = 2; });	// Moss, chosen before this launch
+		Host.LoadScene("MenuSelect");
+		Frames(2);
+		var m = Menu();
+		FramesUntil(() => menu.player_chara_id == 2);
+		Assert.Equal("chara_002_01.png", m.chara_data.GetComponent<UnityEngine.UI.Image>().sprite.name);
+		Assert.Equal("chara_002_01.png", m.chara_syado.GetComponent<UnityEngine.UI.Image>().sprite.name);
+		menu.player_chara_id = 0;
+	}
 }

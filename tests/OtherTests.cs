@@ -263,7 +263,7 @@ public class OtherTests : GameTest
 		Assert.NotEqual(-1, Until(() => m.menu_switchcount == 2, 200));
 		m.menu_button(1);
 		Assert.NotEqual(-1, Until(() => m.menu_switchcount == 4, 300));
-		Swipe();
+		Swipe(); Swipe(); Swipe();	// the map turned back to stage 2
 		Tap("stage_num_2");
 		m.menu_button(5);
 		Assert.NotEqual(-1, Until(() => Host.sceneName == "GameMain", 300));
@@ -319,5 +319,19 @@ public class OtherTests : GameTest
 		typeof(puzzle_main).GetMethod("serihu_setup", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(stage, null);	// the line after a 7 combo
 		Assert.Contains(Host.Objects, o => o.GetComponents<Text>().Any(t => t.text == null));	// menu.chara_serihu3, never filled
 		Command("show");
+	}
+
+	[Fact]
+	public void Backup_menu_rename_ok_without_typing_keeps_the_name()
+	{
+		Host.LoadScene("backup_menu");
+		var m = Script<backup_menu>();
+		door_animation.door_anima = false;
+		Assert.NotEqual(-1, Until(() => m.menu_switchcount == 2, 200));
+		var name = backup_menu.player_name;
+		m.menu_button(50);
+		m.setting_select(2);	// the field filled with the name, shown in its Text
+		m.setting_setOK();
+		Assert.Equal(name, m.player_setNames.GetComponent<Text>().text);
 	}
 }

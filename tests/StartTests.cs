@@ -119,4 +119,16 @@ public class StartTests : GameTest
 		puzzle_main.rankup_stages = 0; menu.rankup_count = 2; menu.stage_clear_situation = 0; menu.stage_clear_number = 0; menu.stage_select_num = 0;
 		start.gameout = 0; door_animation.aout_move = false;
 	}
+
+	[Fact]
+	public void Launch_takes_the_devices_language_english_chinese_or_else_japanese()
+	{
+		var seen = new List<int>();
+		foreach (var language in new[] { "English", "Chinese", null }) {
+			System.Environment.SetEnvironmentVariable("GAME_LANGUAGE", language);
+			After(0);
+			seen.Add(start.la_chenge);
+		}
+		Assert.Equal(new[] { 1, 2, 0 }, seen);
+	}
 }

@@ -32,6 +32,7 @@ namespace UnityEngine
 		}
 		public static string streamingAssetsPath { get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "StreamingAssets"); } }
 		public static string version { get { return Setting.Get("GAME_VERSION", "1.0.0"); } }
+		public static SystemLanguage systemLanguage { get { return (SystemLanguage)Enum.Parse(typeof(SystemLanguage), Setting.Get("GAME_LANGUAGE", "Japanese")); } }
 		public static void OpenURL(string url) { Console.WriteLine("OpenURL: " + url); }
 		public static void Quit() { Console.WriteLine("Application.Quit"); }
 	}

@@ -86,7 +86,9 @@ namespace UnityEngine.UI
 
 	public class InputField : Selectable
 	{
-		public string text = "";
+		string value = "";
+		// the field shows its text in its child Text
+		public string text { get { return value; } set { this.value = value; transform.Find("Text").GetComponent<Text>().text = value; } }
 		public bool isFocused { get; private set; }
 		public void ActivateInputField() { isFocused = true; }
 	}

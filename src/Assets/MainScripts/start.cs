@@ -28,6 +28,8 @@ public class start : MonoBehaviour
 		}
 		switch (selectdata) {
 		case 0:
+			//端末の言語 英語:1 中国語:2 それ以外:0
+			la_chenge = Application.systemLanguage == SystemLanguage.English ? 1 : Application.systemLanguage == SystemLanguage.Chinese ? 2 : 0;
 			player_setup ();
 			SceneManager.LoadSceneAsync ("title");
 			break;

@@ -141,6 +141,10 @@ public partial class menu : MonoBehaviour
 		player_life = int.Parse (player_set [2]);
 		player_item = int.Parse (player_set [3]);
 		player_chara_id = int.Parse (player_set [4]);
+		//ホームのキャラと影（チーム変更と同じ画像）
+		Sprite chara_sp = GetSpriteFromAssetBundle (date_get.assetBundleCharaS [player_chara_id], "chara_" + player_chara_id.ToString ("000") + "_01", "png");
+		chara_data.GetComponent<Image> ().sprite = chara_sp;
+		chara_syado.GetComponent<Image> ().sprite = chara_sp;
 		stage_clear_situation = int.Parse (player_set [5]);
 		stage_clear_number = stage_clear_situation;
 		main_id = main_id_set (player_set [7]);
