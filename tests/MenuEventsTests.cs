@@ -88,7 +88,7 @@ public class MenuEventsTests : GameTest
 		Assert.Equal(before + 5000, p.Gia);
 		Assert.Equal(1, p.ScoutTickets);
 		Assert.Equal("mail_item:0@", Served("egios_mail_mains_item.php", "check_list", "2"));
-		Assert.Throws<HttpError>(() => Served("egios_mail_getitem.php", "check_list", "2"));
+		Assert.Equal("mail_getitem:0@0,0", Served("egios_mail_getitem.php", "check_list", "2"));
 		Assert.Equal("mail_ollgetitem:0@0,0", Served("egios_mail_ollgetitem.php"));
 	}
 
@@ -296,7 +296,7 @@ public class MenuEventsTests : GameTest
 		var first = GameObject.Find("event_end_scroll").transform.Find("rank_1");
 		Assert.Equal("Ann", first.Find("name").GetComponent<UnityEngine.UI.Text>().text);
 		Assert.Equal("700", first.Find("score").GetComponent<UnityEngine.UI.Text>().text);
-		Assert.Equal("5", GameObject.Find("event_end_scroll").transform.Find("rank_5").Find("rank").GetComponent<UnityEngine.UI.Text>().text);
+		Assert.Equal("6", GameObject.Find("event_end_scroll").transform.Find("rank_5").Find("rank").GetComponent<UnityEngine.UI.Text>().text);	// passed by the player (2nd)
 		m.event_back(1);
 		Assert.Equal(2, m.menu_switchcount);
 		m.event_stage_select(1);
@@ -343,11 +343,93 @@ public class MenuEventsTests : GameTest
 		var reply = Served("event_data.php").Split(':');
 		Assert.Equal("4", reply[3]);	// three event stages cleared: the fourth is next
 		Assert.StartsWith("500@", reply[7]);
-		Assert.StartsWith("1,Me,500,1,0,0,1@1,Me,500,", reply[8]);
+		Assert.StartsWith("1,Me,500,1,0,0,1@1,,0,1,0,0,2@", reply[8]);	// the list without Me: the rows Me passes one place down
 		for (int i = 0; i < 4; i++) Served("time_stamp.php", "event_stages", "1");
 		Assert.Equal("0", Served("event_data.php").Split(':')[5]);
 		store.GetOrCreate("u1").Gia = 900;
 		Assert.Equal("event_life_protection:3:100", Served("event_life_protection.php", "gia", "800"));
 		Assert.Equal("life_gia_out:100", Served("event_life_protection.php", "gia", "800"));
+	}
+
+	[Fact]
+	public void One_kind_presents_are_credited_in_the_menu_and_receiving_on_a_notice_closes()
+	{
+		var s = Store.Load(server_folder);
+		s.GetOrCreate("one-kind").Mails = new System.Collections.Generic.List<Mail> {
+			new Mail { Id = 1, Title = "Notice" }, new Mail { Id = 2, Title = "Coins", Items = "6,4000" }, new Mail { Id = 3, Title = "More", Items = "6,1000" } };
+		s.Save();
+		var m = ServedMenu("one-kind", 1300);
+		m.menu_button(5);
+		foreach (var mail in new[] { 2, 3 }) {	// list buttons, newest first: Coins, then Notice
+			FramesUntil(() => m.menu_switchcount == 2);
+			m.mail_getdata(mail);
+			FramesUntil(() => m.menu_switchcount == 4);
+			m.mail_getitem();
+			FramesUntil(() => m.menu_switchcount == 4);
+			m.mail_setback();
+		}
+		FramesUntil(() => m.menu_switchcount == 2);
+		m.oll_mail_getitem(1);
+		Frames(25);
+		m.oll_mail_getitem(2);
+		FramesUntil(() => m.menu_switchcount == 1);
+		Assert.Equal(6300, (int)Field(m, "player_coin"));
+		Assert.Equal(6300, Store.Load(server_folder).Players["one-kind"].Gia);
+		Assert.Equal(0, timeout_check._url_count);
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void Scout_tickets_kept_by_the_server_are_the_menus_at_launch()
+	{
+		var s = Store.Load(server_folder);
+		s.GetOrCreate("tickets").ScoutTickets = 3;
+		s.Save();
+		Assert.Equal(3, (int)Field(ServedMenu("tickets", 2000), "player_gatya"));
+	}
+
+	[Fact]
+	public void A_scout_refreshes_the_character_list_at_once_and_a_held_character_gains_a_limit_break()
+	{
+		var s = Store.Load(server_folder);
+		s.GetOrCreate("held").Charas = Enumerable.Range(1, 20).Select(i => Store.NewChara(i)).ToList();	// every character held
+		s.Save();
+		var m = ServedMenu("held", 5000);
+		date_get.assetBundleCharaS = new AssetBundle[51];
+		m.menu_button(4);
+		Frames(30);
+		m.scout_button(1);
+		FramesUntil(() => ((int[])Field(m, "chara_limit_data"))[(int)Field(m, "Pchecks")] == 1);
+		Assert.Equal("1", ((string[])Field(m, "current_condition"))[0]);
+		Assert.Equal(1, ((int[])Field(m, "chara_limit_data"))[(int)Field(m, "Pchecks")]);
+		Assert.Contains(Field(m, "Pchecks") + ",10,0,1,0,0,1,", Store.Load(server_folder).Players["held"].Charas);
+	}
+
+	[Fact]
+	public void Event_ranking_climb_lists_each_player_once_each_row_at_its_place()
+	{
+		var s = Store.Load(server_folder);
+		for (int i = 1; i <= 14; i++) { var r = s.GetOrCreate("r" + i); r.Name = "R" + i; r.EventBest["1"] = 1500 - i * 100; }
+		s.GetOrCreate("climb").Name = "Me";
+		s.GetOrCreate("climb").EventBest["1"] = 1050;	// 5th
+		s.Save();
+		var m = ServedMenu("climb", 1000);
+		FramesUntil(() => (bool)Field(m, "event_start_check"));
+		m.menu_button(18);
+		Frames(40);
+		m.event_rankingset();
+		Frames(300);
+		var rows = GameObject.Find("event_end_scroll").transform.Cast<Transform>().Where(t => t.name.StartsWith("rank_")).ToList();
+		float y1 = rows.First(t => t.name == "rank_1").localPosition.y, step = y1 - rows.First(t => t.name == "rank_2").localPosition.y;
+		string T(Transform t, string c) => t.Find(c).GetComponent<UnityEngine.UI.Text>().text;
+		var named = rows.Where(t => T(t, "name") != "").ToList();
+		Assert.Equal(15, named.Select(t => T(t, "name")).Distinct().Count());
+		Assert.Equal(15, named.Count);
+		foreach (var t in named.Where(t => T(t, "rank") != "")) {	// places 1-3 show an image
+			var y = y1 - (int.Parse(T(t, "rank")) - 1) * step;
+			Assert.InRange(t.localPosition.y, y - 1, y + 1);
+		}
+		Assert.Equal("5", T(rows.First(t => T(t, "name") == "Me"), "rank"));
+		menu.event_player_life = 0;
 	}
 }

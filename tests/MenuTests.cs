@@ -93,9 +93,12 @@ public class MenuTests : GameTest
 	{
 		Host.LoadScene("MenuSelect");
 		Frames(2);
-		Call(Menu(), "menu_reply", Served("player_name_chenge.php", "uuid", "u1", "name", "Hana"));
+		var store = new Store();
+		Call(Menu(), "menu_reply", Served(store, "player_name_chenge.php", "uuid", "u1", "name", "Hana"));
 		Assert.Equal("Hana", menu.player_name);
-		Assert.Equal("not_name:", Served("player_name_chenge.php", "uuid", "u1", "name", " "));
+		menu.player_name = "";	// setting_setOK sends the field's text: an empty name is refused with the name as it stands
+		Call(Menu(), "menu_reply", Served(store, "player_name_chenge.php", "uuid", "u1", "name", " "));
+		Assert.Equal("Hana", menu.player_name);
 	}
 
 	[Fact]
@@ -223,7 +226,7 @@ public class MenuTests : GameTest
 	public void The_rankup_exam_opens_from_home_and_starts_its_stage()
 	{
 		Serve("menu-rankup", p => p.StageClear = 50);
-		start.player_datas = "player:Rin,1300,5,0,1,50,menu-rankup,:";
+		start.player_datas = "player:Rin,1300,5,0,1,50,menu-rankup,,0:";
 		Host.LoadScene("MenuSelect");
 		Frames(2);
 		var m = Menu();
@@ -293,7 +296,7 @@ public class MenuTests : GameTest
 	{
 		Serve("menu-after", p => { p.Gia = 200; p.StageClear = 1; });	// 500 with the day's bonus
 		// the title's record from before the stage, and what the stage's clear left (puzzle_main: gia added, stage_clear_number++)
-		start.player_datas = "player:Rin,1000,5,3,1,0,menu-after,:";
+		start.player_datas = "player:Rin,1000,5,3,1,0,menu-after,,0:";
 		menu.player_coin = 1300; menu.stage_clear_number = 1; start.gameout = 1; start.selectdata = 1;
 		Host.LoadScene("MenuSelect");
 		FramesUntil(() => menu.stage_clear_situation == 1);

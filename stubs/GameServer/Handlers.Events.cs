@@ -124,21 +124,27 @@ namespace GameServer
 
         /// <summary>
         /// The event's standing from the best scores that gameend_event_gia.php keeps (per event_stageid): a player's score is
-        /// the sum over the event's stages. Rows "rank,name,score,charaId,degreeId,positionId,rank" joined by '@' (the place again
-        /// last: the ranking shows it): the player's own first (unranked: last place, score 0), then places 1..50 (empty places
-        /// have no name, score 0).
+        /// the sum over the event's stages. Rows "rank,name,score,charaId,degreeId,positionId,rank after" joined by '@' (the place
+        /// after the climb last: the ranking shows it): the player's own first (unranked: last place, score 0), then list rows 1..50
+        /// as the menu climbs them (menu.setup_ranking): the others in their places, the player's own row climbing from row
+        /// place+10 (left empty) to its place, and the ten rows it passes each one place down after (empty places have no name, score 0).
         /// </summary>
         public static string EventStanding(Store s, Player me)
         {
             var keys = EventStageIds().Select(id => "" + id).ToList();
             long Score(Player p) => keys.Sum(k => p.EventBest.TryGetValue(k, out var b) ? b : 0);
             var order = s.Players.Values.Where(p => keys.Any(p.EventBest.ContainsKey)).OrderByDescending(Score).ToList();
-            string Rec(Player p, int rank) => rank + "," + p.Name.Replace(",", " ").Replace("@", " ").Replace(":", " ") + "," + Score(p) + "," + p.CharaId
+            string Rec(Player p, int rank, int after) => rank + "," + p.Name.Replace(",", " ").Replace("@", " ").Replace(":", " ") + "," + Score(p) + "," + p.CharaId
                 + "," + p.Degree + "," + Math.Min(p.RankupClear, File.ReadAllLines(Path.Combine(CsvFolder(), "position_data.csv")).Count(l => l.Trim() != ""))
-                + "," + rank;
-            int mine = order.IndexOf(me);
-            var recs = new List<string> { Rec(me, mine < 0 ? order.Count + 1 : mine + 1) };
-            for (int i = 0; i < 50; i++) recs.Add(i < order.Count ? Rec(order[i], i + 1) : (i + 1) + ",,0,1,0,0," + (i + 1));
+                + "," + after;
+            int mine = order.IndexOf(me), place = mine < 0 ? order.Count + 1 : mine + 1;
+            order.Remove(me);
+            var recs = new List<string> { Rec(me, place, place) };
+            for (int i = 0; i < 50; i++)
+            {
+                int k = i < place + 9 ? i : i - 1, after = i >= place - 1 && i < place + 9 ? i + 2 : i + 1;
+                recs.Add(i != place + 9 && k < order.Count ? Rec(order[k], i + 1, after) : (i + 1) + ",,0,1,0,0," + after);
+            }
             return string.Join("@", recs);
         }
 
@@ -252,13 +258,13 @@ namespace GameServer
             m.Taken = true;
         }
 
-        /// <summary>egios_mail_getitem.php (uuid, check_list = mail id): takes its present. Reply "mail_getitem:" what was taken; 409 if nothing is left.</summary>
+        /// <summary>egios_mail_getitem.php (uuid, check_list = mail id): takes its present. Reply "mail_getitem:" what was taken ("0@0,0", item 0, when nothing is left, as receive all).</summary>
         static string MailGetItem(Req r)
         {
             var p = r.Player();
             var m = FindMail(p, r.Need("check_list"));
             var got = MailItems(m);
-            if (got == "0@") throw new HttpError(409, "nothing to take in mail " + m.Id);
+            if (got == "0@") return "mail_getitem:0@0,0";
             TakeMail(p, m);
             return "mail_getitem:" + got;
         }

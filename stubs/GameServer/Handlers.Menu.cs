@@ -87,13 +87,12 @@ namespace GameServer
             return "stage_data:" + string.Join(":", fields);
         }
 
-        /// <summary>player_name_chenge.php (uuid, name): an empty name is refused. Reply "player_name:" name.</summary>
+        /// <summary>player_name_chenge.php (uuid, name): an empty name is refused (the name as it stands). Reply "player_name:" name.</summary>
         static string NameChange(Req r)
         {
             var p = r.Player();
             var name = r.Need("name").Trim();
-            if (name == "") return "not_name:";
-            p.Name = name;
+            if (name != "") p.Name = name;
             return "player_name:" + p.Name;
         }
 
@@ -121,7 +120,7 @@ namespace GameServer
 
         /// <summary>
         /// scout.php (uuid): one scout for ScoutPrice gia (409 when too few): draws one of the shipped characters
-        /// (CSV/chara_sets.csv, "id&name&..") and adds it to the player's characters (one held stays as it is).
+        /// (CSV/chara_sets.csv, "id&name&..") and adds it to the player's characters (one held: its limit-break, field 6, goes up one).
         /// Reply "scout:" id ":" its limit (field 6 of its record).
         /// </summary>
         static string Scout(Req r)
@@ -133,6 +132,7 @@ namespace GameServer
             p.Gia -= ScoutPrice;
             var rec = p.Charas.FirstOrDefault(c => c.Split(',')[0] == id);
             if (rec == null) p.Charas.Add(rec = Store.NewChara(long.Parse(id)));
+            else { var f = rec.Split(','); f[6] = "" + (int.Parse(f[6]) + 1); p.Charas[p.Charas.IndexOf(rec)] = rec = string.Join(",", f); }
             return "scout:" + id + ":" + rec.Split(',')[6];
         }
 

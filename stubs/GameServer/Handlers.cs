@@ -68,9 +68,9 @@ namespace GameServer
             return PlayerRecord(p);
         }
 
-        /// <summary>"player:" name,gia,lives,item_shots,chara_id,stage_clear,uuid,migration_id ":" items held "item_id,count" joined by '@' (as item_save:)</summary>
+        /// <summary>"player:" name,gia,lives,item_shots,chara_id,stage_clear,uuid,migration_id,scout_tickets ":" items held "item_id,count" joined by '@' (as item_save:)</summary>
         static string PlayerRecord(Player p) =>
-            "player:" + string.Join(",", p.Name, p.Gia, Store.Lives(p), p.ItemShots, p.CharaId, p.StageClear, p.Uuid, p.Id)
+            "player:" + string.Join(",", p.Name, p.Gia, Store.Lives(p), p.ItemShots, p.CharaId, p.StageClear, p.Uuid, p.Id, p.ScoutTickets)
             + ":" + string.Join("@", p.Items.Select(i => i.Key + "," + i.Value));
 
         /// <summary>

@@ -183,6 +183,18 @@ public partial class menu : MonoBehaviour {
                         {
                             string[] mail_data = mail_talkData[1].Split(',');
                             int temp = int.Parse(mail_data[0]);
+                            if (temp >= 1 && temp <= 5)
+                            {
+                                player_itemList[temp] = player_itemList[temp] + int.Parse(mail_data[1]);
+                            }
+                            if (temp == 6)
+                            {
+                                player_coin = player_coin + int.Parse(mail_data[1]);
+                            }
+                            if (temp == 7)
+                            {
+                                player_gatya = player_gatya + int.Parse(mail_data[1]);
+                            }
                             GameObject g = mail_main_item[temp].transform.Find("Text").gameObject;
                             g.SetActive(false);
                             mail_item_moveX[temp] = w / 2 * 0.256f - mail_main_item[temp].transform.localPosition.x;
@@ -235,6 +247,10 @@ public partial class menu : MonoBehaviour {
                                 mail_item_movetime[temp]++;
                                 if (mail_item_movetime[temp] > 20)
                                 {
+                                    if (temp == 6)
+                                    {
+                                        setCoin_check();
+                                    }
                                     mail_main_item[temp].SetActive(false);
                                 }
                             }
@@ -321,6 +337,18 @@ public partial class menu : MonoBehaviour {
                         {
                             string[] mail_data = mail_talkData[1].Split(',');
                             int temp = int.Parse(mail_data[0]);
+                            if (temp >= 1 && temp <= 5)
+                            {
+                                player_itemList[temp] = player_itemList[temp] + int.Parse(mail_data[1]);
+                            }
+                            if (temp == 6)
+                            {
+                                player_coin = player_coin + int.Parse(mail_data[1]);
+                            }
+                            if (temp == 7)
+                            {
+                                player_gatya = player_gatya + int.Parse(mail_data[1]);
+                            }
                             GameObject g = mail_oll_item[temp].transform.Find("Text").gameObject;
                             mail_oll_item[temp].transform.localScale = new Vector3(1, 1, 1);
                             mail_oll_item[temp].SetActive(true);
@@ -385,6 +413,10 @@ public partial class menu : MonoBehaviour {
                                 mail_item_movetime[temp]++;
                                 if (mail_item_movetime[temp] > 20)
                                 {
+                                    if (temp == 6)
+                                    {
+                                        setCoin_check();
+                                    }
                                     mail_oll_item[temp].SetActive(false);
                                 }
                             }

@@ -144,6 +144,7 @@ public partial class menu : MonoBehaviour
 		stage_clear_situation = int.Parse (player_set [5]);
 		stage_clear_number = stage_clear_situation;
 		main_id = main_id_set (player_set [7]);
+		player_gatya = int.Parse (player_set [8]);	//スカウトチケット
 		//持っているアイテム：id,数 を '@' 区切り（puzzle_mainの item_save: と同じ形）
 		string item_datas = start.player_datas.Split (':') [2];
 		if (item_datas != string.Empty) {

@@ -260,6 +260,10 @@ public partial class menu : MonoBehaviour
 		}
 		if (text.StartsWith ("scout:")) {
 			scout_draw (body.Split (':'));
+			//キャラ一覧は持ちキャラを受け取り直して知る（Startと同じ chara_datas.php）
+			Dictionary<string, string> postKey = new Dictionary<string, string> ();
+			postKey.Add ("uuid", start.gameids);
+			StartCoroutine (HttpPost ("https://game-server.example/setup/returns/chara_datas.php", postKey));
 		}
 		if (text.StartsWith ("news_list:")) {
 			//お知らせ一覧（id@件名@種類@バナー を "%&" 区切り）：記事ごとに new_list の下へ一行、押すと new_setup
