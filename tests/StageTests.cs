@@ -404,4 +404,21 @@ public class StageTests : GameTest
 		Assert.Equal(5, Host.Objects.SelectMany(o => o.GetComponents<menu>()).First().menu_switch_num);	// the stage select
 		start.gameout = 0; door_animation.aout_move = false;
 	}
+
+	[Fact]
+	public void Every_listed_stage_has_its_board_and_the_same_rounds_from_both_menus()
+	{
+		// the menu's: the stand-in's reply from the stage's file, as the menu reads it; the older menu's: the row as shipped
+		foreach (var row in (Resources.Load("CSV/stage_data") as TextAsset).text.Trim().Split('\n').Select(l => l.Trim())) {
+			LoadShipped(int.Parse(row.Split(',')[0]));
+			Assert.Equal(row, menu.stage_data);
+		}
+		SetStage(null);
+		menu.stage_data = null;	// the older menu's hand-over: the board from the shipped file
+		menu.stage_select_num = 3;
+		var stage = Open();
+		Assert.Empty(Host.errors);
+		Assert.Equal(2, Get<int>(stage, "raund_set"));
+		Assert.Equal(6, Get<int[]>(stage, "gametarget_count")[0]);	// round 1's own count
+	}
 }
