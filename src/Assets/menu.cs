@@ -478,7 +478,7 @@ public partial class menu : MonoBehaviour
 					Sprite MC_SP20 = GetSpriteFromAssetBundle( date_get.assetBundleCharaS[player_chara_id] , "chara_" + IDX_NUM + "_01" , "png" );
 
 					chara_data.GetComponent<Image>().sprite = MC_SP20;				// 画像変更
-					chara_data.GetComponent<Image>().sprite = MC_SP20;				// 画像変更
+					chara_syado.GetComponent<Image>().sprite = MC_SP20;				// 画像変更
 				}
 				if( moveTime < 20 ){
 					float VALUE1 = (float)(w * 0.90f);		// 移動座標を求めるための元数
