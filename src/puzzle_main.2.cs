@@ -506,6 +506,7 @@ public partial class puzzle_main : MonoBehaviour
 							var form = new Dictionary<string, string>();
 							form.Add("uuid", start.gameids);
 							form.Add("gia", "800");
+							form.Add("get_gia_total", "" + get_gia_total);	//ステージで拾ったギア（サーバーはまだ知らない）
 
 							//デバックフラグによってurlが違う
 							if(debug == 0)

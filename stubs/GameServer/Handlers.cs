@@ -109,6 +109,7 @@ namespace GameServer
         static string GameStartLife(Req r)
         {
             var p = r.Player();
+            p.StageGia = 0;   // a new play: none of its gia credited yet
             if (r.OptInt("event_stages") > 0 || r.OptInt("rankup_stages") > 0) return "start_life:" + Store.Lives(p);
             if (!Store.TakeLife(p)) return "start_out:0";
             p.LifeTakenAtStart = true;
@@ -190,12 +191,18 @@ namespace GameServer
             return f[0];
         }
 
-        /// <summary>continue.php (uuid, gia = the price). Reader (puzzle_main): "continue:" (gia left) or "not_continue:" (gia).</summary>
+        /// <summary>
+        /// continue.php (uuid, gia = the price, get_gia_total = the gia picked up in the stage so far, which the stage counts
+        /// in its own before it asks: credited here, so not again at its end). Reader (puzzle_main): "continue:" (gia left) or "not_continue:" (gia).
+        /// </summary>
         static string Continue(Req r)
         {
             var p = r.Player();
             var price = r.NeedInt("gia");
             if (price < 0) throw new HttpError(400, "negative price");
+            var got = r.OptInt("get_gia_total");
+            p.Gia += got - p.StageGia;
+            p.StageGia = got;
             if (p.Gia < price) return "not_continue:" + p.Gia;
             p.Gia -= price;
             return "continue:" + p.Gia;
@@ -214,7 +221,7 @@ namespace GameServer
             var p = r.Player();
             var coins = r.NeedInt("getcoin");
             if (coins < 0) throw new HttpError(400, "negative getcoin");
-            p.Gia += coins;
+            p.Gia += coins - p.StageGia;   // the picked-up gia that a continue credited already
             var chara = r.Opt("charaD");
             if (chara != "") SaveChara(p, chara);
             foreach (var got in r.Opt("getItem_set").Split(new[] { '@' }, StringSplitOptions.RemoveEmptyEntries))

@@ -85,6 +85,7 @@ namespace GameServer
         public List<string> ExamDays = new List<string>();   // the day (UTC, yyyy-MM-dd) of each rank-up exam lost
         public List<long> LifeRecoverAt = new List<long>();  // per life slot: unix time it comes back, 0 = there
         public bool LifeTakenAtStart;      // game_start_life took a life for the play under way
+        public long StageGia;              // gia picked up in the play under way that a continue credited (GameEnd adds the rest)
         public Dictionary<string, long> Items = new Dictionary<string, long>();   // item id -> count
         public List<string> Charas = new List<string>();     // "id,gauge,requirement,level,exp,0,limit," (level from exp: GameEnd)
         public Dictionary<string, long> EventBest = new Dictionary<string, long>(); // event_stageid -> best score

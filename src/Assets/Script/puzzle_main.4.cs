@@ -425,7 +425,10 @@ public partial class puzzle_main : MonoBehaviour
 				url_start [8] = true;
 			}
 			if (www.text.StartsWith ("not_continue:")) {
-				gameover_setnum = 66;
+				//断られた：サーバーのギアで選び直し（足りなければショップ）
+				player_g = int.Parse (www.text.Split (':') [1]);
+				gameover_setnum = 6;
+				continue_flag = true;
 				url_start [8] = true;
 			}
 			if (www.text.StartsWith ("get_gia:")) {

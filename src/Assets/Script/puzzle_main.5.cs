@@ -48,14 +48,19 @@ public partial class puzzle_main : MonoBehaviour
 		select_stage_num = menu.stage_select_num;
 		tutorial_mod = (stage_id == 1 && (menu.new_clear == 1 || start.op_setup)) ? 1 : 0;
 		life_point_num = menu.player_life;
+		//セットしたアイテム（メニューはid順）を落とす順に詰めて（case 313は0..setPlayerItem-1を読む）
 		for (int i = 0; i < item_setcheck.Length; i++) {
-			item_setcheck[i] = menu.item_setcheck[i];
-			if (item_setcheck[i] > 0) {
+			if (menu.item_setcheck[i] > 0) {
+				item_setcheck[setPlayerItem] = menu.item_setcheck[i];
 				setPlayerItem++;
 			}
 		}
 		player_g = menu.player_coin;
 
+		//スキル矢印の的（ラインのスキルだけが書く、爆弾（種類5）は空なら選んだパネル）
+		for (int i = 0; i < skill_arrow_target.Length; i++) {
+			skill_arrow_target[i] = string.Empty;
+		}
 		//スキル：範囲（種類,範囲,大きさ,時間,…）の100は選んだパネルを特殊パネルに（bome_dataSetUPでskill_type 1へ）：キャラ値が無い時（初回のオープニング）
 		skill_type = 5;
 		skill_detailed = "0,0,100,0,0";
