@@ -354,4 +354,19 @@ public class MenuTests : GameTest
 		Assert.Equal("newpw", Store.Load(server_folder).GetOrCreate("menu-pass").Password);
 		Assert.Empty(Host.errors);
 	}
+	[Fact]
+	public void A_character_at_level_80_opens_its_page_with_its_skill_name()
+	{
+		date_get.assetBundleCharaS = Enumerable.Range(0, 51).Select(i => AssetBundle.LoadFromFile("chara_" + i)).ToArray();
+		Serve("menu-level80", p => p.Charas[0] = "1,10,0,80,324000,0,0,");
+		Host.LoadScene("MenuSelect");
+		Frames(2);
+		var m = Menu();
+		FramesUntil(() => menu.chara_database_status[0].StartsWith("1,10,0,80,"));
+		m.menu_button(1);
+		Frames(40);
+		m.picbook_visible(1);
+		Assert.Empty(Host.errors);
+		Assert.Equal("Flame Burst", m.picbook_elaborated.transform.Find("standing/skill_level").GetComponent<UnityEngine.UI.Text>().text);
+	}
 }

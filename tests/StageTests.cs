@@ -404,4 +404,87 @@ public class StageTests : GameTest
 		Assert.Equal(5, Host.Objects.SelectMany(o => o.GetComponents<menu>()).First().menu_switch_num);	// the stage select
 		start.gameout = 0; door_animation.aout_move = false;
 	}
+	[Fact]
+	public void Items_set_before_the_stage_each_drop_a_special_panel()
+	{
+		SetStage(null, 99);
+		menu.item_setcheck[1] = 1; menu.item_setcheck[3] = 3;	// as the menu sets them: by item id
+		var stage = Open();
+		menu.item_setcheck[1] = menu.item_setcheck[3] = 0;
+		Assert.Empty(Host.errors);
+		Assert.Equal(2, Get<int>(stage, "switchcount"));
+		var c = Get<int[,]>(stage, "panelToColor");
+		var d = Get<int[,]>(stage, "panelToDrawable");
+		var kinds = Enumerable.Range(0, 81).Where(i => c[i % 9, i / 9] == 0).Select(i => Get<int[]>(stage, "unique_panel")[d[i % 9, i / 9]]).OrderBy(k => k);
+		Assert.Equal(new[] { 3, 4 }, kinds);	// item 3's special and item 1's, no colourless cell besides
+	}
+
+	// a full gauge fired on the panel at (x, y)
+	static void Skill(puzzle_main stage, int x, int y)
+	{
+		Tap(Get<GameObject>(stage, "skill_gage"));
+		Tap(Get<GameObject>(stage, "skill_check").transform.Find("skill_Yes").gameObject);
+		Tap(GameObject.Find("panel" + Get<int[,]>(stage, "panelToDrawable")[x, y]));
+		stage.skill_ok_set();
+	}
+
+	[Fact]
+	public void Bomb_skill_clears_the_square_round_the_tapped_panel_and_play_goes_on()
+	{
+		SetStage(null, 99);
+		menu.player_chara_id = 6;	// Blaze: the bomb (kind 5), size 3
+		menu.chara_database_status[0] = "6,30,30,1,0,0,0";
+		var stage = Open();
+		Skill(stage, 4, 4);
+		Until(() => Get<int>(stage, "switchcount") == 124);
+		var c = Get<int[,]>(stage, "panelToColor");
+		for (var x = 3; x <= 5; x++) for (var y = 3; y <= 5; y++) Assert.Equal(0, c[x, y]);
+		Assert.NotEqual(0, c[2, 4]);
+		Until(() => Get<int>(stage, "switchcount") == 2);
+		Assert.Empty(Host.errors);
+		Assert.Equal(2, Get<int>(stage, "switchcount"));
+	}
+
+	[Fact]
+	public void Continue_paid_with_gia_picked_up_in_the_stage_goes_on_and_the_server_keeps_them()
+	{
+		var folder = Serve(799);
+		SetStage(null, 99, 1);
+		menu.player_coin = 799;
+		menu.chara_database_status[0] = "1,30,30,4,600,0,0";	// a full gauge: the skill picks up gia
+		var stage = Open();
+		Skill(stage, 4, 4);
+		Until(() => Get<int>(stage, "switchcount") == 2);
+		var got = Get<int>(stage, "get_gia_total");
+		Assert.True(got > 0);
+		SwipeAMatch(stage);
+		Until(() => Get<int>(stage, "gameover_setnum") == 6);
+		stage.continue_select(1);	// 799 and the stage's: 800 or more
+		Until(() => Get<int>(stage, "gameover_settime") == 2);
+		stage.continue_select(1);	// yes: continue.php
+		Until(() => Get<int>(stage, "switchcount") == 2);
+		Assert.Empty(Host.errors);
+		Assert.Equal(6, Get<int>(stage, "flick_count"));
+		Assert.Equal(got - 1, GameServer.Store.Load(folder).GetOrCreate("stage-test").Gia);
+		Assert.Equal(got - 1, menu.player_coin);
+	}
+
+	[Fact]
+	public void Continue_the_server_refuses_goes_back_to_the_choice_whose_yes_opens_the_shop()
+	{
+		var folder = Serve(500);	// spent since the menu read 1000
+		SetStage(null, 99, 1);
+		var stage = Open();
+		SwipeAMatch(stage);
+		Until(() => Get<int>(stage, "gameover_setnum") == 6);
+		stage.continue_select(1);
+		Until(() => Get<int>(stage, "gameover_settime") == 2);
+		stage.continue_select(1);	// not_continue:500
+		Until(() => Get<bool>(stage, "continue_flag"));
+		Assert.Equal(500, puzzle_main.player_g);
+		stage.continue_select(1);
+		Assert.True(Get<GameObject>(stage, "shop_select").activeSelf);
+		Assert.Empty(Host.errors);
+		Assert.Equal(500, GameServer.Store.Load(folder).GetOrCreate("stage-test").Gia);
+	}
 }
