@@ -49,7 +49,6 @@ public class MenuTests : GameTest
 	[Fact]
 	public void The_character_list_opened_from_home_shows_the_characters_held_and_closes_home()
 	{
-		date_get.assetBundleCharaS = Enumerable.Range(0, 51).Select(i => AssetBundle.LoadFromFile("chara_" + i)).ToArray();   // as start (setup_manager) leaves it
 		Host.LoadScene("MenuSelect");
 		Frames(10);
 		var m = Menu();
