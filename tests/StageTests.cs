@@ -505,4 +505,19 @@ public class StageTests : GameTest
 		Assert.Empty(Host.errors);
 		Assert.Equal(500, GameServer.Store.Load(folder).GetOrCreate("stage-test").Gia);
 	}
+
+	[Fact]
+	public void Clear_fires_the_special_panels_left_one_by_one_and_goes_on_to_the_result()
+	{
+		SetStage(null, 3);
+		menu.item_setcheck[2] = 2; menu.item_setcheck[5] = 5;	// the ripple (5) and the random shot (1)
+		var stage = Open();
+		menu.item_setcheck[2] = menu.item_setcheck[5] = 0;
+		Assert.Equal(6, Get<int[]>(stage, "unique_panel").Where(k => k == 1 || k == 5).Sum());
+		SwipeAMatch(stage, 1);
+		for (var i = 0; i < 100 && Get<int>(stage, "clear_setnum") < 6; i++) { Input.Set(true, 540, 960); Host.Frame(); Input.Set(false, 540, 960); Frames(60); }
+		Assert.Empty(Host.errors);
+		Assert.Equal(6, Get<int>(stage, "clear_setnum"));	// the result
+		Assert.Equal(0, Get<int[]>(stage, "unique_panel").Sum());
+	}
 }
