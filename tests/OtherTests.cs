@@ -251,6 +251,10 @@ public class OtherTests : GameTest
 		door_animation.door_anima = false;
 		backup_menu.stage_select_num = 0;
 		Assert.NotEqual(-1, Until(() => m.menu_switchcount == 2, 200));
+		m.menu_button(4);	// the members: Tide (10), the bomb
+		Assert.NotEqual(-1, Until(() => m.menu_switchcount == 10, 200));
+		Tap("Cpanel10"); Tap("select_1");
+		Assert.NotEqual(-1, Until(() => m.menu_switchcount == 2, 200));
 		m.menu_button(1);	// the map, turned to stage 31, the last one open
 		Assert.NotEqual(-1, Until(() => m.menu_switchcount == 4, 300));
 		Tap("stage_num_32");	// locked
@@ -270,6 +274,7 @@ public class OtherTests : GameTest
 		Frames(2);
 		Assert.StartsWith("2,", menu.stage_data);
 		Assert.Equal("29", Script<puzzle_main>().flick_text.text);	// stage 2's moves
+		Assert.Equal("0,5,3,0,1", StageTests.Get<string>(Script<puzzle_main>(), "skill_detailed"));	// Tide's, with her record handed over
 		Assert.Empty(Host.errors);
 	}
 

@@ -450,8 +450,8 @@ public class StageTests : GameTest
 	public void Bomb_skill_clears_the_square_round_the_tapped_panel_and_play_goes_on()
 	{
 		SetStage(null, 99);
-		menu.player_chara_id = 6;	// Blaze: the bomb (kind 5), size 3
-		menu.chara_database_status[0] = "6,30,30,1,0,0,0";
+		menu.player_chara_id = 10;	// Tide: the bomb (kind 5), size 3
+		menu.chara_database_status[0] = "10,30,30,1,0,0,0";
 		var stage = Open();
 		Skill(stage, 4, 4);
 		Until(() => Get<int>(stage, "switchcount") == 124);
