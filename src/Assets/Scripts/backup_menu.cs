@@ -1385,8 +1385,7 @@ public class backup_menu : MonoBehaviour {
 				start.selectdata = 2;
 				//選んだステージとキャラをpuzzle_mainへ（盤面は同梱のステージから）
 				menu.stage_select_num = stage_select_num; menu.player_chara_id = player_chara_id; menu.stage_data = null; chara_database_status.CopyTo (menu.chara_database_status, 0); menu.chara_data_count = chara_database_status.Count (s => s != null);
-				string[] emprical_sets = (Resources.Load ("CSV/emprical_value") as TextAsset).text.Trim ().Split ('\n');
-				for (int i = 0; i < emprical_sets.Length; i++) menu.emprical_value [i] = emprical_sets [i].Trim ();
+				menu.emprical_load ();
 				SceneManager.LoadSceneAsync ("setup_manager");
 			}
 

@@ -159,18 +159,7 @@ public partial class menu : MonoBehaviour {
                                 string[] mail_af = mail_itemData[forCount].Split(',');
 
                                 int temp = int.Parse(mail_af[0]);
-                                if (temp >= 1 && temp <= 5)
-                                {
-                                    player_itemList[temp] = player_itemList[temp] + int.Parse(mail_af[1]);
-                                }
-                                if (temp == 6)
-                                {
-                                    player_coin = player_coin + int.Parse(mail_af[1]);
-                                }
-                                if (temp == 7)
-                                {
-                                    player_gatya = player_gatya + int.Parse(mail_af[1]);
-                                }
+                                mail_credit(temp, int.Parse(mail_af[1]));
                                 GameObject g = mail_main_item[temp].transform.Find("Text").gameObject;
                                 g.SetActive(false);
                                 mail_item_moveX[temp] = w / 2 * 0.256f - mail_main_item[temp].transform.localPosition.x;
@@ -183,18 +172,7 @@ public partial class menu : MonoBehaviour {
                         {
                             string[] mail_data = mail_talkData[1].Split(',');
                             int temp = int.Parse(mail_data[0]);
-                            if (temp >= 1 && temp <= 5)
-                            {
-                                player_itemList[temp] = player_itemList[temp] + int.Parse(mail_data[1]);
-                            }
-                            if (temp == 6)
-                            {
-                                player_coin = player_coin + int.Parse(mail_data[1]);
-                            }
-                            if (temp == 7)
-                            {
-                                player_gatya = player_gatya + int.Parse(mail_data[1]);
-                            }
+                            mail_credit(temp, int.Parse(mail_data[1]));
                             GameObject g = mail_main_item[temp].transform.Find("Text").gameObject;
                             g.SetActive(false);
                             mail_item_moveX[temp] = w / 2 * 0.256f - mail_main_item[temp].transform.localPosition.x;
@@ -309,18 +287,7 @@ public partial class menu : MonoBehaviour {
                             {
                                 string[] mail_af = mail_itemData[forCount].Split(',');
                                 int temp = int.Parse(mail_af[0]);
-                                if (temp >= 1 && temp <= 5)
-                                {
-                                    player_itemList[temp] = player_itemList[temp] + int.Parse(mail_af[1]);
-                                }
-                                if (temp == 6)
-                                {
-                                    player_coin = player_coin + int.Parse(mail_af[1]);
-                                }
-                                if (temp == 7)
-                                {
-                                    player_gatya = player_gatya + int.Parse(mail_af[1]);
-                                }
+                                mail_credit(temp, int.Parse(mail_af[1]));
                                 GameObject g = mail_oll_item[temp].transform.Find("Text").gameObject;
                                 mail_oll_item[temp].transform.localScale = new Vector3(1, 1, 1);
                                 mail_oll_item[temp].transform.localPosition = new Vector3(x, wpos * 0.1f, 0);
@@ -337,18 +304,7 @@ public partial class menu : MonoBehaviour {
                         {
                             string[] mail_data = mail_talkData[1].Split(',');
                             int temp = int.Parse(mail_data[0]);
-                            if (temp >= 1 && temp <= 5)
-                            {
-                                player_itemList[temp] = player_itemList[temp] + int.Parse(mail_data[1]);
-                            }
-                            if (temp == 6)
-                            {
-                                player_coin = player_coin + int.Parse(mail_data[1]);
-                            }
-                            if (temp == 7)
-                            {
-                                player_gatya = player_gatya + int.Parse(mail_data[1]);
-                            }
+                            mail_credit(temp, int.Parse(mail_data[1]));
                             GameObject g = mail_oll_item[temp].transform.Find("Text").gameObject;
                             mail_oll_item[temp].transform.localScale = new Vector3(1, 1, 1);
                             mail_oll_item[temp].SetActive(true);
@@ -465,6 +421,23 @@ public partial class menu : MonoBehaviour {
                     }
                 }
                 break;
+        }
+    }
+
+    //プレゼントを持ち物へ（1～5 アイテム、6 ギア、7 スカウトチケット）
+    void mail_credit(int temp, int count)
+    {
+        if (temp >= 1 && temp <= 5)
+        {
+            player_itemList[temp] = player_itemList[temp] + count;
+        }
+        if (temp == 6)
+        {
+            player_coin = player_coin + count;
+        }
+        if (temp == 7)
+        {
+            player_gatya = player_gatya + count;
         }
     }
 

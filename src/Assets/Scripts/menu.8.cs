@@ -77,11 +77,7 @@ public partial class menu : MonoBehaviour
 		load_csv (6);
 		load_csv (22);
 		load_csv_data ();
-		//レベルごとの経験値（CSV/emprical_value：レベル,必要量,累計）
-		string[] emprical_sets = (Resources.Load ("CSV/emprical_value") as TextAsset).text.Trim ().Split ('\n');
-		for (emprical_value_count = 0; emprical_value_count < emprical_sets.Length; emprical_value_count++) {
-			emprical_value [emprical_value_count] = emprical_sets [emprical_value_count].Trim ();
-		}
+		emprical_value_count = emprical_load ();
 		chara_dataload (0);
 		if (chara_count_max == 0) {
 			//保存が無い時は同梱のキャラ一覧（CSV/chara_sets：id&名前&属性&…&スキル）
@@ -130,6 +126,16 @@ public partial class menu : MonoBehaviour
 	}
 
 	//titleが受け取ったプレイヤー情報 "player:" 名前,gia,ライフ,アイテム,キャラ,クリア数,uuid,ID
+	//レベルごとの経験値（CSV/emprical_value：レベル,必要量,累計）：読んだ数を返す（backup_menuもステージの前に読む）
+	public static int emprical_load ()
+	{
+		string[] emprical_sets = (Resources.Load ("CSV/emprical_value") as TextAsset).text.Trim ().Split ('\n');
+		for (int i = 0; i < emprical_sets.Length; i++) {
+			emprical_value [i] = emprical_sets [i].Trim ();
+		}
+		return emprical_sets.Length;
+	}
+
 	private void player_load ()
 	{
 		if (start.player_datas == null) {
