@@ -406,7 +406,7 @@ public class MenuEventsTests : GameTest
 	}
 
 	[Fact]
-	public void Event_ranking_climb_lists_each_player_once_each_row_at_its_place()
+	public void Event_ranking_climb_shows_one_player_a_place_each_row_at_its_place()
 	{
 		var s = Store.Load(server_folder);
 		for (int i = 1; i <= 14; i++) { var r = s.GetOrCreate("r" + i); r.Name = "R" + i; r.EventBest["1"] = 1500 - i * 100; }
@@ -424,7 +424,8 @@ public class MenuEventsTests : GameTest
 		string T(Transform t, string c) => t.Find(c).GetComponent<UnityEngine.UI.Text>().text;
 		var named = rows.Where(t => T(t, "name") != "").ToList();
 		Assert.Equal(15, named.Select(t => T(t, "name")).Distinct().Count());
-		Assert.Equal(15, named.Count);
+		foreach (var place in rows.GroupBy(t => (int)System.Math.Round((y1 - t.localPosition.y) / step)))	// rows drawn on one place: one player, no empty row over it
+			Assert.Single(place.Select(t => T(t, "name") + "," + T(t, "rank")).Distinct());
 		foreach (var t in named.Where(t => T(t, "rank") != "")) {	// places 1-3 show an image
 			var y = y1 - (int.Parse(T(t, "rank")) - 1) * step;
 			Assert.InRange(t.localPosition.y, y - 1, y + 1);

@@ -279,6 +279,33 @@ public class OtherTests : GameTest
 	}
 
 	[Fact]
+	public void Older_menu_stage_given_up_after_a_move_takes_a_life_and_ends_in_the_menu()
+	{
+		Serve("older-giveup");
+		menu.player_life = 0;	// as at launch: the menu not opened
+		Host.LoadScene("backup_menu");
+		var m = Script<backup_menu>();
+		door_animation.door_anima = false;
+		Assert.NotEqual(-1, Until(() => m.menu_switchcount == 2, 200));
+		m.menu_button(1);
+		Assert.NotEqual(-1, Until(() => m.menu_switchcount == 4, 300));
+		backup_menu.stage_select_num = 12;
+		m.menu_button(5);
+		Assert.NotEqual(-1, Until(() => Host.sceneName == "GameMain", 300));
+		var stage = Script<puzzle_main>();
+		Frames(200); Tap(); Frames(300);	// the target, Ready/Go
+		StageTests.SwipeAMatch(stage);
+		stage.setting_menu_setup();
+		stage.give_upset(0);
+		stage.give_upset(1);
+		Assert.NotEqual(-1, Until(() => StageTests.Get<int>(stage, "gameover_setnum") == 8 && StageTests.Get<int>(stage, "gameover_settime") > 153, 600));	// a life gone: retry?
+		stage.continue_select(2);
+		Assert.NotEqual(-1, Until(() => { System.Threading.Thread.Sleep(1); return Host.sceneName == "MenuSelect"; }, 6000));
+		Assert.Empty(Host.errors);
+		Assert.Equal(4, StageTests.Get<int>(stage, "life_point_num"));	// the older menu's 5, one lost
+	}
+
+	[Fact]
 	public void WWWLoader_saves_a_downloaded_png_byte_for_byte_into_a_fresh_data_folder()
 	{
 		Serve("loader");

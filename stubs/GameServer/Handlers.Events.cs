@@ -127,7 +127,8 @@ namespace GameServer
         /// the sum over the event's stages. Rows "rank,name,score,charaId,degreeId,positionId,rank after" joined by '@' (the place
         /// after the climb last: the ranking shows it): the player's own first (unranked: last place, score 0), then list rows 1..50
         /// as the menu climbs them (menu.setup_ranking): the others in their places, the player's own row climbing from row
-        /// place+10 (left empty) to its place, and the ten rows it passes each one place down after (empty places have no name, score 0).
+        /// place+10 to its place, and the ten rows it passes each one place down after; row place+10 holds the row the climb moves
+        /// down onto it (the one above it) at its new place (empty places have no name, score 0).
         /// </summary>
         public static string EventStanding(Store s, Player me)
         {
@@ -143,7 +144,7 @@ namespace GameServer
             for (int i = 0; i < 50; i++)
             {
                 int k = i < place + 9 ? i : i - 1, after = i >= place - 1 && i < place + 9 ? i + 2 : i + 1;
-                recs.Add(i != place + 9 && k < order.Count ? Rec(order[k], i + 1, after) : (i + 1) + ",,0,1,0,0," + after);
+                recs.Add(k < order.Count ? Rec(order[k], i + 1, after) : (i + 1) + ",,0,1,0,0," + after);
             }
             return string.Join("@", recs);
         }

@@ -1384,7 +1384,7 @@ public class backup_menu : MonoBehaviour {
 				menu_switchcount = 44;
 				start.selectdata = 2;
 				//選んだステージとキャラをpuzzle_mainへ（盤面は同梱のステージから）
-				menu.stage_select_num = stage_select_num; menu.player_chara_id = player_chara_id; menu.stage_data = null; chara_database_status.CopyTo (menu.chara_database_status, 0); menu.chara_data_count = chara_database_status.Count (s => s != null);
+				menu.stage_select_num = stage_select_num; menu.player_chara_id = player_chara_id; menu.player_life = player_life; menu.stage_data = null; chara_database_status.CopyTo (menu.chara_database_status, 0); menu.chara_data_count = chara_database_status.Count (s => s != null);
 				menu.emprical_load ();
 				SceneManager.LoadSceneAsync ("setup_manager");
 			}
