@@ -465,6 +465,8 @@ public partial class menu : MonoBehaviour
 					num28 = this.wpos / 1080f * 554f;
 					if (num20 > 0)
 					{
+						this.stage_clear.transform.Find("target_" + num33).gameObject.SetActive(false);
+						this.stage_clear.transform.Find("taget_text" + num33).gameObject.SetActive(false);
 						continue;
 					}
 				}
