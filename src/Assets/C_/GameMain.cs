@@ -47,26 +47,26 @@ public partial class GameMain : MonoBehaviour {
         consultation[1] = 1.00f;
 
         up_stets[2] = 100.00f;
-        cons_num[1] = 0;
+        cons_num[2] = 0;
         Number_type[2] = 0;
         Effect_time[2] = 0.00f;
         consultation[2] = 3.00f;
 
         up_stets[3] = 20.00f;
-        cons_num[1] = 2;
+        cons_num[3] = 2;
         Number_type[3] = 1;
         Effect_time[3] = 3.00f;
         consultation[3] = 2.00f;
 
         up_stets[4] = 50f;
-        cons_num[1] = 0;
+        cons_num[4] = 0;
         Number_type[4] = 1;
         Effect_time[4] = 0.00f;
         consultation[4] = 1.00f;
 
         consultation[5] = 0.00f;
         up_stets[5] = 0;
-        cons_num[1] = 0;
+        cons_num[5] = 0;
         Number_type[5] = 0;
         Effect_time[5] = 0.00f;
         falling_set[5] = 5;
