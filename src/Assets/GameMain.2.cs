@@ -32,7 +32,7 @@ private void damage_phase(){
               Debug.Log("バフ"+player_skill_atk[i]);
       }
       if(skill_type==3){//敵の防御力の弱体化の時の処理
-        if(skill_range==2){//全体に効果を与える場合、target_enemyの位置ごと使う値を固定する
+        if(skill_range==1||skill_range==2){//単体・列に効果を与える場合、target_enemyの位置ごと使う値を固定する
               enemy_num=target_enemy;
             }
             if(value_type==1){//割合計算
@@ -81,7 +81,7 @@ private void damage_phase(){
               Debug.Log("バフ"+player_skill_atk[i]);
       }
       if(skill_type==3){//敵の防御力の弱体化の時の処理
-        if(skill_range==2){//全体に効果を与える場合、target_enemyの位置ごと使う値を固定する
+        if(skill_range==1||skill_range==2){//単体・列に効果を与える場合、target_enemyの位置ごと使う値を固定する
               enemy_num=target_enemy;
             }
             if(value_type==1){//割合計算
