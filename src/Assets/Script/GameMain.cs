@@ -5,6 +5,9 @@ using System.Linq;
 
 public partial class GameMain : MonoBehaviour {
 
+	//リザルト開始時の経験値
+	private float result_start_empirical_value;
+
 	//リザルト画面の移行メソッド
 	void result_set(){
 
@@ -96,6 +99,7 @@ public partial class GameMain : MonoBehaviour {
 			//レベルアップしたかどうか判定
 			if (up_rank > 0) {
 				back_rank = player_rank;
+				result_start_empirical_value = player_empirical_value;
 				up_empirical_value = check_empirical_value [player_rank] - player_empirical_value;
 			} else {
 				up_empirical_value = empirical_value;
@@ -155,7 +159,7 @@ public partial class GameMain : MonoBehaviour {
 					if (up_rank > 0) {
 						up_empirical_value = check_empirical_value [player_rank] - player_empirical_value;
 					} else {
-						up_empirical_value = empirical_value - check_empirical_value [player_rank - 1];
+						up_empirical_value = result_start_empirical_value + empirical_value - check_empirical_value [player_rank - 1];
 					}
 					wait_time = 0;
 				} else {
