@@ -327,6 +327,9 @@ public partial class puzzle_main : MonoBehaviour
 					} else if (num == 8) { //ステージ対象外データ
 						stage_move_data [i] = line;
 						stage_move_count++;
+					} else if (num == 71) { //ステージ対象外データ2
+						stage_move_data [i] = line;
+						stage_move_count++;
 					} else if (num == 9) { 
 						stage_add_pdata [i] = line;
 					}else if (num == 72) { 
@@ -338,6 +341,9 @@ public partial class puzzle_main : MonoBehaviour
 						stage_backP_data [i] = line;
 						backP_check = true;
 					} else if (num == 11) { 
+						stage_panel_setting [i] = line;
+						stage_pset_num = stage_pset_num + 1;
+					} else if (num == 74) { 
 						stage_panel_setting [i] = line;
 						stage_pset_num = stage_pset_num + 1;
 					} else if (num == 12) { 
@@ -361,7 +367,7 @@ public partial class puzzle_main : MonoBehaviour
 		using (WWW www = new WWW(url, form)) {
 		yield return StartCoroutine(CheckTimeOut(www,timeoutsec)); // 失敗判定はtimeoutsec秒
 
-		if(www.error != null){
+		if(www.error != null || !www.isDone){
 			correspondence.SetActive (true);
 
 			string serializeJson = timeout_check.Serialize (post);
