@@ -552,7 +552,7 @@ public partial class puzzle_main : MonoBehaviour
                                         {
                                             //movese add
                                             update_movese_section[step_num] += "4" + (int)move_panel[box_x, box_y] + ",";
-                                            update_movese_amount[step_num] += string.Empty + (bpW + (bpW * (back_newpanel_setup[box_x, box_y] * 0.1f))) + ",";
+                                            update_movese_amount[step_num] += string.Empty + (bpW + (bpW * (back_newpanel_setup[box_x, box_y] * 0.1f))).ToString(System.Globalization.CultureInfo.InvariantCulture) + ",";
                                             update_movese_moveline[step_num] += box_x + ":" + box_y + ",";
                                         }
                                         panelmove_second[step_num] = paneltowrD[l];
@@ -563,7 +563,7 @@ public partial class puzzle_main : MonoBehaviour
                                         movementdata_f[step_num] = 1.0f;
                                         //movese add
                                         update_movese_section[step_num] += "5" + (int)move_panel[box_x, box_y] + ",";
-                                        update_movese_amount[step_num] += string.Empty + (bpW) + ",";
+                                        update_movese_amount[step_num] += string.Empty + (bpW).ToString(System.Globalization.CultureInfo.InvariantCulture) + ",";
                                         update_movese_moveline[step_num] += box_x + ":" + box_y + ",";
                                         back_newpanel_setup[box_x, box_y]++;
                                         this_panelBox_num[step_num] = 1;

@@ -115,7 +115,7 @@ public partial class puzzle_main : MonoBehaviour
 							del_moveset_acction[i]++;
 							continue;
 						}
-						float num7 = float.Parse(array2[del_moveset_acction[i]]);
+						float num7 = float.Parse(array2[del_moveset_acction[i]], System.Globalization.CultureInfo.InvariantCulture);
 						if (del_moveset_count[i] < num7)
 						{
 							float num8 = num7 - (del_moveset_count[i] + num);

@@ -18,7 +18,7 @@ public partial class puzzle_main : MonoBehaviour
 			if (this.panelToDrawable[linkX, linkY] == 0 && this.obstacle_block[linkX, linkY] == 0)
 			{
 				this.update_movese_section[this.panelToDrawable[x, y]] += "7" + this.move_panel[x, y] + ",";
-				this.update_movese_amount[this.panelToDrawable[x, y]] += string.Empty + this.bpW + ",";
+				this.update_movese_amount[this.panelToDrawable[x, y]] += string.Empty + this.bpW.ToString(System.Globalization.CultureInfo.InvariantCulture) + ",";
 				this.update_movese_moveline[this.panelToDrawable[x, y]] += x + ":" + y + ",";
 				this.panelmove_root[x, y] = linkX + ":" + linkY;
 				this.panelToDrawable[linkX, linkY] = this.panelToDrawable[x, y];
@@ -44,7 +44,7 @@ public partial class puzzle_main : MonoBehaviour
 				this.panelToColor[x, y] = 0;
 				this.obstacle_setcheck = true;
 				this.update_movese_section[this.panelToDrawable[linkX, linkY]] += "5" + this.move_panel[linkX, linkY] + ",";
-				this.update_movese_amount[this.panelToDrawable[linkX, linkY]] += string.Empty + this.bpW + ",";
+				this.update_movese_amount[this.panelToDrawable[linkX, linkY]] += string.Empty + this.bpW.ToString(System.Globalization.CultureInfo.InvariantCulture) + ",";
 				this.update_movese_moveline[this.panelToDrawable[linkX, linkY]] += linkX + ":" + linkY + ",";
 			}
 		}
@@ -54,7 +54,7 @@ public partial class puzzle_main : MonoBehaviour
 			{
 				this.obstacle_setcheck = true;
 				this.panelmove_root[x, y] = x + moveX + ":" + (y + moveY);
-				this.update_movese_amount[this.panelToDrawable[x, y]] += string.Empty + this.bpW + ",";
+				this.update_movese_amount[this.panelToDrawable[x, y]] += string.Empty + this.bpW.ToString(System.Globalization.CultureInfo.InvariantCulture) + ",";
 				this.update_movese_section[this.panelToDrawable[x, y]] += this.move_panel[x, y] + ",";
 				this.update_movese_moveline[this.panelToDrawable[x, y]] += x + moveX + ":" + (y + moveY) + ",";
 				this.panelToDrawable[x + moveX, y + moveY] = this.panelToDrawable[x, y];
@@ -159,7 +159,7 @@ public partial class puzzle_main : MonoBehaviour
 								}
 								this.movetimeBox[x, y]++;
 								this.obstacle_setcheck = true;
-								this.update_movese_amount[this.panelToDrawable[x, y]] += string.Empty + this.bpW + ",";
+								this.update_movese_amount[this.panelToDrawable[x, y]] += string.Empty + this.bpW.ToString(System.Globalization.CultureInfo.InvariantCulture) + ",";
 								this.update_movese_section[this.panelToDrawable[x, y]] += "25,";
 								this.update_movese_moveline[this.panelToDrawable[x, y]] += x + moveX + ":" + (y + 1) + ",";
 								this.panelmove_root[x, y] = x + moveX + ":" + (y + 1);
@@ -264,7 +264,7 @@ public partial class puzzle_main : MonoBehaviour
 								this.movetimeBox[x, y]++;
 								this.obstacle_setcheck = true;
 								this.panelmove_root[x, y] = x + moveX + ":" + (y - 1);
-								this.update_movese_amount[this.panelToDrawable[x, y]] += string.Empty + this.bpW + ",";
+								this.update_movese_amount[this.panelToDrawable[x, y]] += string.Empty + this.bpW.ToString(System.Globalization.CultureInfo.InvariantCulture) + ",";
 								this.update_movese_section[this.panelToDrawable[x, y]] += "23,";
 								this.update_movese_moveline[this.panelToDrawable[x, y]] += x + moveX + ":" + (y - 1) + ",";
 								this.panelToDrawable[x + moveX, y - 1] = this.panelToDrawable[x, y];
@@ -370,7 +370,7 @@ public partial class puzzle_main : MonoBehaviour
 								}
 								this.movetimeBox[x, y]++;
 								this.obstacle_setcheck = true;
-								this.update_movese_amount[this.panelToDrawable[x, y]] += string.Empty + this.bpW + ",";
+								this.update_movese_amount[this.panelToDrawable[x, y]] += string.Empty + this.bpW.ToString(System.Globalization.CultureInfo.InvariantCulture) + ",";
 								this.update_movese_section[this.panelToDrawable[x, y]] += "24,";
 								this.update_movese_moveline[this.panelToDrawable[x, y]] += x + moveX + ":" + (y + 1) + ",";
 								this.panelmove_root[x, y] = x + moveX + ":" + (y + 1);
@@ -475,7 +475,7 @@ public partial class puzzle_main : MonoBehaviour
 								this.movetimeBox[x, y]++;
 								this.obstacle_setcheck = true;
 								this.panelmove_root[x, y] = x + moveX + ":" + (y - 1);
-								this.update_movese_amount[this.panelToDrawable[x, y]] += string.Empty + this.bpW + ",";
+								this.update_movese_amount[this.panelToDrawable[x, y]] += string.Empty + this.bpW.ToString(System.Globalization.CultureInfo.InvariantCulture) + ",";
 								this.update_movese_section[this.panelToDrawable[x, y]] += "22,";
 								this.update_movese_moveline[this.panelToDrawable[x, y]] += x + moveX + ":" + (y - 1) + ",";
 								this.panelToDrawable[x + moveX, y - 1] = this.panelToDrawable[x, y];
@@ -581,7 +581,7 @@ public partial class puzzle_main : MonoBehaviour
 								}
 								this.movetimeBox[x, y]++;
 								this.obstacle_setcheck = true;
-								this.update_movese_amount[this.panelToDrawable[x, y]] += string.Empty + this.bpW + ",";
+								this.update_movese_amount[this.panelToDrawable[x, y]] += string.Empty + this.bpW.ToString(System.Globalization.CultureInfo.InvariantCulture) + ",";
 								this.update_movese_section[this.panelToDrawable[x, y]] += "25,";
 								this.update_movese_moveline[this.panelToDrawable[x, y]] += x - 1 + ":" + (y + moveY) + ",";
 								this.panelmove_root[x, y] = x - 1 + ":" + (y + moveY);
@@ -686,7 +686,7 @@ public partial class puzzle_main : MonoBehaviour
 								this.movetimeBox[x, y]++;
 								this.obstacle_setcheck = true;
 								this.panelmove_root[x, y] = x + 1 + ":" + (y + moveY);
-								this.update_movese_amount[this.panelToDrawable[x, y]] += string.Empty + this.bpW + ",";
+								this.update_movese_amount[this.panelToDrawable[x, y]] += string.Empty + this.bpW.ToString(System.Globalization.CultureInfo.InvariantCulture) + ",";
 								this.update_movese_section[this.panelToDrawable[x, y]] += "24,";
 								this.update_movese_moveline[this.panelToDrawable[x, y]] += x + 1 + ":" + (y + moveY) + ",";
 								this.panelToDrawable[x + 1, y + moveY] = this.panelToDrawable[x, y];
@@ -792,7 +792,7 @@ public partial class puzzle_main : MonoBehaviour
 								}
 								this.movetimeBox[x, y]++;
 								this.obstacle_setcheck = true;
-								this.update_movese_amount[this.panelToDrawable[x, y]] += string.Empty + this.bpW + ",";
+								this.update_movese_amount[this.panelToDrawable[x, y]] += string.Empty + this.bpW.ToString(System.Globalization.CultureInfo.InvariantCulture) + ",";
 								this.update_movese_section[this.panelToDrawable[x, y]] += "23,";
 								this.update_movese_moveline[this.panelToDrawable[x, y]] += x - 1 + ":" + (y + moveY) + ",";
 								this.panelmove_root[x, y] = x - 1 + ":" + (y + moveY);
@@ -897,7 +897,7 @@ public partial class puzzle_main : MonoBehaviour
 								this.movetimeBox[x, y]++;
 								this.obstacle_setcheck = true;
 								this.panelmove_root[x, y] = x + 1 + ":" + (y + moveY);
-								this.update_movese_amount[this.panelToDrawable[x, y]] += string.Empty + this.bpW + ",";
+								this.update_movese_amount[this.panelToDrawable[x, y]] += string.Empty + this.bpW.ToString(System.Globalization.CultureInfo.InvariantCulture) + ",";
 								this.update_movese_section[this.panelToDrawable[x, y]] += "22,";
 								this.update_movese_moveline[this.panelToDrawable[x, y]] += x + 1 + ":" + (y + moveY) + ",";
 								this.panelToDrawable[x + 1, y + moveY] = this.panelToDrawable[x, y];

@@ -71,7 +71,7 @@ public partial class puzzle_main : MonoBehaviour {
                             else
                             {
                                 speedMax = (int)MAX_SPEED;
-                                float setamount = float.Parse(setseams[moveset_acction_box[r]]);
+                                float setamount = float.Parse(setseams[moveset_acction_box[r]], System.Globalization.CultureInfo.InvariantCulture);
                                 if (setseches[moveset_acction_box[r]] == "22" || setseches[moveset_acction_box[r]] == "23")
                                 {
                                     speedMax = (int)(MAX_SPEED * 1.0f);
