@@ -1013,6 +1013,10 @@ public partial class puzzle_main : MonoBehaviour
             {
                 roundTargets = roundData[raund_clear_num].Split('&');
             }
+            else
+            {
+                roundTargets[0] = roundData[raund_clear_num];
+            }
         }
 
         gameclear = 0;
