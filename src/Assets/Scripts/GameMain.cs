@@ -82,7 +82,7 @@ public partial class GameMain : MonoBehaviour
                                 enemy_w_type[la, 3] = int.Parse(wordA[8]);
                                 enemy_w_type[la, 4] = int.Parse(wordA[9]);
 
-                                enemy_pop[0, la] = 1;
+                                enemy_pop[now_stage, la] = 1;
                                 enemy_panel[la].transform.localScale = new Vector3(0, 0, 0);
 
                             }
@@ -110,9 +110,9 @@ public partial class GameMain : MonoBehaviour
                             enemy_w_type[endress_endress_enamy_cont, 3] = int.Parse(endress_point[8]);
                             enemy_w_type[endress_endress_enamy_cont, 4] = int.Parse(endress_point[9]);
 
-                            enemy_pop[0, 0] = 1;
-                            enemy_pop[0, 1] = 0;
-                            enemy_pop[0, 2] = 0;
+                            enemy_pop[now_stage, 0] = 1;
+                            enemy_pop[now_stage, 1] = 0;
+                            enemy_pop[now_stage, 2] = 0;
                         }
                     }
 
@@ -971,12 +971,13 @@ public partial class GameMain : MonoBehaviour
 
                     if (Effect_time[player_skill_SE] > 0)
                     {
-                        player_skill_up[player_skill_count, player_skill_counter[player_skill_count]] = skill_type[player_skill_SE]
+                        int use_slot = free_skill_slot(player_skill_count);
+                        player_skill_up[player_skill_count, use_slot] = skill_type[player_skill_SE]
                             + "," + up_stets[player_skill_SE]
                             + "," + Number_type[player_skill_SE]
                             + "," + Effect_time[player_skill_SE]
                             + "," + consultation[player_skill_SE] + ",";
-                        Debug.Log("スキル発動：" + player_skill_up[player_skill_count, player_skill_counter[player_skill_count]]);
+                        Debug.Log("スキル発動：" + player_skill_up[player_skill_count, use_slot]);
 
                         player_skill_counter[player_skill_count]++;
                     }
@@ -1062,6 +1063,10 @@ public partial class GameMain : MonoBehaviour
                         }
 
                         player_hp += (int)use_size;
+                        if (player_hp > player_max_hp)
+                        {
+                            player_hp = player_max_hp;
+                        }
 
                         //ゲージから
 
@@ -1114,6 +1119,10 @@ public partial class GameMain : MonoBehaviour
                 {
                     float use_hp = player_max_hp * (bomb_gage / 50);
                     player_hp += use_hp;
+                    if (player_hp > player_max_hp)
+                    {
+                        player_hp = player_max_hp;
+                    }
 
                     float use_health = (float)player_hp / (float)player_max_hp;
                     PlayerLifeGage.fillAmount = use_health;
@@ -1154,5 +1163,18 @@ public partial class GameMain : MonoBehaviour
         enemy_damage[target_enemy] = 20;
         enemy_damage_check();
         return true;
+    }
+
+    //空いているスキル枠を返す
+    private int free_skill_slot(int chara)
+    {
+        for (int y = 0; y < 5; y++)
+        {
+            if (!player_skill_up[chara, y].Contains(","))
+            {
+                return y;
+            }
+        }
+        return player_skill_counter[chara];
     }
 }
