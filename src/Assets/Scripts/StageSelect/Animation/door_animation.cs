@@ -26,7 +26,7 @@ public class door_animation : MonoBehaviour
 
     public static bool aout_move = false;
     public static bool move_stop = false;
-    public static Quaternion getC_rotate = new Quaternion(0, 0, 0, 0); //中心扉の角度取得用
+    public static Quaternion getC_rotate = Quaternion.identity; //中心扉の角度取得用
     // Use this for initialization
     void Start()
     {
