@@ -374,6 +374,7 @@ public partial class menu : MonoBehaviour
 
             tap_time = 0;
             shop_scroll_move = 0;
+            degree_move = 0;
 
             if (degree_scroll_check == true)
             {
@@ -429,7 +430,7 @@ public partial class menu : MonoBehaviour
 
                 if (degree_backimg.transform.localPosition.y <= (((wpos / 1080f) * 965f * 0.95f) / 1080) * 195.8f *1)
                {
-                    event_end_scroll.transform.localPosition = new Vector3(0, (((wpos / 1080f) * 965f * 0.95f) / 1080) * 195.8f * 1, 0);
+                    degree_backimg.transform.localPosition = new Vector3(0, (((wpos / 1080f) * 965f * 0.95f) / 1080) * 195.8f * 1, 0);
                 }
 
                 if (end_now_move >= 0)
@@ -440,7 +441,7 @@ public partial class menu : MonoBehaviour
             }
             else
             {
-                event_end_scroll.transform.localPosition = new Vector3(0, (((wpos / 1080f) * 965f * 0.95f) / 1080) * 195.8f * 1, 0);
+                degree_backimg.transform.localPosition = new Vector3(0, (((wpos / 1080f) * 965f * 0.95f) / 1080) * 195.8f * 1, 0);
                 end_now_move = 0;
                 in_now_move = 0;
             }
@@ -586,7 +587,7 @@ public partial class menu : MonoBehaviour
             }
             else
             {
-                event_end_scroll.transform.localPosition = new Vector3(0, new_text_sc_mins, 0);
+                new_texts.transform.localPosition = new Vector3(0, new_text_sc_mins, 0);
                
                 end_now_move = 0;
                 in_now_move = 0;
@@ -655,7 +656,7 @@ public partial class menu : MonoBehaviour
 
                 tapPoint = currentTapPoint;
 
-                if (base_scroll_move > 0)
+                if (base_scroll_move != 0)
                 {
                    float sc =  ((wpos / 1080f) * 1722);
                     if(base_scroll_move > sc*0.05f)
@@ -850,7 +851,7 @@ public partial class menu : MonoBehaviour
             }
             else
             {
-                event_end_scroll.transform.localPosition = new Vector3(0, 0, 0);
+                shop_scroll.transform.localPosition = new Vector3(0, 0, 0);
                 end_now_move = 0;
                 in_now_move = 0;
                 if (shop_scroll_check == true)
@@ -940,7 +941,7 @@ public partial class menu : MonoBehaviour
 
                 tapPoint = currentTapPoint;
 
-                if (base_scroll_move > 0)
+                if (base_scroll_move != 0)
                 {
                     float sc = ((wpos / 1080f) * 1722);
                     if (base_scroll_move > sc * 0.01f)
@@ -1101,7 +1102,7 @@ public partial class menu : MonoBehaviour
 
                 tapPoint = currentTapPoint;
 
-                if (base_scroll_move > 0)
+                if (base_scroll_move != 0)
                 {
                     float sc = ((wpos / 1080f) * 1722);
                     if (base_scroll_move > sc * 0.05f)
