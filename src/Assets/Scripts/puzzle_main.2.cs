@@ -86,7 +86,7 @@ public partial class puzzle_main : MonoBehaviour
 						}
 						if (mFlag) {
 							//マイナス方向
-							if ((mx + 1) > MAX_X) {
+							if ((mx + 1) >= MAX_X) {
 								mx = x;
 								mr = false;
 							} else {
@@ -230,7 +230,7 @@ public partial class puzzle_main : MonoBehaviour
 						}
 						if (mFlag) {
 							//マイナス方向
-							if ((my + 1) > MAX_Y) {
+							if ((my + 1) >= MAX_Y) {
 								my = y;
 								mr = false;
 							} else {
@@ -529,6 +529,8 @@ public partial class puzzle_main : MonoBehaviour
 						int change_y = 0;
 						bool SrightFlag = true;
 						while (SrightFlag) {
+							int loop_prev_x = Start_x;
+							int loop_prev_y = Start_y;
 							if (move_panel_link [Start_x, Start_y] != string.Empty) {
 								if (0 <= move_panel_link [Start_x, Start_y].IndexOf (',')) {
 									string[] checkArray = move_panel_link [Start_x, Start_y].Split (","[0]);
@@ -663,6 +665,9 @@ public partial class puzzle_main : MonoBehaviour
 								} else {
 									SrightFlag = false;
 								}
+							}
+							if (SrightFlag && loop_prev_x == Start_x && loop_prev_y == Start_y) {
+								SrightFlag = false;
 							}
 						}
 
