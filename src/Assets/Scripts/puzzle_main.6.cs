@@ -219,16 +219,16 @@ public partial class puzzle_main : MonoBehaviour {
 				checks_amount += string.Empty + bpW + ",";
 			}
 			if(move_panel[x,y]==1 && (x-1)>MAIN_MOVE_MIN_X && counts>0){
-				panel_movefist_check(x,y,counts);
+				panel_movefist_check(x-1,y,counts);
 			}
 			if(move_panel[x,y]==2 && (x+1)<MAIN_MOVE_MAX_X && counts>0){
-				panel_movefist_check(x,y,counts);
+				panel_movefist_check(x+1,y,counts);
 			}
 			if(move_panel[x,y]==3 && (y+1)<MAIN_MOVE_MAX_Y && counts>0){
-				panel_movefist_check(x,y,counts);
+				panel_movefist_check(x,y+1,counts);
 			}
 			if(move_panel[x,y]==4 && (y-1)>0 && counts>0){
-				panel_movefist_check(x,y,counts);
+				panel_movefist_check(x,y-1,counts);
 			}
 	}
 	///<summary>
