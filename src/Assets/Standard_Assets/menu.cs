@@ -344,7 +344,7 @@ public partial class menu : MonoBehaviour
                 }
                 else
                 {
-                    setting_bar.transform.localPosition = new Vector3(((w / 2f) + (w * 0.9f) / 2f) / 10, 0, 0);
+                    setting_bar.transform.localPosition = new Vector3((w / 2f) + (w * 0.9f) / 2f, 0, 0);
                     menu_switchcount = 50;
                     setting_alpha_sab.SetActive(false);
                     close_notice();
