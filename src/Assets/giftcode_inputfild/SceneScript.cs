@@ -171,7 +171,7 @@ public partial class menu : MonoBehaviour {
         data.Add("stage_item_pocket3", "");
 
         //JSON形式でデータを保存
-        JsonSerializer.Save(data, "SampleData");
+        JsonSerializer.Save(data, stage_data_names + "" + nums);
 
     }
 
