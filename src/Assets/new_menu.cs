@@ -379,6 +379,7 @@ public partial class menu : MonoBehaviour {
             Num = Num/10;
         }
 
+        realW2 = 0f;
         for(int DA_count=3; DA_count>-1; DA_count--){
             int DA_count2 = DA_count+1;
 
