@@ -93,7 +93,7 @@ public partial class puzzle_main: MonoBehaviour
 						
 						}
 					}
-					if(seti<MAX_X)
+					if((seti+1)<MAX_X)
 					{
 						if(!flag_chk)
 						{
