@@ -16,7 +16,7 @@ using UnityEngine.Purchasing;
 							if(impulse_check_box[i,j] == 9){
 								if(impulse_times[i,j] < 0) {}
 								else if(impulse_times[i,j] < 20){
-									if(impulse_times[i,j] == 0) _instance[impulse_number_box[i,j]].transform.localPosition += new Vector3(pW*0.05f,0,0);
+									if(impulse_times[i,j] == 0) _instance[impulse_number_box[i,j]].transform.localPosition += new Vector3(pW*0.05f/2,0,0);
 									else if(impulse_times[i,j] == 19) _instance[impulse_number_box[i,j]].transform.localPosition-= new Vector3(pW*0.05f/2,0,0);
 									else if(impulse_times[i,j] % 2 == 0) _instance[impulse_number_box[i,j]].transform.localPosition += new Vector3(pW*0.05f,0,0);
 									else _instance[impulse_number_box[i,j]].transform.localPosition -= new Vector3(pW*0.05f,0,0);
@@ -100,7 +100,7 @@ using UnityEngine.Purchasing;
 					else {
 						impulse_lag_box[i,j]--;
 					}
-					play_flag = true;
+					if(impulse_check_box[i,j] > 0 || impulse_lag_box[i,j] > 0) play_flag = true;
 				}
 			}
 			if(!play_flag){
