@@ -97,11 +97,12 @@ public partial class puzzle_main : MonoBehaviour
 
 								if (unique_panel[checks] > 0)
 								{
+									int del_checks = checks;
 									for (int i = 0; i < MAX_Y; i++)
 									{
 										for (int j = 0; j < MAX_X; j++)
 										{
-											if (panelToDrawable[j, i] == checks)
+											if (panelToDrawable[j, i] == del_checks)
 											{
 												if (obstacle_panel[j, i] >= 1) { continue; }
                                                 color_bom_acthion = true;
