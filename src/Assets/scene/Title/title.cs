@@ -510,7 +510,7 @@ public class title : MonoBehaviour
 		{
 			yield return StartCoroutine(CheckTimeOut(www, timeoutsec));
 
-			if (www.error != null)
+			if (!www.isDone || www.error != null)
 			{
 				print("HttpPost NG: " + www.error);
 				string set_url = url;
