@@ -150,6 +150,8 @@ public partial class menu : MonoBehaviour
 			{
 				this.rankup_flag = true;
 				this.rankup_entry.SetActive(true);
+				rankup_entry.GetComponent<Image>().sprite = not_img;
+				rankup_entry.GetComponent<Button>().interactable = true;
 			}
 			else
 			{
