@@ -180,7 +180,7 @@ public partial class puzzle_main : MonoBehaviour
                 {
                     GameObject image1 = _instance[panelToDrawable[i, j]].transform.Find("Image").gameObject;
                     GameObject child = _del_panel[panelToDrawable[i, j]].transform.Find("Image").gameObject;
-                    child.GetComponent<SpriteRenderer>().sprite = image1.GetComponent<Image>().sprite;
+                    child.GetComponent<SpriteRenderer>().sprite = image1.GetComponent<SpriteRenderer>().sprite;
                     _del_panel[panelToDrawable[i, j]].transform.localPosition = _instance[panelToDrawable[i, j]].transform.localPosition;//位置
                     _del_panel[panelToDrawable[i, j]].transform.localScale = _instance[panelToDrawable[i, j]].transform.localScale;
                 }
