@@ -552,7 +552,7 @@ public partial class puzzle_main : MonoBehaviour {
                         backup_stetas[3, 0] = start.gameids;
 
                         backup_name[3, 1] = "getcoin";
-                        backup_stetas[3, 1] = "" + backup_url2;
+                        backup_stetas[3, 1] = "" + (getcoin + get_gia_total);
                         url_start[3] = true;
 
                         getcoin_check = true;
