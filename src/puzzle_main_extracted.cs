@@ -782,7 +782,7 @@ public partial class puzzle_main : MonoBehaviour
                 if (gameover_settime > 90)
                 {
                     setting_menu.SetActive(false);
-                    if (menu.rankup_count - 1 > 0)
+                    if (menu.rankup_count > 0)
                     {
                         continue_bar.SetActive(true);
                         continue_bar.transform.localPosition = new Vector3(0, 0, -1);
