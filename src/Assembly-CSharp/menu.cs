@@ -401,6 +401,7 @@ public partial class menu : MonoBehaviour
 				array[j] = num2 % 10;
 				num2 /= 10;
 			}
+			num6 = 0f;
 			for (int j = 3; j > -1; j--)
 			{
 				int num24 = j + 1;
