@@ -67,7 +67,7 @@ public partial class menu : MonoBehaviour
 
 
                 tapPoint = currentTapPoint;
-                if (base_scroll_move > 0)
+                if (base_scroll_move != 0)
                 {
                     float base_scroll_mag = base_scroll_max;
                     base_scroll_mag = ((wpos)/ 1080f)*1722;
