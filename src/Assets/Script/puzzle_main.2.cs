@@ -758,7 +758,7 @@ public partial class puzzle_main : MonoBehaviour
 				this.obstacle_setcheck = true;
 				moved = true;
 			}
-			if (!moved && this.obstacle_moveCheck[seti, setj] > 0 && seti < MAX_X && this.panelToDrawable[seti + 1, setj - 1] == 0)
+			if (!moved && this.obstacle_moveCheck[seti, setj] > 0 && seti + 1 < MAX_X && this.panelToDrawable[seti + 1, setj - 1] == 0)
 			{
 				this.movementdata_count[gravity]++;
 				this.direction_move[this.direction_movecount] = setj;
