@@ -278,6 +278,8 @@ public partial class puzzle_main : MonoBehaviour {
 							int drawable_end_y = 0;
 							bool check_end_flag = true;
 							while (check_end_flag) {
+								int prev_end_x = Rnd_end_x;
+								int prev_end_y = Rnd_end_y;
 								if (move_panel_link [Rnd_end_x, Rnd_end_y] != string.Empty) {
 									if (0 <= move_panel_link [Rnd_end_x, Rnd_end_y].IndexOf (',')) {
 										string[] link_num = move_panel_link [Rnd_end_x, Rnd_end_y].Split (","[0]);
@@ -392,6 +394,9 @@ public partial class puzzle_main : MonoBehaviour {
 											check_end_flag = false;
 										}
 									}
+								}
+								if (check_end_flag && prev_end_x == Rnd_end_x && prev_end_y == Rnd_end_y) {
+									check_end_flag = false;
 								}
 							}
 						
