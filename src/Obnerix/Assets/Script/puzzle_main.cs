@@ -891,6 +891,8 @@ public partial class puzzle_main : MonoBehaviour {
 						int loopY = 0;
 						bool roop = true;
 						while (roop) {
+							int prevX = noentryX;
+							int prevY = noentryY;
 							if (move_panel_link[noentryX, noentryY] != string.Empty) {
 								if (-1 < move_panel_link[noentryX, noentryY].IndexOf(',')) {
 									string[] strAry = move_panel_link[noentryX, noentryY].Split(",".ToCharArray());
@@ -1010,6 +1012,9 @@ public partial class puzzle_main : MonoBehaviour {
 									} else { roop = false; }
 									break;
 								}
+							}
+							if (roop && prevX == noentryX && prevY == noentryY) {
+								roop = false;
 							}
 						}
 						if (keyL) {
@@ -1491,6 +1496,8 @@ public partial class puzzle_main : MonoBehaviour {
 						int loopY = 0;
 						bool roop = true;
 						while (roop) {
+							int prevX = noentryX;
+							int prevY = noentryY;
 							if (move_panel_link[noentryX, noentryY] != string.Empty) {
 								if (-1 < move_panel_link[noentryX, noentryY].IndexOf(',')) {
 									string[] strAry = move_panel_link[noentryX, noentryY].Split(",".ToCharArray());
@@ -1610,6 +1617,9 @@ public partial class puzzle_main : MonoBehaviour {
 									} else { roop = false; }
 									break;
 								}
+							}
+							if (roop && prevX == noentryX && prevY == noentryY) {
+								roop = false;
 							}
 						}
 						if (keyL) {
@@ -2593,6 +2603,8 @@ public partial class puzzle_main : MonoBehaviour {
 							int loopY = 0;
 							bool roop = true;
 							while (roop) {
+								int prevX = noentryX;
+								int prevY = noentryY;
 								if (move_panel_link[noentryX, noentryY] != string.Empty) {
 									if (-1 < move_panel_link[noentryX, noentryY].IndexOf(',')) {
 										string[] strAry = move_panel_link[noentryX, noentryY].Split(",".ToCharArray());
@@ -2712,6 +2724,9 @@ public partial class puzzle_main : MonoBehaviour {
 										} else { roop = false; }
 										break;
 									}
+								}
+								if (roop && prevX == noentryX && prevY == noentryY) {
+									roop = false;
 								}
 							}
 							if (keyL) {
