@@ -158,4 +158,37 @@ public class BattleTests : GameTest
 		Assert.Equal(0f, Get<float>("player_hp"));
 		Assert.Equal("ゲームオーバー", Get<UnityEngine.UI.Text>("wave").text);
 	}
+
+	[Fact]
+	public void The_heal_skill_and_the_bomb_fill_hp_up_to_its_maximum_and_no_further()
+	{
+		Start();
+		var max = Get<float>("player_max_hp");
+		Set("player_hp", max - 10);
+		Get<int[]>("players_skill_turn")[1] = 8;	// 癒しの水 charged: heals 50% of the maximum
+		gm.player_tap(GameObject.Find("skill2"));
+		Frames(30);
+		gm.ButtonEvent(Get<GameObject[]>("botton_menu")[2]);
+		FramesUntil(2);
+		Assert.Equal(max, Get<float>("player_hp"));
+		Set("player_hp", max - 10);
+		Set("bomb_gage", 100f);	// a full gauge heals twice the maximum
+		gm.bomb_tap(GameObject.Find("bomb"));
+		FramesUntil(2);
+		Assert.Equal(max, Get<float>("player_hp"));
+		Assert.Equal(max + "/" + max, Get<UnityEngine.UI.Text[]>("player_data_text")[1].text);
+	}
+
+	[Fact]
+	public void A_rank_up_keeps_the_experience_held_before_the_battle()
+	{
+		Start();
+		Set("player_empirical_value", 50f);	// rank 1 (next at 100); the stage's 200 take it to 250, rank 3
+		Get<float[]>("enemy_hp")[0] = 1;
+		SwipeAMatch();
+		FramesUntil(15);	// the result
+		for (var i = 0; i < 2000 && Get<int>("result_progress") != 5; i++) Host.Frame();
+		Assert.Equal(250f, Get<float>("player_empirical_value"));
+		Assert.Equal("250", Get<UnityEngine.UI.Text[]>("Result")[2].text);
+	}
 }

@@ -302,6 +302,8 @@ public class MenuEventsTests : GameTest
 		m.event_stage_select(1);
 		Frames(200);
 		Assert.Equal(5, m.menu_switch_num);
+		var digit = (float)Field(m, "wpos") * 0.28f / 334f * 82f / 94f * 65f / 2f;
+		Assert.Equal(digit, m.stage_clear.transform.Find("stage_name/num_1").localPosition.x, 2);	// stage 1's one digit, from the middle
 		m.menu_button(5);
 		FramesUntil(() => Host.sceneName == "GameMain");
 		Assert.Equal("GameMain", Host.sceneName);
@@ -432,5 +434,26 @@ public class MenuEventsTests : GameTest
 		}
 		Assert.Equal("5", T(rows.First(t => T(t, "name") == "Me"), "rank"));
 		menu.event_player_life = 0;
+	}
+
+	[Fact]
+	public void A_downward_swipe_on_a_news_text_keeps_it_at_its_top_and_leaves_the_event_ranking_in_place()
+	{
+		var m = ServedMenu("news-swipe", 1000);
+		m.news_openset();
+		var list = m.new_checks.transform.Find("new_list");
+		FramesUntil(() => list.childCount == 1);
+		Frames(30);
+		list.GetChild(0).GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+		FramesUntil(() => (int)Field(m, "news_check") == 2);
+		var text = ((GameObject)Field(m, "new_texts")).transform;
+		var ranking = GameObject.Find("event_end_scroll").transform;
+		var top = text.localPosition;
+		var rest = ranking.localPosition;
+		for (var y = 1200; y >= 800; y -= 100) { Input.Set(true, 540, y); Frames(1); }	// a fling down
+		Input.Set(false, 540, 800);
+		Frames(20);
+		Assert.Equal(top, text.localPosition);
+		Assert.Equal(rest, ranking.localPosition);
 	}
 }

@@ -44,6 +44,8 @@ public class MenuTests : GameTest
 		Assert.Equal(5, m.menu_switch_num);
 		Assert.Equal(12, m.menu_switchcount);
 		Assert.Equal("Rin", m.stage_select_menu.transform.Find("chara_gegi/chara_name").GetComponent<UnityEngine.UI.Text>().text);
+		var digit = (float)Field(m, "wpos") * 0.28f / 334f * 82f / 94f * 65f / 2f;
+		Assert.Equal(digit, m.stage_clear.transform.Find("stage_name/num_1").localPosition.x, 2);	// stage 1's one digit, from the middle
 	}
 
 	[Fact]
@@ -226,6 +228,7 @@ public class MenuTests : GameTest
 	{
 		Serve("menu-rankup", p => p.StageClear = 50);
 		start.player_datas = "player:Rin,1300,5,0,1,50,menu-rankup,,0:";
+		menu.rankup_count = 0;	// yesterday's challenges used up; today's are counted again
 		Host.LoadScene("MenuSelect");
 		Frames(2);
 		var m = Menu();
@@ -234,6 +237,8 @@ public class MenuTests : GameTest
 		Frames(40);
 		Assert.Empty(Host.errors);
 		Assert.Equal("主任", GameObject.Find("rankup_text").GetComponent<UnityEngine.UI.Text>().text);
+		Assert.Equal(2, menu.rankup_count);
+		Assert.True(GameObject.Find("rankup_entry").GetComponent<UnityEngine.UI.Button>().interactable);
 		m.rankup_de_open();
 		Frames(40);
 		m.rankup_setup();
@@ -308,6 +313,20 @@ public class MenuTests : GameTest
 		Input.Set(false, s.x + Screen.width / 2f, s.y + Screen.height / 2f); Frames(1);
 		Assert.Equal(2, menu.stage_select_num);
 		menu.stage_clear_situation = 0; menu.stage_clear_number = 0; menu.stage_select_num = 0;
+	}
+
+	[Fact]
+	public void The_settings_bar_closed_slides_all_the_way_out()
+	{
+		Host.LoadScene("MenuSelect");
+		Frames(10);
+		var m = Menu();
+		m.menu_button(50);
+		Frames(30);
+		Assert.Equal(0f, m.setting_bar.transform.localPosition.x);
+		m.menu_button(50);
+		Frames(30);
+		Assert.Equal(Screen.width * 0.95f, m.setting_bar.transform.localPosition.x, 2);	// where menu_button(50) starts it
 	}
 
 	[Fact]

@@ -464,6 +464,22 @@ public class StageTests : GameTest
 	}
 
 	[Fact]
+	public void Three_line_skill_clears_the_three_whole_rows_through_the_tapped_panel()
+	{
+		SetStage(null, 99);
+		menu.player_chara_id = 5;	// Aqua: the row (kind 2), three lines
+		menu.chara_database_status[0] = "5,30,30,1,0,0,0";
+		var stage = Open();
+		Skill(stage, 4, 4);
+		Until(() => Get<int>(stage, "switchcount") == 124);
+		var c = Get<int[,]>(stage, "panelToColor");
+		for (var x = 0; x < 9; x++) for (var y = 3; y <= 5; y++) Assert.Equal(0, c[x, y]);
+		Assert.NotEqual(0, c[4, 2]);
+		Until(() => Get<int>(stage, "switchcount") == 2);
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
 	public void Continue_paid_with_gia_picked_up_in_the_stage_goes_on_and_the_server_keeps_them()
 	{
 		var folder = Serve(799);
@@ -519,5 +535,84 @@ public class StageTests : GameTest
 		Assert.Empty(Host.errors);
 		Assert.Equal(6, Get<int>(stage, "clear_setnum"));	// the result
 		Assert.Equal(0, Get<int[]>(stage, "unique_panel").Sum());
+	}
+
+	[Fact]
+	public void Continue_the_server_never_answers_is_kept_for_the_retry()
+	{
+		var port = FreePort();
+		var silent = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, port);
+		silent.Start();	// takes each request and never answers
+		try {
+			Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + port);
+			start.gameids = "stage-test";
+			SetStage(null, 99, 1);
+			var stage = Open();
+			SwipeAMatch(stage);
+			Until(() => Get<int>(stage, "gameover_setnum") == 6);
+			stage.continue_select(1);
+			Until(() => Get<int>(stage, "gameover_settime") == 2);
+			stage.continue_select(1);	// continue.php: no answer within the 5 s
+			Until(() => timeout_check._url_name.Take(timeout_check._url_count).Any(u => u.EndsWith("continue.php")));
+			Assert.Empty(Host.errors);
+			Assert.Contains(timeout_check._url_name.Take(timeout_check._url_count), u => u.EndsWith("continue.php"));
+		} finally { silent.Stop(); }
+	}
+
+	[Fact]
+	public void Round_target_without_an_ampersand_sets_up_the_round()
+	{
+		SetStage(null);
+		LoadShipped(3);
+		menu.stage_data = menu.stage_data.Replace("1=6&2=&3=", "1=6");	// each round's one target, alone
+		var stage = Open();
+		Assert.Empty(Host.errors);
+		Assert.Equal(2, Get<int>(stage, "switchcount"));
+		Assert.Equal(6, Get<int[]>(stage, "gametarget_count")[0]);
+	}
+
+	[Fact]
+	public void Refill_on_a_comma_decimal_device_keeps_each_fall_step_with_its_amount()
+	{
+		var was = System.Threading.Thread.CurrentThread.CurrentCulture;
+		System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("fr-FR");	// 118,8
+		try {
+			SetStage(null, 99);
+			var stage = Open();
+			int fx, fy, tx, ty;
+			Assert.True(FindSwap(Get<int[,]>(stage, "panelToColor"), out fx, out fy, out tx, out ty));
+			var p = GameObject.Find("panel" + Get<int[,]>(stage, "panelToDrawable")[fx, fy]).transform.position;
+			float x = p.x + Screen.width / 2f, y = p.y + Screen.height / 2f, bpW = Get<float>(stage, "bpW");
+			for (var i = 0; i <= 5; i++) { Input.Set(true, x + (tx - fx) * bpW * i / 5, y + (ty - fy) * bpW * i / 5); Host.Frame(); }
+			Input.Set(false, x + (tx - fx) * bpW, y + (ty - fy) * bpW);
+			for (var i = 0; i < 600; i++) {
+				Host.Frame();
+				var steps = Get<string[]>(stage, "movese_section"); var amounts = Get<string[]>(stage, "movese_amount");
+				for (var k = 1; k < steps.Length; k++) Assert.Equal((steps[k] ?? "").Split(',').Length, (amounts[k] ?? "").Split(',').Length);
+			}
+			Assert.Empty(Host.errors);
+			Assert.Equal(2, Get<int>(stage, "switchcount"));
+		} finally { System.Threading.Thread.CurrentThread.CurrentCulture = was; }
+	}
+
+	[Fact]
+	public void Rank_up_exam_lost_with_one_right_left_offers_the_retry()
+	{
+		Serve(1000);
+		SetStage(null, 99, 1);
+		puzzle_main.rankup_stages = 1; menu.rankup_count = 2;	// today's two rights: this loss uses one
+		try {
+			var stage = Open();
+			SwipeAMatch(stage);
+			Until(() => Get<int>(stage, "gameover_setnum") == 6 && Get<bool>(stage, "continue_flag"));
+			stage.continue_select(2);	// no continue
+			Until(() => Get<int>(stage, "gameover_setnum") == 15 && Get<bool>(stage, "continue_flag"));
+			Assert.Equal(1, menu.rankup_count);
+			Assert.True(Get<bool>(stage, "continue_flag"), "try again? with the right left");
+			stage.continue_select(1);	// retry: back to the menu's stage select
+			Until(() => Host.sceneName == "MenuSelect");
+			Assert.Empty(Host.errors);
+			Assert.Equal(2, start.gameout);
+		} finally { puzzle_main.rankup_stages = 0; menu.rankup_count = 2; start.gameout = 0; door_animation.aout_move = false; }
 	}
 }

@@ -87,4 +87,17 @@ public class TitleTests : GameTest
 		Assert.Equal("old-device", start.gameids);
 		Assert.Equal(0, timeout_check._url_count);
 	}
+
+	[Fact]
+	public void Migration_the_server_never_answers_is_kept_for_the_retry()
+	{
+		var silent = new System.Net.Sockets.TcpListener(IPAddress.Loopback, port);
+		silent.Start();	// takes the request and never answers
+		try {
+			Migrate("12345678", "pass1");
+			Until(() => timeout_check._url_count > 0);
+			Assert.Equal(1, timeout_check._url_count);
+			Assert.EndsWith("check_setup.php", timeout_check._url_name[0]);
+		} finally { silent.Stop(); }
+	}
 }
