@@ -1,4 +1,4 @@
-// The menu's server-fed screens (class menu, menu.9.cs readers): mail and presents, shop, scout, rewarded ad, news.
+// The menu's server-fed screens (class menu, menu.server_screens.cs readers): mail and presents, shop, scout, rewarded ad, news.
 using System.Linq;
 using System.Reflection;
 using GameServer;

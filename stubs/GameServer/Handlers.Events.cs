@@ -1,5 +1,5 @@
 // Stand-in for the game's server (not the real one): the menu's server-fed screens (mail and presents, news, login bonus, the event).
-// Replies are read by menu.events_reply (src/Assets/Scripts/menu.9.cs): prefix, then ':' fields.
+// Replies are read by menu.events_reply (src/Assets/Scripts/menu.server_screens.cs): prefix, then ':' fields.
 using System;
 using System.Collections.Generic;
 using System.IO;
