@@ -208,8 +208,8 @@ public partial class menu : MonoBehaviour
 					chara_elaborated.SetActive(false);
 					menber_back.SetActive(false);
 
-					GameObject obj = ((Transform)stage_select_menu.transform.Find( "chara_set")).gameObject;
-					GameObject obj2 = ((Transform)obj.transform.Find( "Image")).gameObject;
+					GameObject obj = stage_select_menu.transform.Find( "chara_set").gameObject;
+					GameObject obj2 = obj.transform.Find( "Image").gameObject;
 					string VSX1 = string.Empty;
 
 					if( Pchecks >= 100 ){
@@ -228,8 +228,8 @@ public partial class menu : MonoBehaviour
 
 
 					string[] list_data = oll_chara_database[ player_chara_id ].Split('&');
-					GameObject obj15 = ((Transform)stage_select_menu.transform.Find( "chara_gegi")).gameObject;
-					GameObject obj16 = ((Transform)obj15.transform.Find( "chara_name")).gameObject;
+					GameObject obj15 = stage_select_menu.transform.Find( "chara_gegi").gameObject;
+					GameObject obj16 = obj15.transform.Find( "chara_name").gameObject;
 					obj16.GetComponent<Text>().text = list_data[1];
 
 
@@ -249,7 +249,7 @@ public partial class menu : MonoBehaviour
 					float EXP_NXD = float.Parse( CD_set[4] );			// 経験値
 					int EJ_NXLV = int.Parse( CD_set[3] );			// レベル
 
-					GameObject gmc_obj1 = ((Transform)stage_select_menu.transform.Find( "emprical_num")).gameObject;
+					GameObject gmc_obj1 = stage_select_menu.transform.Find( "emprical_num").gameObject;
 					float emprpt = 0;
 					for( int i=0; i<emprical_value_count; i++ ){
 						string Emp_set = emprical_value[i];																	//経験値最大値を取得
@@ -280,7 +280,7 @@ public partial class menu : MonoBehaviour
 					}
 					for( int i=2; i>-1 ;i-- ){
 						int KK1 = i + 1;
-						GameObject gmc_obj = ((Transform)gmc_obj1.transform.Find( "num_" + KK1 )).gameObject;
+						GameObject gmc_obj = gmc_obj1.transform.Find( "num_" + KK1 ).gameObject;
 						if( dig > i ){
 							gmc_obj.transform.localPosition = new Vector3( ptn_mj, -(float)(dt2*0.15f) , 0 );
 							gmc_obj.GetComponent<Image>().sprite = num_images_s[ psn_set[i] ];
@@ -290,7 +290,7 @@ public partial class menu : MonoBehaviour
 							gmc_obj.SetActive(false);
 						}
 					}
-					GameObject gmc_obj2 = ((Transform)obj15.transform.Find( "gage_main" )).gameObject;
+					GameObject gmc_obj2 = obj15.transform.Find( "gage_main" ).gameObject;
 					if( EJ_NXLV == 200 ){
 						gmc_obj2.GetComponent<Image>().fillAmount = 1.00f;				// 画像変更
 						gmc_obj2.GetComponent<Image>().sprite = empirical_gagi_max_img;				// 画像変更
@@ -303,7 +303,7 @@ public partial class menu : MonoBehaviour
 						gmc_obj2.GetComponent<Image>().sprite = empirical_gagi_img;				// 画像変更
 					}
 
-					GameObject gmc_obj3 = ((Transform)obj15.transform.Find( "Image" )).gameObject;
+					GameObject gmc_obj3 = obj15.transform.Find( "Image" ).gameObject;
 					int Ex_star = int.Parse( CD_set[6] );
 					if( EJ_NXLV >= 100 && Ex_star > 0 ){
 						gmc_obj3.GetComponent<Image>().sprite = name_waku_03;				// 画像変更
@@ -316,10 +316,10 @@ public partial class menu : MonoBehaviour
 					database_charaRN = int.Parse( CD_set[1] );
 					chara_requirement = int.Parse( CD_set[2] );
 
-					GameObject gia_obj = ((Transform)stage_select_menu.transform.Find( "gia_data")).gameObject;
-					GameObject gage_main = ((Transform)gia_obj.transform.Find("meter")).gameObject;
+					GameObject gia_obj = stage_select_menu.transform.Find( "gia_data").gameObject;
+					GameObject gage_main = gia_obj.transform.Find("meter").gameObject;
 					gage_main.SetActive( true );
-					GameObject icon_main = ((Transform)gia_obj.transform.Find("icon")).gameObject;
+					GameObject icon_main = gia_obj.transform.Find("icon").gameObject;
 
 					skill_gage_num = (float)( chara_requirement * 0.477f / ( database_charaRN * 0.477f ) * 0.477f);		//	全要求溜-現在の要求　/　最大要求値　* 0.477
 					gage_main.GetComponent<Image>().fillAmount = (float)( 0.187f + skill_gage_num );				// 画像変更
@@ -349,12 +349,12 @@ public partial class menu : MonoBehaviour
 						gage_main.GetComponent<Image>().sprite = skill_gagi_img_5;				// 画像変更
 					}
 
-					GameObject ibx_obj1 = ((Transform)stage_select_menu.transform.Find( "item_box")).gameObject;
-					GameObject ibx1 = ((Transform)ibx_obj1.transform.Find("item_set6")).gameObject;
-					GameObject ibx_obj = ((Transform)stage_select_menu.transform.Find( "item_set")).gameObject;
-					GameObject ibx_obj1_1 = ((Transform)ibx_obj.transform.Find("items_1")).gameObject;
+					GameObject ibx_obj1 = stage_select_menu.transform.Find( "item_box").gameObject;
+					GameObject ibx1 = ibx_obj1.transform.Find("item_set6").gameObject;
+					GameObject ibx_obj = stage_select_menu.transform.Find( "item_set").gameObject;
+					GameObject ibx_obj1_1 = ibx_obj.transform.Find("items_1").gameObject;
 					ibx_obj1_1.GetComponent<Image>().sprite = ibx1.GetComponent<Image>().sprite;
-					GameObject ibx_obj1_2 = ((Transform)ibx_obj.transform.Find("items_2")).gameObject;
+					GameObject ibx_obj1_2 = ibx_obj.transform.Find("items_2").gameObject;
 
 					if( EJ_NXLV >= 30 ){
 						ibx_obj1_2.GetComponent<Image>().sprite = ibx1.GetComponent<Image>().sprite;
@@ -364,7 +364,7 @@ public partial class menu : MonoBehaviour
 						item2_box.SetActive(false);
 					}
 
-					GameObject ibx_obj1_3 = ((Transform)ibx_obj.transform.Find("items_3")).gameObject;
+					GameObject ibx_obj1_3 = ibx_obj.transform.Find("items_3").gameObject;
 					if( EJ_NXLV >= 50 ){
 						ibx_obj1_3.GetComponent<Image>().sprite = ibx1.GetComponent<Image>().sprite;
 						item3_box.SetActive(true);
@@ -439,7 +439,7 @@ public partial class menu : MonoBehaviour
 						}
 					}
 
-					GameObject ski_obj = ((Transform)gia_obj.transform.Find("skill_icon")).gameObject;
+					GameObject ski_obj = gia_obj.transform.Find("skill_icon").gameObject;
 					if( skll_asset > 0 ){
 						int skrvas = ( skll_asset - 1 ) * 3 + skll_type;
 
@@ -529,7 +529,7 @@ public partial class menu : MonoBehaviour
 		}
 		for( int i=0; i<3 ;i++ ){
 			int KK1 = i + 1;
-			GameObject num_obj = ((Transform)charaNo.transform.Find( "num_" + KK1 )).gameObject;
+			GameObject num_obj = charaNo.transform.Find( "num_" + KK1 ).gameObject;
 			if( dig > i ){
 				num_obj.GetComponent<Image>().sprite = num_images_cn[ psn_set[i] ];
 				num_obj.SetActive(true);

@@ -14,8 +14,7 @@ public partial class menu : MonoBehaviour
 			this.event_set.SetActive(false);
 			this.stage_selet_aPalne.SetActive(true);
 			this.stage_setback.SetActive(true);
-			GameObject gameObject = ((this.backImageTop.transform.Find("life")).gameObject as GameObject);
-			gameObject.SetActive(false);
+			this.backImageTop.transform.Find("life").gameObject.SetActive(false);
 			this.top_waku.GetComponent<Image>().sprite = this.GetSpriteFromAssetBundle(menu.assetBundleNewMenu, "new_event_14", "png");
 			this.un_life_time.SetActive(false);
 			if (menu.event_player_life > 2)
@@ -41,8 +40,7 @@ public partial class menu : MonoBehaviour
 				this.baner.SetActive(false);
 				this.event_set.SetActive(false);
 				this.stage_selet_aPalne.SetActive(true);
-				GameObject gameObject2 = ((this.backImageTop.transform.Find("life")).gameObject as GameObject);
-				gameObject2.SetActive(false);
+				this.backImageTop.transform.Find("life").gameObject.SetActive(false);
 				this.top_waku.GetComponent<Image>().sprite = this.GetSpriteFromAssetBundle(menu.assetBundleNewMenu, "new_event_14", "png");
 				this.un_life_time.SetActive(false);
 				if (menu.event_player_life == 0)
@@ -62,9 +60,7 @@ public partial class menu : MonoBehaviour
 			this.stage_back_img.SetActive(true);
 			this.stage_start.SetActive(true);
 			this.stage_roll_flag = true;
-			float num = this.w * 0.8f;
-			float num2 = num;
-			this.menu1_moveY = num2 / 2f;
+			this.menu1_moveY = this.w * 0.8f / 2f;
 			this.stage_select_move = 0;
 			this.stage_roll_flag = true;
 			this.oll_aPalne_W.SetActive(false);
@@ -74,8 +70,7 @@ public partial class menu : MonoBehaviour
 			if (puzzle_main.event_stages > 0)
 			{
 				this.event_id_num = puzzle_main.event_stages;
-				GameObject gameObject3 = ((this.backImageTop.transform.Find("life")).gameObject as GameObject);
-				gameObject3.SetActive(false);
+				this.backImageTop.transform.Find("life").gameObject.SetActive(false);
 				if (menu.event_player_life > 2)
 				{
 					this.event_life_1.SetActive(true);
@@ -94,8 +89,7 @@ public partial class menu : MonoBehaviour
 		}
 		else if (puzzle_main.event_stages > 0)
 		{
-			GameObject gameObject4 = ((this.backImageTop.transform.Find("life")).gameObject as GameObject);
-			gameObject4.SetActive(false);
+			this.backImageTop.transform.Find("life").gameObject.SetActive(false);
 			start.gameout = 3;
 			this.event_stage.transform.localPosition += new Vector3(0f, this.h, 0f);
 			this.event_stage.SetActive(true);
