@@ -12,7 +12,7 @@ public partial class puzzle_main : MonoBehaviour {
 
     void combo_onset(){
         bool onset_flag = false;
-        for(int i = 1; i<82;i++){
+        for(int i = 1; i<MAIN_PANEL;i++){
             if(combo_ontime[i] > 0){
                 if (combo_ontime[i] < 21){
                     combo_setdata[i].transform.localScale += new Vector3(0.075f,0.075f,0);

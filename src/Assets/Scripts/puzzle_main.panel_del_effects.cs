@@ -535,7 +535,7 @@ public partial class puzzle_main : MonoBehaviour {
 
 		bool ss_check = false;
 
-		for (int xy = 1; xy < 82; xy++) {
+		for (int xy = 1; xy < MAIN_PANEL; xy++) {
 
 			if (unit_out_panel [xy] > 0) {
 				ss_check = true;
@@ -691,7 +691,7 @@ public partial class puzzle_main : MonoBehaviour {
 
 	void Open_unit()
 	{
-		int[] set_check = new int[82];
+		int[] set_check = new int[MAIN_PANEL];
 		for (int hr = 0; hr < MAX_X; hr++) {
 			for (int gr = 0; gr < MAX_Y; gr++) {
 
@@ -701,7 +701,7 @@ public partial class puzzle_main : MonoBehaviour {
 			}
 		}
 
-		for (int sr = 1; sr < 82; sr++) {
+		for (int sr = 1; sr < MAIN_PANEL; sr++) {
 			if (unit_set_panel [sr] > 0 && unit_set_panel [sr] == set_check [sr]) {
 
 				unit_out_panel [sr] = sr;
