@@ -13,10 +13,9 @@ namespace GameServer
 {
     public static partial class Handlers
     {
-        // each area adds its own paths from a file of its own (Handlers.Menu.cs, Handlers.Stage.cs, ...)
-        static Handlers() { AddMenu(Table); AddStage(Table); AddEvents(Table); }
+        // each area adds its own paths from a file of its own (Handlers.Menu.cs, Handlers.Events.cs)
+        static Handlers() { AddMenu(Table); AddEvents(Table); }
         static partial void AddMenu(Dictionary<string, Func<Req, string>> table);
-        static partial void AddStage(Dictionary<string, Func<Req, string>> table);
         static partial void AddEvents(Dictionary<string, Func<Req, string>> table);
 
         public static readonly Dictionary<string, Func<Req, string>> Table = new Dictionary<string, Func<Req, string>>
