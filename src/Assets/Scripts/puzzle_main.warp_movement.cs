@@ -79,10 +79,9 @@ public partial class puzzle_main : MonoBehaviour
                     {
                         if (bound_time[panelToDrawable[i, j]] == 1 && menu.player_se && !short04b.isPlaying)
                         {
-                            AudioSource audioSource = short04b;
-                            audioSource.PlayOneShot(short04b.clip);
+                            short04b.PlayOneShot(short04b.clip);
                         }
-                        float num3 = (float)MAX_SPEED / 10f;
+                        float num3 = MAX_SPEED / 10f;
                         if (bound_time[panelToDrawable[i, j]] < 5)
                         {
                             num3 *= -1f;
@@ -148,8 +147,7 @@ public partial class puzzle_main : MonoBehaviour
     {
         if (moveSpeed == 0f && menu.player_se && !sp_sp01.isPlaying)
         {
-            AudioSource audioSource = sp_sp01;
-            audioSource.PlayOneShot(sp_sp01.clip);
+            sp_sp01.PlayOneShot(sp_sp01.clip);
         }
         if (moveSpeed < MAX_SPEED)
         {
