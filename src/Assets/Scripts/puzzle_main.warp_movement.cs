@@ -4,7 +4,7 @@ public partial class puzzle_main : MonoBehaviour
 {
     private void warp_motion()
     {
-        bool flag = false;
+        bool warp_playing = false;
         for (int i = 0; i < 81; i++)
         {
             if (warp_time[i] > 0)
@@ -12,7 +12,7 @@ public partial class puzzle_main : MonoBehaviour
                 warp_time[i]++;
                 if (warp_time[i] < 62)
                 {
-                    flag = true;
+                    warp_playing = true;
                 }
                 else
                 {
@@ -21,7 +21,7 @@ public partial class puzzle_main : MonoBehaviour
                 }
             }
         }
-        if (!flag)
+        if (!warp_playing)
         {
             warp_flag = false;
         }
@@ -66,9 +66,7 @@ public partial class puzzle_main : MonoBehaviour
     private void bound()
     {
         Vector3 vector;
-        float num;
-        float num2;
-        bool flag = false;
+        bool bounding = false;
         for (int i = 0; i < MAX_X; i++)
         {
             for (int j = 0; j < MAX_Y; j++)
@@ -81,14 +79,14 @@ public partial class puzzle_main : MonoBehaviour
                         {
                             short04b.PlayOneShot(short04b.clip);
                         }
-                        float num3 = MAX_SPEED / 10f;
+                        float bound_speed = MAX_SPEED / 10f;
                         if (bound_time[panelToDrawable[i, j]] < 5)
                         {
-                            num3 *= -1f;
+                            bound_speed *= -1f;
                         }
                         else if (bound_time[panelToDrawable[i, j]] >= 12)
                         {
-                            num3 *= -0.25f;
+                            bound_speed *= -0.25f;
                         }
 
                         if (panelToDrawable[i, j] > 0)
@@ -97,29 +95,25 @@ public partial class puzzle_main : MonoBehaviour
                             if (gravity == 1)  //←
                             {
                                 vector = _instance[panelToDrawable[i, j]].transform.localPosition;
-                                num = vector.x - num3;
-                                _instance[panelToDrawable[i, j]].transform.localPosition = new Vector3(num, vector.y, vector.z);
+                                _instance[panelToDrawable[i, j]].transform.localPosition = new Vector3(vector.x - bound_speed, vector.y, vector.z);
                             }
                             else if (gravity == 2)  //→
                             {
                                 vector = _instance[panelToDrawable[i, j]].transform.localPosition;
-                                num = vector.x + num3;
-                                _instance[panelToDrawable[i, j]].transform.localPosition = new Vector3(num, vector.y, vector.z);
+                                _instance[panelToDrawable[i, j]].transform.localPosition = new Vector3(vector.x + bound_speed, vector.y, vector.z);
                             }
                             else if (gravity == 3)  //↓
                             {
                                 vector = _instance[panelToDrawable[i, j]].transform.localPosition;
-                                num2 = vector.y - num3;
-                                _instance[panelToDrawable[i, j]].transform.localPosition = new Vector3(vector.x, num2, vector.z);
+                                _instance[panelToDrawable[i, j]].transform.localPosition = new Vector3(vector.x, vector.y - bound_speed, vector.z);
                             }
                             else if (gravity == 4)  //↑
                             {
                                 vector = _instance[panelToDrawable[i, j]].transform.localPosition;
-                                num2 = vector.y + num3;
-                                _instance[panelToDrawable[i, j]].transform.localPosition = new Vector3(vector.x, num2, vector.z);
+                                _instance[panelToDrawable[i, j]].transform.localPosition = new Vector3(vector.x, vector.y + bound_speed, vector.z);
                             }
                         }
-                        flag = true;
+                        bounding = true;
                     }
                     else
                     {
@@ -137,7 +131,7 @@ public partial class puzzle_main : MonoBehaviour
                 }
             }
         }
-        if (!flag)
+        if (!bounding)
         {
             oll_bound_flag = false;
         }
