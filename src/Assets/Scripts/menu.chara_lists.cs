@@ -119,7 +119,7 @@ public partial class menu : MonoBehaviour
 				float PXR_WZ = (float)(0.50555556f * w); 			//キャラ一覧画像座標を移動
 				float PXR1_WZ = (float)(PXR_WZ / 546 * 572);
 
-				float SKW = (float)w / h;
+				float SKW = w / h;
 				if( SKW > 0.6f ){
 					if( PXR1_WZ*0.4f < listC_data.transform.localPosition.y ){
 						listC_data.transform.localPosition += new Vector3( 0 , (float)((PXR1_WZ*0.4f + h * 0.1F - (h + PXR1_WZ))/20) , 0 );

@@ -357,7 +357,7 @@ public partial class menu : MonoBehaviour
 						this.event_stage.transform.localPosition = new Vector3 (0.0f, -(h + ((wpos / 1080f) * 1588f * 0.05f)), 0.0f);
 						event_stage.SetActive (false);
 						stage_selet_aPalne.SetActive (false);
-						top_waku.transform.localPosition = new Vector3 (0.0f, (float)h / 2.0f - ((float)w / 1080f * 291f / 2f), 0.0f);
+						top_waku.transform.localPosition = new Vector3 (0.0f, h / 2.0f - (w / 1080f * 291f / 2f), 0.0f);
 						top_waku.GetComponent<UnityEngine.UI.Image> ().sprite = GetSpriteFromAssetBundle (date_get.assetBundleMenuMain, "top_waku_01", "png");
 				}
 		
@@ -801,9 +801,9 @@ public partial class menu : MonoBehaviour
 						GameObject news_baners = new_checks.transform.Find ("news_baner").gameObject;
 			
 						float w_sets = wpos;
-						new_text_scroll.transform.localPosition = new Vector3 (0.0f, -(((float)wpos / 1080f) * 1722f * 0.08f), 0.0f);
+						new_text_scroll.transform.localPosition = new Vector3 (0.0f, -((wpos / 1080f) * 1722f * 0.08f), 0.0f);
 			
-						new_text_sc_mins = -(((float)wpos / 1080f) * 2550f / 2f * 0.6019f);
+						new_text_sc_mins = -((wpos / 1080f) * 2550f / 2f * 0.6019f);
 						new_text_scroll.GetComponent<RectTransform> ().sizeDelta = new Vector2 (w_sets * 0.9f, ((float)w_sets / 1080f) * 1722f * 0.8f * 0.805f);
 			
 						new_baners_check = false;
@@ -822,8 +822,8 @@ public partial class menu : MonoBehaviour
 			
 								new_baners_check = true;
 								StartCoroutine (dl_image (urls, setwi));
-								new_text_sc_mins = -(((float)wpos / 1080f) * 2550f / 2f * 0.72f);
-								new_text_scroll.transform.localPosition = new Vector3 (0.0f, -(((float)wpos / 1080f) * 1722f * 0.175f), 0.0f);
+								new_text_sc_mins = -((wpos / 1080f) * 2550f / 2f * 0.72f);
+								new_text_scroll.transform.localPosition = new Vector3 (0.0f, -((wpos / 1080f) * 1722f * 0.175f), 0.0f);
 								new_text_scroll.GetComponent<RectTransform> ().sizeDelta = new Vector2 (w_sets * 0.9f, ((float)w_sets / 1080f) * 1722f * 0.8f * 0.6f);
 						} else {
 								news_baners.SetActive (false);

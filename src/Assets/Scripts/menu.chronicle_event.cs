@@ -115,10 +115,10 @@ public partial class menu : MonoBehaviour
 				flog.SetActive(false);
 			}
 			if( moveTime < 15){
-				top_waku.transform.localPosition += new Vector3(0,(float)w/1080*291/15,0);
+				top_waku.transform.localPosition += new Vector3(0,w/1080*291/15,0);
 			}
 			else if( moveTime < 30){
-				top_waku.transform.localPosition -= new Vector3(0,(float)w/1080*291/15,0);
+				top_waku.transform.localPosition -= new Vector3(0,w/1080*291/15,0);
 			}
 
 			if( moveTime == 15){
@@ -214,7 +214,7 @@ public partial class menu : MonoBehaviour
 			break;
 		case 22://順位表示
 			if(ranking_set_time >= 20 && ranking_set_time < 40){
-				float y_move = (float)wpos/1080*111f*2.1f/20;
+				float y_move = wpos/1080*111f*2.1f/20;
 				if(ranking_roolmove < 5 && !not_move){
 					event_end_scroll.transform.localPosition -= new Vector3(0,y_move,0);
 				}
@@ -303,7 +303,7 @@ public partial class menu : MonoBehaviour
 						GameObject login = event_message_effect.transform.Find("up_date_main").gameObject;
 						login.GetComponent<Text>().text = "お疲れ様でした、イベント報酬を受け取り下さい";
 						if(int.Parse(rank_name[0]) <= 3){
-							event_message_img.GetComponent<RectTransform>().sizeDelta = new Vector2((float)wpos/1080*740,(float)wpos/1080*740);
+							event_message_img.GetComponent<RectTransform>().sizeDelta = new Vector2(wpos/1080*740,wpos/1080*740);
 							//効果音
 							if(int.Parse(rank_name[0]) == 3){
 								if(player_se){
@@ -354,26 +354,26 @@ public partial class menu : MonoBehaviour
 								event_ranks_num2.SetActive(false);
 							}
 							else{
-								event_ranks_num1.transform.localPosition = new Vector3(-((float)wpos/1080*227*0.5f)*0.45f,0,0);
+								event_ranks_num1.transform.localPosition = new Vector3(-(wpos/1080*227*0.5f)*0.45f,0,0);
 								event_ranks_num1.GetComponent<Image>().sprite = num_images[1];
-								event_ranks_num2.transform.localPosition = new Vector3((float)wpos/1080*227*0.5f*0.45f,0,0);
+								event_ranks_num2.transform.localPosition = new Vector3(wpos/1080*227*0.5f*0.45f,0,0);
 								event_ranks_num2.GetComponent<Image>().sprite = num_images[0];
 								event_ranks_num1.SetActive(true);
 								event_ranks_num2.SetActive(true);
 							}
 							event_message_img.GetComponent<Image>().sprite = GetSpriteFromAssetBundle(date_get.assetBundleMenuMain,"event_b_4th_01","png");
-							event_message_img.GetComponent<RectTransform>().sizeDelta = new Vector2((float)wpos/1080*740,(float)wpos/1080*649);
+							event_message_img.GetComponent<RectTransform>().sizeDelta = new Vector2(wpos/1080*740,wpos/1080*649);
 							//証明書の描画
-							event_mr_rankin.transform.localPosition = new Vector3(0,-((float)wpos/1080*763/2*0.2477f),0);
+							event_mr_rankin.transform.localPosition = new Vector3(0,-(wpos/1080*763/2*0.2477f),0);
 							event_mr_rankin_img1.GetComponent<Image>().sprite = event_mr_rankin_sprite1;
 							event_mr_rankin_img2.GetComponent<Image>().sprite = event_mr_rankin_sprite2;
 							event_mr_rankin_img3.GetComponent<Image>().sprite = event_mr_rankin_sprite3;
 							event_mr_rankin.SetActive(true);
-							event_mr_rankin_img1.GetComponent<RectTransform>().sizeDelta = new Vector2((float)wpos/1080*186,(float)wpos/1080*186);
+							event_mr_rankin_img1.GetComponent<RectTransform>().sizeDelta = new Vector2(wpos/1080*186,wpos/1080*186);
 							event_mr_rankin_img1.SetActive(true);
-							event_mr_rankin_img2.GetComponent<RectTransform>().sizeDelta = new Vector2((float)wpos/1080*186,(float)wpos/1080*186);
+							event_mr_rankin_img2.GetComponent<RectTransform>().sizeDelta = new Vector2(wpos/1080*186,wpos/1080*186);
 							event_mr_rankin_img2.SetActive(true);
-							event_mr_rankin_img3.GetComponent<RectTransform>().sizeDelta = new Vector2((float)wpos/1080*186,(float)wpos/1080*186);
+							event_mr_rankin_img3.GetComponent<RectTransform>().sizeDelta = new Vector2(wpos/1080*186,wpos/1080*186);
 							event_mr_rankin_img3.SetActive(true);
 							event_lite_e_check = true;
 						}
@@ -386,21 +386,21 @@ public partial class menu : MonoBehaviour
 								num_data[i] = num%10;
 								num/=10;
 							}
-							event_ranks_num1.transform.localPosition = new Vector3(-((float)wpos/1080*227*0.5f)*0.45f,0,0);
+							event_ranks_num1.transform.localPosition = new Vector3(-(wpos/1080*227*0.5f)*0.45f,0,0);
 							event_ranks_num1.GetComponent<Image>().sprite = num_images[num_data[1]];
-							event_ranks_num2.transform.localPosition = new Vector3((float)wpos/1080*227*0.5f*0.45f,0,0);
+							event_ranks_num2.transform.localPosition = new Vector3(wpos/1080*227*0.5f*0.45f,0,0);
 							event_ranks_num2.GetComponent<Image>().sprite = num_images[num_data[0]];
 							event_ranks.SetActive(true);
 							event_ranks_num1.SetActive(true);
 							event_ranks_num2.SetActive(true);
 							//イベントメダル
 							event_message_img.GetComponent<Image>().sprite = GetSpriteFromAssetBundle(date_get.assetBundleMenuMain,"event_b_all_01","png");
-							event_message_img.GetComponent<RectTransform>().sizeDelta = new Vector2((float)wpos/1080*740,(float)wpos/1080*649);
+							event_message_img.GetComponent<RectTransform>().sizeDelta = new Vector2(wpos/1080*740,wpos/1080*649);
 							//証明書の描画
-							event_mr_rankin.transform.localPosition = new Vector3(0,-((float)wpos/1080*763/2*0.2477f),0);
+							event_mr_rankin.transform.localPosition = new Vector3(0,-(wpos/1080*763/2*0.2477f),0);
 							event_mr_rankin_img1.GetComponent<Image>().sprite = event_mr_rankin_sprite1;
 							event_mr_rankin.SetActive(true);
-							event_mr_rankin_img1.GetComponent<RectTransform>().sizeDelta = new Vector2((float)wpos/1080*186,(float)wpos/1080*186);
+							event_mr_rankin_img1.GetComponent<RectTransform>().sizeDelta = new Vector2(wpos/1080*186,wpos/1080*186);
 							event_mr_rankin_img1.SetActive(true);
 						}
 					}
@@ -427,7 +427,7 @@ public partial class menu : MonoBehaviour
 				getrank_nums = int.Parse(names[2]);
 				//イベントメダル
 				if(int.Parse(names[2]) <= 3){
-					event_message_img.GetComponent<RectTransform>().sizeDelta = new Vector2((float)wpos/1080*740,(float)wpos/1080*740);
+					event_message_img.GetComponent<RectTransform>().sizeDelta = new Vector2(wpos/1080*740,wpos/1080*740);
 					//効果音
 					if(int.Parse(names[2]) == 3){
 						if(player_se){
@@ -478,27 +478,27 @@ public partial class menu : MonoBehaviour
 						event_ranks_num2.SetActive(false);
 					}
 					else{
-						event_ranks_num1.transform.localPosition = new Vector3(-((float)wpos/1080*227*0.5f)*0.45f,0,0);
+						event_ranks_num1.transform.localPosition = new Vector3(-(wpos/1080*227*0.5f)*0.45f,0,0);
 						event_ranks_num1.GetComponent<Image>().sprite = num_images[1];
-						event_ranks_num2.transform.localPosition = new Vector3((float)wpos/1080*227*0.5f*0.45f,0,0);
+						event_ranks_num2.transform.localPosition = new Vector3(wpos/1080*227*0.5f*0.45f,0,0);
 						event_ranks_num2.GetComponent<Image>().sprite = num_images[0];
 						event_ranks_num1.SetActive(true);
 						event_ranks_num2.SetActive(true);
 					}
 					//イベントメダル
 					event_message_img.GetComponent<Image>().sprite = GetSpriteFromAssetBundle(date_get.assetBundleMenuMain,"event_b_4th_01","png");
-					event_message_img.GetComponent<RectTransform>().sizeDelta = new Vector2((float)wpos/1080*740,(float)wpos/1080*649);
+					event_message_img.GetComponent<RectTransform>().sizeDelta = new Vector2(wpos/1080*740,wpos/1080*649);
 					//証明書の描画
-					event_mr_rankin.transform.localPosition = new Vector3(0,-((float)wpos/1080*763/2*0.2477f),0);
+					event_mr_rankin.transform.localPosition = new Vector3(0,-(wpos/1080*763/2*0.2477f),0);
 					event_mr_rankin_img1.GetComponent<Image>().sprite = event_mr_rankin_sprite1;
 					event_mr_rankin_img2.GetComponent<Image>().sprite = event_mr_rankin_sprite2;
 					event_mr_rankin_img3.GetComponent<Image>().sprite = event_mr_rankin_sprite3;
 					event_mr_rankin.SetActive(true);
-					event_mr_rankin_img1.GetComponent<RectTransform>().sizeDelta = new Vector2((float)wpos/1080*186,(float)wpos/1080*186);
+					event_mr_rankin_img1.GetComponent<RectTransform>().sizeDelta = new Vector2(wpos/1080*186,wpos/1080*186);
 					event_mr_rankin_img1.SetActive(true);
-					event_mr_rankin_img2.GetComponent<RectTransform>().sizeDelta = new Vector2((float)wpos/1080*186,(float)wpos/1080*186);
+					event_mr_rankin_img2.GetComponent<RectTransform>().sizeDelta = new Vector2(wpos/1080*186,wpos/1080*186);
 					event_mr_rankin_img2.SetActive(true);
-					event_mr_rankin_img3.GetComponent<RectTransform>().sizeDelta = new Vector2((float)wpos/1080*186,(float)wpos/1080*186);
+					event_mr_rankin_img3.GetComponent<RectTransform>().sizeDelta = new Vector2(wpos/1080*186,wpos/1080*186);
 					event_mr_rankin_img3.SetActive(true);
 					event_lite_e_check = true;
 				}
@@ -511,21 +511,21 @@ public partial class menu : MonoBehaviour
 						num_data[i] = num%10;
 						num/=10;
 					}
-					event_ranks_num1.transform.localPosition = new Vector3(-((float)wpos/1080*227*0.5f)*0.45f,0,0);
+					event_ranks_num1.transform.localPosition = new Vector3(-(wpos/1080*227*0.5f)*0.45f,0,0);
 					event_ranks_num1.GetComponent<Image>().sprite = num_images[num_data[1]];
-					event_ranks_num2.transform.localPosition = new Vector3((float)wpos/1080*227*0.5f*0.45f,0,0);
+					event_ranks_num2.transform.localPosition = new Vector3(wpos/1080*227*0.5f*0.45f,0,0);
 					event_ranks_num2.GetComponent<Image>().sprite = num_images[num_data[0]];
 					event_ranks.SetActive(true);
 					event_ranks_num1.SetActive(true);
 					event_ranks_num2.SetActive(true);
 					//イベントメダル
 					event_message_img.GetComponent<Image>().sprite = GetSpriteFromAssetBundle(date_get.assetBundleMenuMain,"event_b_all_01","png");
-					event_message_img.GetComponent<RectTransform>().sizeDelta = new Vector2((float)wpos/1080*740,(float)wpos/1080*649);
+					event_message_img.GetComponent<RectTransform>().sizeDelta = new Vector2(wpos/1080*740,wpos/1080*649);
 					//証明書の描画
-					event_mr_rankin.transform.localPosition = new Vector3(0,-((float)wpos/1080*763/2*0.2477f),0);
+					event_mr_rankin.transform.localPosition = new Vector3(0,-(wpos/1080*763/2*0.2477f),0);
 					event_mr_rankin_img1.GetComponent<Image>().sprite = event_mr_rankin_sprite1;
 					event_mr_rankin.SetActive(true);
-					event_mr_rankin_img1.GetComponent<RectTransform>().sizeDelta = new Vector2((float)wpos/1080*186,(float)wpos/1080*186);
+					event_mr_rankin_img1.GetComponent<RectTransform>().sizeDelta = new Vector2(wpos/1080*186,wpos/1080*186);
 					event_mr_rankin_img1.SetActive(true);
 				}
 			}
@@ -706,107 +706,107 @@ public partial class menu : MonoBehaviour
 					}
 				}
 				login_bar.GetComponent<Image>().sprite = GetSpriteFromAssetBundle(assetBundleNewMenu,"event_b_001","png");
-				login_bar.GetComponent<RectTransform>().sizeDelta = new Vector2((float)w/1080*740,(float)w/1080*480);
+				login_bar.GetComponent<RectTransform>().sizeDelta = new Vector2(w/1080*740,w/1080*480);
 				//ゲットするアイテム
 				//ステージクリアの表示
 				if(names[1] == "1"){
 					//ジーオの金額が１００未満
 					if(int.Parse(names[2])< 100){
-						login_getGia.transform.localPosition = new Vector3((float)w*0.075f/2,-((float)w*0.3f*0.4f),0);
+						login_getGia.transform.localPosition = new Vector3(w*0.075f/2,-(w*0.3f*0.4f),0);
 					}
 					//ジーオの金額が１０００未満
 					else if(int.Parse(names[2])< 1000){
-						login_getGia.transform.localPosition = new Vector3((float)w*0.075f,-((float)w*0.3f*0.4f),0);
+						login_getGia.transform.localPosition = new Vector3(w*0.075f,-(w*0.3f*0.4f),0);
 					}
 					//ジーオの金額が１０００以上
 					else{
-						login_getGia.transform.localPosition = new Vector3((float)w*0.075f+((float)w*0.075f/2),-((float)w*0.3f*0.4f),0);
+						login_getGia.transform.localPosition = new Vector3(w*0.075f+(w*0.075f/2),-(w*0.3f*0.4f),0);
 					}
 					setCoin_loginz(int.Parse(names[2]),login_getGia);
-					login_mainItem_img.GetComponent<RectTransform>().sizeDelta = new Vector2((float)wpos*0.3f,(float)wpos*0.3f);
+					login_mainItem_img.GetComponent<RectTransform>().sizeDelta = new Vector2(wpos*0.3f,wpos*0.3f);
 					login_getGia.SetActive(true);
 				}
 				if(names[1] == "3"){
 					login_mainItem_img.GetComponent<Image>().sprite = login_item_img[7];
-					login_mainItem_img.GetComponent<RectTransform>().sizeDelta = new Vector2((float)wpos*0.3f,(float)wpos*0.3f*0.68f);
+					login_mainItem_img.GetComponent<RectTransform>().sizeDelta = new Vector2(wpos*0.3f,wpos*0.3f*0.68f);
 				}
 				//エナジーカプセル
 				if(names[1] == "5"){
 					login_mainItem_img.GetComponent<Image>().sprite = login_item_img[9];
-					login_mainItem_img.GetComponent<RectTransform>().sizeDelta = new Vector2((float)wpos*0.3f,(float)wpos*0.3f);
+					login_mainItem_img.GetComponent<RectTransform>().sizeDelta = new Vector2(wpos*0.3f,wpos*0.3f);
 					GameObject mainItem = login_nextItem.transform.Find("Text").gameObject;
 					mainItem.SetActive(true);
-					mainItem.transform.localPosition = new Vector3(0,-((float)wpos*0.3f/2*0.75f),0);
+					mainItem.transform.localPosition = new Vector3(0,-(wpos*0.3f/2*0.75f),0);
 					mainItem.GetComponent<Text>().text = names[2] + " minutes";
-					mainItem.GetComponent<Text>().fontSize = (int)((float)wpos*0.043f);
+					mainItem.GetComponent<Text>().fontSize = (int)(wpos*0.043f);
 				}
 				//氷炎カプセル
 				if(names[1] == "6"){
-					login_mainItem_img.GetComponent<RectTransform>().sizeDelta = new Vector2((float)wpos*0.3f,(float)wpos*0.3f);
+					login_mainItem_img.GetComponent<RectTransform>().sizeDelta = new Vector2(wpos*0.3f,wpos*0.3f);
 					login_mainItem_img.GetComponent<Image>().sprite = stage_item_img[2];
 				}
 				//凍結カプセル
 				if(names[1] == "7"){
-					login_mainItem_img.GetComponent<RectTransform>().sizeDelta = new Vector2((float)wpos*0.3f,(float)wpos*0.3f);
+					login_mainItem_img.GetComponent<RectTransform>().sizeDelta = new Vector2(wpos*0.3f,wpos*0.3f);
 					login_mainItem_img.GetComponent<Image>().sprite = stage_item_img[3];
 				}
 				//毒カプセル
 				if(names[1] == "8"){
-					login_mainItem_img.GetComponent<RectTransform>().sizeDelta = new Vector2((float)wpos*0.3f,(float)wpos*0.3f);
+					login_mainItem_img.GetComponent<RectTransform>().sizeDelta = new Vector2(wpos*0.3f,wpos*0.3f);
 					login_mainItem_img.GetComponent<Image>().sprite = stage_item_img[4];
 				}
 				//時鈍カプセル
 				if(names[1] == "9"){
-					login_mainItem_img.GetComponent<RectTransform>().sizeDelta = new Vector2((float)wpos*0.3f,(float)wpos*0.3f);
+					login_mainItem_img.GetComponent<RectTransform>().sizeDelta = new Vector2(wpos*0.3f,wpos*0.3f);
 					login_mainItem_img.GetComponent<Image>().sprite = stage_item_img[1];
 				}
 				//鉄壁カプセル
 				if(names[1] == "10"){
-					login_mainItem_img.GetComponent<RectTransform>().sizeDelta = new Vector2((float)wpos*0.3f,(float)wpos*0.3f);
+					login_mainItem_img.GetComponent<RectTransform>().sizeDelta = new Vector2(wpos*0.3f,wpos*0.3f);
 					login_mainItem_img.GetComponent<Image>().sprite = stage_item_img[0];
 				}
 				if(names[1] == "12"){
-					login_mainItem_img.GetComponent<RectTransform>().sizeDelta = new Vector2((float)wpos*0.3f,(float)wpos*0.3f);
+					login_mainItem_img.GetComponent<RectTransform>().sizeDelta = new Vector2(wpos*0.3f,wpos*0.3f);
 					login_mainItem_img.GetComponent<Image>().sprite = stage_item_img[4];
-					login_mainItem_img.transform.localPosition = new Vector3(-((float)wpos*0.3f/2),0,0);
+					login_mainItem_img.transform.localPosition = new Vector3(-(wpos*0.3f/2),0,0);
 					GameObject sabItem = login_mainItem_bar.transform.Find("getitem_sab1").gameObject;
-					sabItem.GetComponent<RectTransform>().sizeDelta = new Vector2((float)wpos*0.3f,(float)wpos*0.3f);
+					sabItem.GetComponent<RectTransform>().sizeDelta = new Vector2(wpos*0.3f,wpos*0.3f);
 					sabItem.SetActive(true);
-					sabItem.transform.localPosition = new Vector3((float)wpos*0.3f/2,0,0);
+					sabItem.transform.localPosition = new Vector3(wpos*0.3f/2,0,0);
 					sabItem.GetComponent<Image>().sprite = stage_item_img[1];
 				}
 				if(names[1] == "19"){
-					login_mainItem_img.GetComponent<RectTransform>().sizeDelta = new Vector2((float)wpos*0.3f,(float)wpos*0.3f);
+					login_mainItem_img.GetComponent<RectTransform>().sizeDelta = new Vector2(wpos*0.3f,wpos*0.3f);
 					login_mainItem_img.GetComponent<Image>().sprite = login_item_img[9];
 					GameObject mainItem = login_nextItem.transform.Find("Text").gameObject;
 					mainItem.SetActive(true);
-					mainItem.transform.localPosition = new Vector3(0,-((float)wpos*0.3f/2*0.75f),0);
+					mainItem.transform.localPosition = new Vector3(0,-(wpos*0.3f/2*0.75f),0);
 					mainItem.GetComponent<Text>().text = names[2] + " minutes";
-					mainItem.GetComponent<Text>().fontSize = (int)((float)wpos*0.043f);
+					mainItem.GetComponent<Text>().fontSize = (int)(wpos*0.043f);
 					mainItem.GetComponent<Text>().alignment = TextAnchor.MiddleCenter;
 					for(int i = 1;i < 3;i++){
 						GameObject sabItem = login_mainItem_bar.transform.Find("getitem_sab"+i).gameObject;
-						sabItem.GetComponent<RectTransform>().sizeDelta = new Vector2((float)wpos*0.3f,(float)wpos*0.3f);
+						sabItem.GetComponent<RectTransform>().sizeDelta = new Vector2(wpos*0.3f,wpos*0.3f);
 						sabItem.SetActive(true);
 						if(i == 1){
-							sabItem.transform.localPosition = new Vector3((float)wpos*0.3f,0,0);
+							sabItem.transform.localPosition = new Vector3(wpos*0.3f,0,0);
 							sabItem.GetComponent<Image>().sprite = stage_item_img[0];
 						}
 						if(i == 2){
-							sabItem.transform.localPosition = new Vector3(-((float)wpos*0.3f),0,0);
+							sabItem.transform.localPosition = new Vector3(-(wpos*0.3f),0,0);
 							sabItem.GetComponent<Image>().sprite = stage_item_img[1];
 						}
 					}
 				}
 			}
 			if(moveTime <= 30){
-				fall_y = (float)wpos/1080*197f*0.1f*((15-moveTime)/15);
+				fall_y = wpos/1080*197f*0.1f*((15-moveTime)/15);
 				getItem_obj.transform.localPosition += new Vector3(0,fall_y,0);
 			}
 
 			if(moveTime == 35){
 				getItem_obj.GetComponent<Image>().sprite = login_hakoOpen;
-				getItem_obj.GetComponent<RectTransform>().sizeDelta = new Vector2((float)w/1080*457,(float)w/1080*240);
+				getItem_obj.GetComponent<RectTransform>().sizeDelta = new Vector2(w/1080*457,w/1080*240);
 				login_get.SetActive(true);
 				login_bar.SetActive(true);
 				login_nextItem.SetActive(true);
@@ -987,10 +987,10 @@ public partial class menu : MonoBehaviour
 				}
 			}
 			if( moveTime < 15){
-				top_waku.transform.localPosition += new Vector3(0,(float)w/1080*291/15,0);
+				top_waku.transform.localPosition += new Vector3(0,w/1080*291/15,0);
 			}
 			else if( moveTime < 30){
-				top_waku.transform.localPosition -= new Vector3(0,(float)w/1080*291/15,0);
+				top_waku.transform.localPosition -= new Vector3(0,w/1080*291/15,0);
 			}
 			if( moveTime == 15){
 				top_waku.GetComponent<Image>().sprite = GetSpriteFromAssetBundle(date_get.assetBundleMenuMain,"top_waku_01","png");
@@ -1063,16 +1063,16 @@ public partial class menu : MonoBehaviour
 		case 7://博士登場
 			if(moveTime == 0){
 				speak_set = 0;
-				float hakase_h = (float)w/1080*685;
-				h_chara_set.transform.localPosition = new Vector3(-((float)w/2+headW),-((float)h/2-hakase_h*0.4f),0);
+				float hakase_h = w/1080*685;
+				h_chara_set.transform.localPosition = new Vector3(-(w/2+headW),-(h/2-hakase_h*0.4f),0);
 				h_chara_set.SetActive(true);
 				if(player_se){
 					prof_back01.PlayOneShot(prof_back01.clip);
 				}
 			}
 			if( moveTime < 20){
-				if(h_chara_set.transform.localPosition.x < -((float)w*0.25)){
-					h_chara_set.transform.localPosition += new Vector3(((float)w/1080*659+(float)w*0.25f)/20,0,0);
+				if(h_chara_set.transform.localPosition.x < -(w*0.25)){
+					h_chara_set.transform.localPosition += new Vector3((w/1080*659+w*0.25f)/20,0,0);
 				}
 			}
 			moveTime++;
@@ -1093,7 +1093,7 @@ public partial class menu : MonoBehaviour
 				}
 			}
 			if( moveTime < 20){
-				h_chara_set.transform.localPosition += new Vector3(((float)w/1080*659+(float)w*0.25f)/20,0,0);
+				h_chara_set.transform.localPosition += new Vector3((w/1080*659+w*0.25f)/20,0,0);
 			}
 			moveTime++;
 			if( moveTime > 20){
@@ -1192,14 +1192,14 @@ public partial class menu : MonoBehaviour
 				string[] usename = ranks[1].Split('&');
 				int[] usename2 = {2,1,4,0,3};
 				if(back_event_types == 3){
-					event_score.GetComponent<Text>().fontSize = (int)((float)0.08f*(float)wpos);
-					event_score.transform.localPosition = new Vector3(0,-((float)wpos/1080*1023/2*0.43f),0);
-					event_rank.transform.localPosition = new Vector3(0,((float)wpos/1080*1023/2*0.207f),0);
+					event_score.GetComponent<Text>().fontSize = (int)((float)0.08f*wpos);
+					event_score.transform.localPosition = new Vector3(0,-(wpos/1080*1023/2*0.43f),0);
+					event_rank.transform.localPosition = new Vector3(0,(wpos/1080*1023/2*0.207f),0);
 					event_types.GetComponent<Image>().sprite = GetSpriteFromAssetBundle(assetBundleNewMenu,"score_r_01","png");
-					event_types.GetComponent<RectTransform>().sizeDelta = new Vector2((float)wpos/1080*1025,(float)wpos/1080*1023);
+					event_types.GetComponent<RectTransform>().sizeDelta = new Vector2(wpos/1080*1025,wpos/1080*1023);
 					event_end_rankset.GetComponent<Image>().sprite = GetSpriteFromAssetBundle(assetBundleNewMenu,"total_score_r_01","png");
 					GameObject block = event_types.transform.Find("back").gameObject;
-					block.transform.localPosition = new Vector3(((float)wpos/1080*960/2)-((float)wpos/1080*177/2),((float)wpos/1080*1023/2),0);
+					block.transform.localPosition = new Vector3((wpos/1080*960/2)-(wpos/1080*177/2),(wpos/1080*1023/2),0);
 
 					if(int.Parse(my_name[0])-9 <= 3){
 						event_rank.SetActive(false);
@@ -1225,8 +1225,8 @@ public partial class menu : MonoBehaviour
 					//順位アイテム報酬===
 				}
 				else{
-					event_score.transform.localPosition = new Vector3(0,-((float)wpos/1080*1586/2*0.686f),0);
-					event_rank.transform.localPosition = new Vector3(0,((float)wpos/1080*1023/2*0.707f),0);
+					event_score.transform.localPosition = new Vector3(0,-(wpos/1080*1586/2*0.686f),0);
+					event_rank.transform.localPosition = new Vector3(0,(wpos/1080*1023/2*0.707f),0);
 					if(int.Parse(my_name[0])-9 <= 3){
 						event_rank.SetActive(false);
 						if(int.Parse(my_name[0])-9 == 3){
@@ -1238,7 +1238,7 @@ public partial class menu : MonoBehaviour
 						if(int.Parse(my_name[0])-9 == 1){
 							event_rank_in.GetComponent<Image>().sprite = GetSpriteFromAssetBundle(assetBundleNewMenu,(int.Parse(my_name[0])-9 + "st"),"png");
 						}
-						event_rank_in.transform.localPosition = new Vector3(0,((float)wpos/1080*1586/2*0.56f),0);
+						event_rank_in.transform.localPosition = new Vector3(0,(wpos/1080*1586/2*0.56f),0);
 						event_rank_in.SetActive(true);
 					}
 					else{
@@ -1247,7 +1247,7 @@ public partial class menu : MonoBehaviour
 					}
 					event_end_rankset.GetComponent<Image>().sprite = GetSpriteFromAssetBundle(assetBundleNewMenu,"total_item_r_01","png");
 					event_types.GetComponent<Image>().sprite = GetSpriteFromAssetBundle(assetBundleNewMenu,"item_r_01","png");
-					event_types.GetComponent<RectTransform>().sizeDelta = new Vector2((float)wpos/1080*1025,(float)wpos/1080*1586);
+					event_types.GetComponent<RectTransform>().sizeDelta = new Vector2(wpos/1080*1025,wpos/1080*1586);
 					for(int i = 0;i < 5;i++){
 						sp_panel_text[i].GetComponent<Text>().text = string.Empty + usename[usename2[i]];
 						sp_panel_text[i].SetActive(true);

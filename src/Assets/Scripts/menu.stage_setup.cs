@@ -420,10 +420,10 @@ public partial class menu : MonoBehaviour
 				}
 			}
 
-			float num25 = (float)this.wpos * 0.8f;
-			float num26 = (float)this.h * 0.4f;
-			float num27 = (float)((float)this.wpos * 0.25f);
-			float num28 = (float)((float)this.wpos * 0.25f / 871f * 554f);
+			float num25 = this.wpos * 0.8f;
+			float num26 = this.h * 0.4f;
+			float num27 = this.wpos * 0.25f;
+			float num28 = this.wpos * 0.25f / 871f * 554f;
 			int num29 = (int)(num25 * 0.08f);
 			float num30 = -(num25 / 2f) + num27 / 2f;
 			float num31 = 0f;
@@ -451,7 +451,7 @@ public partial class menu : MonoBehaviour
 			{
 				num31 = -(num27 * 0.75f * 1.5f);
 			}
-			float num32 = (float)this.h / 2f * 0.491f;
+			float num32 = this.h / 2f * 0.491f;
 			for (int j = 0; j < num22; j++)
 			{
 				int num33 = j + 1;
@@ -546,7 +546,7 @@ public partial class menu : MonoBehaviour
 				}
 				if (array3[num34] == "2")
 				{
-					gameObject24.GetComponent<RectTransform>().sizeDelta = new Vector2((float)this.w * 0.25f, (float)this.w * 0.25f / 871f * 544f);
+					gameObject24.GetComponent<RectTransform>().sizeDelta = new Vector2(this.w * 0.25f, this.w * 0.25f / 871f * 544f);
 					gameObject24.GetComponent<Image>().sprite = this.tareget2_images[0];
 				}
 				GameObject gameObject25 = this.stage_clear.transform.Find("taget_text" + num33).gameObject;
@@ -562,7 +562,7 @@ public partial class menu : MonoBehaviour
 					{
 						num30 += num27 * 0.275f + num27 * 0.5f * 0.275f;
 					}
-					gameObject25.transform.localPosition = new Vector3(gameObject24.transform.localPosition.x + (float)this.wpos * 0.25f * 0.22f, gameObject24.transform.localPosition.y * 0.957f, 0f);
+					gameObject25.transform.localPosition = new Vector3(gameObject24.transform.localPosition.x + this.wpos * 0.25f * 0.22f, gameObject24.transform.localPosition.y * 0.957f, 0f);
 				}
 				else
 				{
@@ -574,7 +574,7 @@ public partial class menu : MonoBehaviour
 					{
 						num30 += num27 * 0.275f + num27 * 0.5f * 0.275f;
 					}
-					gameObject25.transform.localPosition = new Vector3(gameObject24.transform.localPosition.x + (float)this.wpos * 0.25f * 0.22f, gameObject24.transform.localPosition.y * 0.957f, 0f);
+					gameObject25.transform.localPosition = new Vector3(gameObject24.transform.localPosition.x + this.wpos * 0.25f * 0.22f, gameObject24.transform.localPosition.y * 0.957f, 0f);
 				}
 				string[] array17 = array3[num34 + 1].Split(new char[]
 				{
