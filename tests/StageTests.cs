@@ -94,6 +94,16 @@ public class StageTests : GameTest
 		Swipe(stage, fx, fy, tx, ty);
 	}
 
+	// the one move spent and the target unmet: continue? yes: continue.php
+	static void LoseAndContinue(puzzle_main stage)
+	{
+		SwipeAMatch(stage);
+		Until(() => Get<int>(stage, "gameover_setnum") == 6);
+		stage.continue_select(1);
+		Until(() => Get<int>(stage, "gameover_settime") == 2);
+		stage.continue_select(1);
+	}
+
 	internal static puzzle_main Open()
 	{
 		Host.LoadScene("GameMain");
@@ -220,11 +230,7 @@ public class StageTests : GameTest
 		var folder = Serve(1000);
 		SetStage(null, 99, 1);	// the one move spent, the target unmet
 		var stage = Open();
-		SwipeAMatch(stage);
-		Until(() => Get<int>(stage, "gameover_setnum") == 6);
-		stage.continue_select(1);	// continue?
-		Until(() => Get<int>(stage, "gameover_settime") == 2);
-		stage.continue_select(1);	// yes: continue.php
+		LoseAndContinue(stage);
 		Until(() => Get<int>(stage, "switchcount") == 2);
 		Assert.Empty(Host.errors);
 		Assert.Equal(6, Get<int>(stage, "flick_count"));
@@ -491,11 +497,7 @@ public class StageTests : GameTest
 		Until(() => Get<int>(stage, "switchcount") == 2);
 		var got = Get<int>(stage, "get_gia_total");
 		Assert.True(got > 0);
-		SwipeAMatch(stage);
-		Until(() => Get<int>(stage, "gameover_setnum") == 6);
-		stage.continue_select(1);	// 799 and the stage's: 800 or more
-		Until(() => Get<int>(stage, "gameover_settime") == 2);
-		stage.continue_select(1);	// yes: continue.php
+		LoseAndContinue(stage);	// 799 and the stage's: 800 or more
 		Until(() => Get<int>(stage, "switchcount") == 2);
 		Assert.Empty(Host.errors);
 		Assert.Equal(6, Get<int>(stage, "flick_count"));
@@ -509,11 +511,7 @@ public class StageTests : GameTest
 		var folder = Serve(500);	// spent since the menu read 1000
 		SetStage(null, 99, 1);
 		var stage = Open();
-		SwipeAMatch(stage);
-		Until(() => Get<int>(stage, "gameover_setnum") == 6);
-		stage.continue_select(1);
-		Until(() => Get<int>(stage, "gameover_settime") == 2);
-		stage.continue_select(1);	// not_continue:500
+		LoseAndContinue(stage);	// not_continue:500
 		Until(() => Get<bool>(stage, "continue_flag"));
 		Assert.Equal(500, puzzle_main.player_g);
 		stage.continue_select(1);
@@ -548,11 +546,7 @@ public class StageTests : GameTest
 			start.gameids = "stage-test";
 			SetStage(null, 99, 1);
 			var stage = Open();
-			SwipeAMatch(stage);
-			Until(() => Get<int>(stage, "gameover_setnum") == 6);
-			stage.continue_select(1);
-			Until(() => Get<int>(stage, "gameover_settime") == 2);
-			stage.continue_select(1);	// continue.php: no answer within the 5 s
+			LoseAndContinue(stage);	// continue.php: no answer within the 5 s
 			Until(() => timeout_check._url_name.Take(timeout_check._url_count).Any(u => u.EndsWith("continue.php")));
 			Assert.Empty(Host.errors);
 			Assert.Contains(timeout_check._url_name.Take(timeout_check._url_count), u => u.EndsWith("continue.php"));
