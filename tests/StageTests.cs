@@ -431,16 +431,26 @@ public class StageTests : GameTest
 	[Fact]
 	public void Items_set_before_the_stage_each_drop_a_special_panel()
 	{
+		var store = GameServer.Store.Load(server_folder);
+		store.GetOrCreate("stage-test").Items["1"] = 3;	// and item 3's one
+		store.Save();
+		Serve(1000);
 		SetStage(null, 99);
 		menu.item_setcheck[1] = 1; menu.item_setcheck[3] = 3;	// as the menu sets them: by item id
 		var stage = Open();
-		menu.item_setcheck[1] = menu.item_setcheck[3] = 0;
 		Assert.Empty(Host.errors);
 		Assert.Equal(2, Get<int>(stage, "switchcount"));
 		var c = Get<int[,]>(stage, "panelToColor");
 		var d = Get<int[,]>(stage, "panelToDrawable");
 		var kinds = Enumerable.Range(0, 81).Where(i => c[i % 9, i / 9] == 0).Select(i => Get<int[]>(stage, "unique_panel")[d[i % 9, i / 9]]).OrderBy(k => k);
 		Assert.Equal(new[] { 3, 4 }, kinds);	// item 3's special and item 1's, no colourless cell besides
+		// the first move spends one of each (item_save:1,2@3,0): the one left in stock stays set for the next stage
+		SwipeAMatch(stage);
+		Until(() => menu.player_itemList[1] == 2);
+		var set = new[] { menu.item_setcheck[1], menu.item_setcheck[3] };
+		menu.item_setcheck[1] = menu.item_setcheck[3] = 0; System.Array.Clear(menu.player_itemList, 0, menu.player_itemList.Length);
+		Assert.Empty(Host.errors);
+		Assert.Equal(new[] { 1, 0 }, set);
 	}
 
 	// a full gauge fired on the panel at (x, y)

@@ -487,37 +487,27 @@ public partial class puzzle_main : MonoBehaviour
 						menu.player_itemList [int.Parse (itemssetdata2 [0])] = int.Parse (itemssetdata2 [1]);
 
 						if (menu.item_setcheck [1] > 0) {
-							if (menu.item_setcheck [1] == int.Parse (itemssetdata2 [0])) {
-
-							} else {
+							if (menu.item_setcheck [1] == int.Parse (itemssetdata2 [0]) && int.Parse (itemssetdata2 [1]) == 0) {
 								menu.item_setcheck [1] = 0;
 							}
 						}
 						if (menu.item_setcheck [2] > 0) {
-							if (menu.item_setcheck [2] == int.Parse (itemssetdata2 [0])) {
-
-							} else {
+							if (menu.item_setcheck [2] == int.Parse (itemssetdata2 [0]) && int.Parse (itemssetdata2 [1]) == 0) {
 								menu.item_setcheck [2] = 0;
 							}
 						}
 						if (menu.item_setcheck [3] > 0) {
-							if (menu.item_setcheck [3] == int.Parse (itemssetdata2 [0])) {
-
-							} else {
+							if (menu.item_setcheck [3] == int.Parse (itemssetdata2 [0]) && int.Parse (itemssetdata2 [1]) == 0) {
 								menu.item_setcheck [3] = 0;
 							}
 						}
 						if (menu.item_setcheck [4] > 0) {
-							if (menu.item_setcheck [4] == int.Parse (itemssetdata2 [0])) {
-
-							} else {
+							if (menu.item_setcheck [4] == int.Parse (itemssetdata2 [0]) && int.Parse (itemssetdata2 [1]) == 0) {
 								menu.item_setcheck [4] = 0;
 							}
 						}
 						if (menu.item_setcheck [5] > 0) {
-							if (menu.item_setcheck [5] == int.Parse (itemssetdata2 [0])) {
-
-							} else {
+							if (menu.item_setcheck [5] == int.Parse (itemssetdata2 [0]) && int.Parse (itemssetdata2 [1]) == 0) {
 								menu.item_setcheck [5] = 0;
 							}
 						}
