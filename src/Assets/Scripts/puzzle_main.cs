@@ -40,7 +40,7 @@ public partial class puzzle_main : MonoBehaviour {
     public  GameObject[]      target_icon = new GameObject[3];
 
 	/*	オブジェクト	*/
-	public	GameObject[] 	get_gia = new GameObject[20];
+	public	GameObject[] 	get_gia = new GameObject[100];
 	private Vector3[] 		back_giapos = new Vector3[10];
 	private int[]			gia_moveTimes = new int[10];
 	private float[]			gia_ragian = new float[10];

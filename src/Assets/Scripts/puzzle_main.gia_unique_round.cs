@@ -284,7 +284,7 @@ public partial class puzzle_main : MonoBehaviour
 			if (this.get_gia_box[i] > 0)
 			{
 				active = true;
-				int offset = i * 10;
+				int offset = i * (this.get_gia_select.Length / 3);
 				if (this.get_gia_time[i] == 0f)
 				{
 					for (int j = offset; j < this.get_gia_box[i] + offset; j++)
@@ -302,7 +302,7 @@ public partial class puzzle_main : MonoBehaviour
 				}
 				for (int k = offset; k < this.get_gia_box[i] + offset; k++)
 				{
-					if (this.get_gia_time[i] == 1f + (float)k * 10f)
+					if (this.get_gia_time[i] == 1f + (float)(k - offset) * 10f)
 					{
 						this.get_gia[k].SetActive(true);
 					}
@@ -313,7 +313,7 @@ public partial class puzzle_main : MonoBehaviour
 						{
 							interval = 5f;
 						}
-						if (this.get_gia_time[i] >= 1f + (float)k * interval)
+						if (this.get_gia_time[i] >= 1f + (float)(k - offset) * interval)
 						{
 							this.get_gia_upY[k] -= this.w * 0.05f / 10f;
 							this.get_gia[k].transform.localPosition += new Vector3(this.get_gia_upX[k], this.get_gia_upY[k], 0f);
@@ -361,7 +361,7 @@ public partial class puzzle_main : MonoBehaviour
 							{
 								stop_interval = 5f;
 							}
-							this.get_gia_stopT[k] = this.get_gia_time[i] + (float)(k + 1) * stop_interval;
+							this.get_gia_stopT[k] = this.get_gia_time[i] + (float)(k - offset + 1) * stop_interval;
 							this.get_gia_pos[k] = this.get_gia[k].transform.localPosition;
 						}
 					}
