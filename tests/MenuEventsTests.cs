@@ -407,13 +407,15 @@ public class MenuEventsTests : GameTest
 		Assert.Contains(Field(m, "Pchecks") + ",10,0,1,0,0,1,", Store.Load(server_folder).Players["held"].Charas);
 	}
 
-	[Fact]
-	public void Event_ranking_climb_shows_one_player_a_place_each_row_at_its_place()
+	[Theory]
+	[InlineData(14, 5)]
+	[InlineData(55, 56)]	// outside the list: no climb
+	public void Event_ranking_climb_shows_one_player_a_place_each_row_at_its_place(int others, int mine)
 	{
 		var s = Store.Load(server_folder);
-		for (int i = 1; i <= 14; i++) { var r = s.GetOrCreate("r" + i); r.Name = "R" + i; r.EventBest["1"] = 1500 - i * 100; }
+		for (int i = 1; i <= others; i++) { var r = s.GetOrCreate("r" + i); r.Name = "R" + i; r.EventBest["1"] = 10000 - i * 100; }
 		s.GetOrCreate("climb").Name = "Me";
-		s.GetOrCreate("climb").EventBest["1"] = 1050;	// 5th
+		s.GetOrCreate("climb").EventBest["1"] = 10000 - mine * 100 + 50;
 		s.Save();
 		var m = ServedMenu("climb", 1000);
 		FramesUntil(() => (bool)Field(m, "event_start_check"));
@@ -425,14 +427,14 @@ public class MenuEventsTests : GameTest
 		float y1 = rows.First(t => t.name == "rank_1").localPosition.y, step = y1 - rows.First(t => t.name == "rank_2").localPosition.y;
 		string T(Transform t, string c) => t.Find(c).GetComponent<UnityEngine.UI.Text>().text;
 		var named = rows.Where(t => T(t, "name") != "").ToList();
-		Assert.Equal(15, named.Select(t => T(t, "name")).Distinct().Count());
+		Assert.Equal(System.Math.Min(others, 50) + 1, named.Select(t => T(t, "name")).Distinct().Count());
 		foreach (var place in rows.GroupBy(t => (int)System.Math.Round((y1 - t.localPosition.y) / step)))	// rows drawn on one place: one player, no empty row over it
 			Assert.Single(place.Select(t => T(t, "name") + "," + T(t, "rank")).Distinct());
 		foreach (var t in named.Where(t => T(t, "rank") != "")) {	// places 1-3 show an image
-			var y = y1 - (int.Parse(T(t, "rank")) - 1) * step;
+			var y = y1 - (System.Math.Min(int.Parse(T(t, "rank")), 51) - 1) * step;	// a place outside the list: under place 50
 			Assert.InRange(t.localPosition.y, y - 1, y + 1);
 		}
-		Assert.Equal("5", T(rows.First(t => T(t, "name") == "Me"), "rank"));
+		Assert.Equal("" + mine, T(rows.First(t => T(t, "name") == "Me"), "rank"));
 		menu.event_player_life = 0;
 	}
 

@@ -213,6 +213,12 @@ public partial class menu : MonoBehaviour
 			}
 			break;
 		case 22://順位表示
+			//リスト外（51位以下）は上がらない
+			if(int.Parse(event_rank_list.Split('@')[0].Split(',')[0])-9 > 50){
+				_ranks_rank_img[50].SetActive(false);
+				menu_switchcount = 8;
+				break;
+			}
 			if(ranking_set_time >= 20 && ranking_set_time < 40){
 				float y_move = wpos/1080*111f*2.1f/20;
 				if(ranking_roolmove < 5 && !not_move){

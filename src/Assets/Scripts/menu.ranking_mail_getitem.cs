@@ -96,7 +96,7 @@ public partial class menu : MonoBehaviour {
 				mad_pos = 48f;
 				not_move = true;
 				event_end_ranks[50].transform.localPosition = new Vector3(0f,positions_y - ((wpos/1080f) * 111F)*2.1F*50F,0F);
-				_ranks_rank [50].GetComponent<Text>().text = string.Empty + (50 + 1);
+				_ranks_rank [50].GetComponent<Text>().text = string.Empty + Math.Max(50 + 1, int.Parse (zibun [0]) - 9);
 			}
 
 			_ranks_score [50].GetComponent<Text>().text = string.Empty + zibun [2];
